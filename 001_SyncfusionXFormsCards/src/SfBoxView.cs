@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace Syncfusion.XForms.Cards
+{
+    /// <summary>
+    /// Adds no members beyond BoxView.
+    /// </summary>
+    internal class SfBoxView : BoxView
+    {
+        public SfBoxView()
+        {
+        }
+    }
+}

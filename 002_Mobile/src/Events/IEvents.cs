@@ -1,0 +1,10 @@
+namespace Mobile.Events
+{
+    /// <summary>
+    /// Exposes the login and logout event hook.
+    /// </summary>
+    public interface IEvents
+    {
+        OnLoginLogoutEvent onLoginLogoutEvent { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using Mobile.Business;
+using Mobile.Controls;
+using Mobile.Languages;
+using Mobile.Services;
+using Mobile.Utility;
+using Xamarin.Forms;
+using Project.Models.Utility.ValidatorModels;
+using Project.Models.Utility;
+using static Mobile.Enums.Enums;
+using Project.Models.RequestModels.AuthAccount;
+
+namespace Mobile.Views.ViewPages.AccountPages
+{
+    public partial class ChangePasswordPage : ContentPage
+    {
+        /// <summary>
+        /// When false, the old-password field is hidden, so the change is made without the current
+        /// password.
+        /// </summary>
+        public ChangePasswordPage(bool AuthenticateOldPassword = true)
+        {
+            InitializeComponent();
+            PasswordFieldOld.IsVisible = AuthenticateOldPassword;
+        }
+        private async void Button_Close(Object sender, EventArgs e)
+        {
+            // Puts a new SettingsPage under this one before popping, so the user always lands on
+            // Settings whatever page was underneath.
+            Navigation.InsertPageBefore(new SettingsPage(), this);
+            await Navigation.PopAsync();
+        }
+    }
+}

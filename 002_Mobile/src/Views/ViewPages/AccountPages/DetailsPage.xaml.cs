@@ -1,0 +1,173 @@
+using System;
+using Mobile.Business;
+using Mobile.Controls;
+using Mobile.Languages;
+using Mobile.Services;
+using Mobile.Utility;
+using Mobile.ViewModels.PageModels;
+using Xamarin.Forms;
+using Project.Models.Utility.ValidatorModels;
+using Project.Models.Utility;
+using static Mobile.Enums.Enums;
+using Project.Models.ResponseModels.Club;
+using Project.Models.Utility.ViewModels;
+using Project.Models.ResponseModels.Country;
+using static Project.Models.Utility.MembershipType;
+using Project.Models.RequestModels.AuthAccount;
+using static Mobile.Services.DataService;
+using Mobile.ViewModels.PageModels.AccountModels;
+
+namespace Mobile.Views.ViewPages.AccountPages
+{
+    public partial class DetailsPage : ContentPage
+    {
+        private ProfilePicPopup _profilePicPopup;
+        public bool viewOnly;
+
+        private string guid { set => _guid = value; }
+        /// <summary>
+        /// The title chosen depends first on MembershipStorageName, then on viewOnly.
+        /// </summary>
+        public DetailsPage(string guid, bool viewOnly = false)
+        {
+            this.viewOnly = viewOnly;
+            InitializeComponent();
+            _guid = guid;
+
+            if (!string.IsNullOrEmpty(MembershipStorageName))
+                Title = Strings.Page_NewUser_Title;
+            else if (viewOnly)
+                Title = Strings.Page_UserDetails_Title;
+            else
+                Title = Strings.Page_EditUser_Title;
+        }
+
+        /// <summary>
+        /// Removes the handlers added in OnAppearing so they are not added twice when the page
+        /// appears again.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            if (_profilePicPopup != null)
+                _profilePicPopup.IsShowing = false;
+            FullName.Completed -= NextFocus;
+            DateOfBirth.Completed -= NextFocus;
+            Email.Completed -= NextFocus;
+            Mobile.Completed -= NextFocus;
+            Gender.Completed -= NextFocus;
+            Country.Completed -= NextFocus;
+            Town.Completed -= NextFocus;
+            Club.Completed -= NextFocus;
+
+            base.OnDisappearing();
+            DisposeBindingContext();
+        }
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            FullName.Completed += NextFocus;
+            DateOfBirth.Completed += NextFocus;
+            Email.Completed += NextFocus;
+            Mobile.Completed += NextFocus;
+            Gender.Completed += NextFocus;
+            Country.Completed += NextFocus;
+            Town.Completed += NextFocus;
+            Club.Completed += NextFocus;
+
+            // Each appearance adds one more anonymous handler, and it is never removed.
+            if (GendersCollection != null)
+                GendersCollection.SelectionChanged += (s, o) => Gender.Unfocus();
+        }
+
+        protected void DisposeBindingContext()
+        {
+            BindingContext = null;
+        }
+
+        private void Button_Close(Object sender, EventArgs e)
+        {
+            if (_profilePicPopup != null)
+                _profilePicPopup.IsShowing = false;
+
+            Navigation.PopAsync();
+        }
+
+        /// <summary>
+        /// When _membershipVisible is false, the QR image comes from the service; otherwise only
+        /// the selected club's membership number is passed, with API false.
+        /// </summary>
+        private async void Button_ViewQR(Object sender, EventArgs e)
+        {
+            QR myQR = new QR();
+            if (!_membershipVisible)
+            {
+                //Download QR code.
+                ResponseModelStatus qrCodeResponse = await UserAccountService.GetQRCodeAsync((string)MembershipNumber.Text);
+                // If the request fails or returns no bytes, the QR page is still pushed with
+                // nothing set on it.
+                if (qrCodeResponse.Status == RequestStatus.OK)
+                {
+                    byte[] qrCodeBytes = qrCodeResponse.Message as byte[];
+                    if (qrCodeBytes != null)
+                    {
+                        // The factory creates a new MemoryStream every time the image is loaded,
+                        // because a stream cannot be read twice.
+                        myQR.ImageSource = ImageSource.FromStream(() => new System.IO.MemoryStream(qrCodeBytes));
+                        myQR.MembershipNumber = (string)MembershipNumber.Text;
+                        myQR.API = true;
+                    }
+                }
+            }
+            else
+            {
+                // ClubIndex has to be a valid index into Clubs or this throws.
+                myQR.MembershipNumber = (string)MembershipNumber.Clubs[MembershipNumber.ClubIndex].MembershipNumber;
+                myQR.API = false;
+            }
+            await Navigation.PushAsync(myQR);
+        }
+
+        private void AgeFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(DateOfBirth, AgeLabel);
+        }
+
+        private void FullNameFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(FullName, FullNameLabel);
+        }
+
+        private void EmailFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(Email, EmailLabel);
+        }
+
+        private void MobileFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(Mobile, MobileLabel);
+        }
+
+        private void CountryFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(Country, CountryLabel);
+        }
+
+        private void TownFocused(object sender, FocusEventArgs e)
+        {
+            ShowHideLabel(Town, TownLabel);
+        }
+
+        /// <summary>
+        /// Shows the floating label only when the entry holds text and hides it when the entry is
+        /// empty or null.
+        /// </summary>
+        private void ShowHideLabel(BorderlessEntry entry, Label label)
+        {
+            if (!string.IsNullOrEmpty(entry.Text))
+                label.Opacity = 1;
+            else
+                label.Opacity = 0;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using Mobile.Business;
+using Mobile.Controls;
+using Mobile.Languages;
+using Mobile.Services;
+using Mobile.Utility;
+using Mobile.ViewModels.PageModels;
+using Xamarin.Forms;
+using Project.Models.Utility.ValidatorModels;
+using Project.Models.Utility;
+using static Mobile.Enums.Enums;
+
+namespace Mobile.Views.ViewPages.LoginPages
+{
+    public partial class ForgotPasswordPage : ContentPage
+    {
+        public ForgotPasswordPage()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Closes the modal, so this page must have been pushed with PushModalAsync rather than
+        /// onto a navigation stack.
+        /// </summary>
+        private async void Button_Close(Object sender, EventArgs e)
+        {
+            await Navigation.PopModalAsync();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Mobile.Controllers;
+using Mobile.Helpers;
+using Mobile.Resources;
+using Mobile.ViewModels.ViewPages;
+using Mobile.Views.PopUpPages;
+using Project.Models.Enums_;
+using Project.Models.Model;
+using Xamarin.Forms;
+using Mobile.Services;
+using Mobile.Views.ViewPages;
+
+namespace Mobile.Views.ViewPages.Registration
+{
+    public partial class RegistrationPage1 : ContentPage
+    {
+        public RegistrationPage1()
+        {
+            #region InitializeComponent()
+
+            // Builds the XAML tree; named controls are null until this returns.
+            InitializeComponent();
+
+            #endregion
+        }
+
+        /// <summary>
+        /// Runs whenever the page is covered or removed, so it can run more than once per instance.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            
+        }
+
+        protected void DisposeBindingContext()
+        {
+
+        }
+
+        #region events
+
+
+        private async void Goto_Terms(object sender, System.EventArgs e)
+        {
+        }
+
+        private async void Goto_Privacy(object sender, System.EventArgs e)
+        {
+        }
+
+        #endregion
+    }
+}

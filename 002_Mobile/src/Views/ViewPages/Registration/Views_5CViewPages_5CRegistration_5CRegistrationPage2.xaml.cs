@@ -1,0 +1,65 @@
+using Mobile.Controllers;
+using Mobile.Helpers;
+using Mobile.ViewModels.ViewPages;
+using Mobile.Views.PopUpPages;
+using Project.Models.Enums_;
+using Project.Models.Model;
+using Xamarin.Forms;
+using Mobile.Services;
+using Mobile.Resources;
+using Mobile.Views.ViewPages;
+
+namespace Mobile.Views.ViewPages.Registration
+{
+    public partial class RegistrationPage2 : ContentPage
+    {
+        /// <summary>
+        /// The second step takes the view model from the first step.
+        /// </summary>
+        public RegistrationPage2(ViewModels.PageModels.RegistrationPage1ViewModel vm)
+        {
+            #region InitializeComponent()
+
+            // Must run before any use of named controls.
+            InitializeComponent();
+
+            #endregion
+        }
+
+        /// <summary>
+        /// Lifecycle hook that may run several times, for example when another page is pushed over
+        /// this one.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+        }
+
+        protected void DisposeBindingContext()
+        {
+
+        }
+
+        #region events
+        private void GoBack(object sender, System.EventArgs e)
+        {
+
+        }
+        private void Button_Close(object sender, System.EventArgs e)
+        {
+
+        }
+
+
+        private  void Goto_Terms(object sender, System.EventArgs e)
+        {
+
+        }
+
+        private  void Goto_Privacy(object sender, System.EventArgs e)
+        {
+
+        }
+
+        #endregion
+    }
+}
