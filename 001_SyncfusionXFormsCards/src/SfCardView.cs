@@ -127,20 +127,20 @@ namespace Syncfusion.XForms.Cards
 
         /// <summary>
         /// The callback runs only when the value differs from the stored one, so the default Left
-        /// never runs it; the constructor's child order and horizontal-free stack serve as the Left
-        /// layout until another position is set.
+        /// never runs it; the constructor's child order, horizontal stack and strip width serve as
+        /// the Left layout until another position is set.
         /// </summary>
         public static readonly BindableProperty IndicatorPositionProperty = BindableProperty.Create(nameof(IndicatorPosition), typeof(IndicatorPosition),
             typeof(SfCardView), IndicatorPosition.Left, propertyChanged: OnIndicatorPositionChanged);
 
         /// <summary>
-        /// Stored only; no handler in this class reacts to it.
+        /// When false, the card's pan recognizer ignores pans.
         /// </summary>
         public static readonly BindableProperty SwipeToDismissProperty = BindableProperty.Create(nameof(SwipeToDismiss), typeof(bool),
             typeof(SfCardView), false);
 
         /// <summary>
-        /// Stored only; no handler in this class reacts to it.
+        /// When true, a swipe fades the card as it moves.
         /// </summary>
         public static readonly BindableProperty FadeOutOnSwipingProperty = BindableProperty.Create(nameof(FadeOutOnSwiping), typeof(bool),
             typeof(SfCardView), true);
@@ -175,10 +175,13 @@ namespace Syncfusion.XForms.Cards
             contentLayout = new ContentView();
             // Zero spacing keeps the strip flush against the content.
             baseLayout.Spacing = 0;
+            baseLayout.Orientation = StackOrientation.Horizontal;
             contentLayout.VerticalOptions = LayoutOptions.FillAndExpand;
             contentLayout.HorizontalOptions = LayoutOptions.FillAndExpand;
-            indicatorView.VerticalOptions = LayoutOptions.FillAndExpand;
-            indicatorView.HorizontalOptions = LayoutOptions.FillAndExpand;
+            // The strip fills but does not expand, so it keeps its thickness beside the content.
+            indicatorView.VerticalOptions = LayoutOptions.Fill;
+            indicatorView.HorizontalOptions = LayoutOptions.Fill;
+            indicatorView.WidthRequest = this.IndicatorThickness;
             // Set directly rather than through IndicatorColor, so the bindable value and the strip
             // colour can differ until IndicatorColor changes.
             indicatorView.BackgroundColor = Color.Blue;
@@ -192,6 +195,7 @@ namespace Syncfusion.XForms.Cards
             // these values to the base border.
             this.CornerRadius = new Thickness(1);
             this.BackgroundColor = Color.White;
+            AddSwipeGesture();
         }
 
         #endregion
@@ -331,6 +335,11 @@ namespace Syncfusion.XForms.Cards
         /// </remarks>
         public bool IsDismissed
         {
+            get
+            {
+                return (bool)GetValue(IsDismissedProperty);
+            }
+
             set
             {
                 SetValue(IsDismissedProperty, value);
@@ -467,6 +476,11 @@ namespace Syncfusion.XForms.Cards
         /// </code></example>
         public bool SwipeToDismiss
         {
+            get
+            {
+                return (bool)GetValue(SwipeToDismissProperty);
+            }
+
             set
             {
                 SetValue(SwipeToDismissProperty, value);
@@ -486,6 +500,11 @@ namespace Syncfusion.XForms.Cards
         /// </code></example>
         public bool FadeOutOnSwiping
         {
+            get
+            {
+                return (bool)GetValue(FadeOutOnSwipingProperty);
+            }
+
             set
             {
                 SetValue(FadeOutOnSwipingProperty, value);
@@ -519,7 +538,7 @@ namespace Syncfusion.XForms.Cards
         internal bool IsAddedInLayout { get; set; }
 
         /// <summary>
-        /// Defaults to false; nothing in this class sets it.
+        /// Set when a swipe passes the dismiss distance; cleared when the card is reset.
         /// </summary>
         internal bool IsSwiped { get; set; } = false;
 
@@ -717,10 +736,10 @@ namespace Syncfusion.XForms.Cards
                     indicatorView.IsVisible = true;
                     // A set HeightRequest shows the strip was last horizontal; it is cleared so
                     // the strip fills the full height, and the width takes the thickness. If it is
-                    // already NaN the width is left unchanged.
-                    if (!double.IsNaN(indicatorView.HeightRequest))
+                    // already -1 (unset) the width is left unchanged.
+                    if (indicatorView.HeightRequest != -1)
                     {
-                        indicatorView.HeightRequest = double.NaN;
+                        indicatorView.HeightRequest = -1;
                         indicatorView.WidthRequest = this.IndicatorThickness;
                     }
 
@@ -730,40 +749,36 @@ namespace Syncfusion.XForms.Cards
                     indicatorView.IsVisible = true;
                     // Mirror of the Left case: a set WidthRequest is cleared so the strip spans
                     // the width, and the height takes the thickness.
-                    if (!double.IsNaN(indicatorView.WidthRequest))
+                    if (indicatorView.WidthRequest != -1)
                     {
-                        indicatorView.WidthRequest = double.NaN;
+                        indicatorView.WidthRequest = -1;
                         indicatorView.HeightRequest = this.IndicatorThickness;
                     }
 
-                    // The handler is added again on every change to Top, Right or Bottom without
-                    // being removed, so repeated changes subscribe it several times and Left still
-                    // reorders when descendants arrive.
-                    baseLayout.DescendantAdded += OnDescendantAdded;
                     break;
                 case IndicatorPosition.Right:
                     baseLayout.Orientation = StackOrientation.Horizontal;
                     indicatorView.IsVisible = true;
-                    if (!double.IsNaN(indicatorView.HeightRequest))
+                    if (indicatorView.HeightRequest != -1)
                     {
-                        indicatorView.HeightRequest = double.NaN;
+                        indicatorView.HeightRequest = -1;
                         indicatorView.WidthRequest = this.IndicatorThickness;
                     }
 
-                    baseLayout.DescendantAdded += OnDescendantAdded;
                     break;
                 case IndicatorPosition.Bottom:
                     baseLayout.Orientation = StackOrientation.Vertical;
                     indicatorView.IsVisible = true;
-                    if (!double.IsNaN(indicatorView.WidthRequest))
+                    if (indicatorView.WidthRequest != -1)
                     {
-                        indicatorView.WidthRequest = double.NaN;
+                        indicatorView.WidthRequest = -1;
                         indicatorView.HeightRequest = this.IndicatorThickness;
                     }
 
-                    baseLayout.DescendantAdded += OnDescendantAdded;
                     break;
             }
+
+            UpdateChildOrder();
         }
 
         private void OnContentChanged(object oldValue, object newValue)
@@ -810,10 +825,10 @@ namespace Syncfusion.XForms.Cards
                     }
 
                     // Dismissed is raised before the card is removed or hidden, so handlers can
-                    // set Cancel. The direction is always the default, Left, for dismissal through
-                    // this flag.
+                    // set Cancel. The direction is the swipe's for a swiped card, otherwise the
+                    // default, Left.
                     dismissedEventArgs = new DismissedEventArgs();
-                    dismissedEventArgs.Direction = default(DismissDirection);
+                    dismissedEventArgs.Direction = IsSwiped ? dismissingEventArgs.Direction : default(DismissDirection);
                     InvokeDismissedEvent(dismissedEventArgs);
                     if (CardLayout != null)
                     {
@@ -845,18 +860,11 @@ namespace Syncfusion.XForms.Cards
 
         #region Private methods
 
-        private void OnDescendantAdded(object sender, ElementEventArgs e)
+        private void UpdateChildOrder()
         {
-            // The indicator strip is a BoxView, so adding it back below does not start another
-            // reorder.
-            if (e.Element is BoxView)
-            {
-                return;
-            }
-
             // Children are cleared and re-added in the order that the current position needs: the
-            // strip first for Left and Top, last for Right and Bottom. Re-adding the content view
-            // raises this handler again, which rebuilds the same order.
+            // strip first for Left and Top, last for Right and Bottom. This runs on a position
+            // change, not when content arrives, so content can be set before or after it.
             baseLayout.Children.Clear();
             var indicatorPosition = this.IndicatorPosition;
             switch (indicatorPosition)

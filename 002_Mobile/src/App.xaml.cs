@@ -1,11 +1,17 @@
 using Mobile.DataService;
 using Mobile.Dependencies;
 using Mobile.Events;
+using Mobile.Services;
+using Mobile.Services.Account;
+using Mobile.ViewModels.PageModels;
 using Mobile.Views;
 using Mobile.Views.ViewPages;
+using Plugin.GoogleClient;
 using Project.Models.Models;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -50,8 +56,20 @@ namespace Mobile
             }
         }
 
+        public static App CurrentApp => (App)Current;
+        public static InAppNavigator Navigator { get; set; }
+        public static AppUser User { get; set; }
+        public static string SqlitePath => Path.Combine(Environment.GetEnvironmentVariable("MOBILE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "mobile-data"), "mobile.db3");
+        public static IGoogleClientManager GoogleClient => CrossGoogleClient.Current;
+        public static UserProfileViewModel UserProfileViewModel { get; set; }
+
+        public event EventHandler OnLoginEventHandler;
+        public event EventHandler BeforeLogoutEventHandler;
+        public event EventHandler AfterLogoutEventHandler;
+
         public OnLoginLogoutEvent onLoginLogoutEvent
         {
+            get => _onLoginLogoutEvent;
             set
             {
                 _onLoginLogoutEvent = value;
@@ -67,11 +85,25 @@ namespace Mobile
         public App()
         {
             InitializeComponent();
+            Navigator = new InAppNavigator(new LoginPage(), new LoginViewModel());
+            MainPage = Navigator;
         }
         #endregion
 
 
         #region Methods
+
+        // Each trigger runs the handlers on a worker task and returns without waiting for them.
+        public Task OnLoginComplete() => Task.Run(() => OnLoginEventHandler?.Invoke(this, EventArgs.Empty));
+
+        public Task OnBeforeLogout() => Task.Run(() => BeforeLogoutEventHandler?.Invoke(this, EventArgs.Empty));
+
+        public Task OnAfterLogout() => Task.Run(() => AfterLogoutEventHandler?.Invoke(this, EventArgs.Empty));
+
+        public void ResumeApp(EventStartup startup)
+        {
+            throw new NotImplementedException("Login/logout events, push notifications, app links and toasts");
+        }
 
         public static void SetDeviceId()
         {

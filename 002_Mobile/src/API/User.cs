@@ -15,6 +15,9 @@ namespace Mobile.API
 {
     public partial class User
     {
+        // A client on the backend base URL setting, read at each call.
+        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+
         /// <summary>
         /// Api login request
         /// </summary>
@@ -160,6 +163,9 @@ namespace Mobile.API
 
     public partial class UserLinkedAccounts
     {
+        // A client on the backend base URL setting, read at each call.
+        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+
         /// <summary>
         /// Api method to add a user linked account
         /// </summary>
@@ -265,6 +271,9 @@ namespace Mobile.API
 
     public partial class UserPlaceVisit
     {
+        // A client on the backend base URL setting, read at each call.
+        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+
         /// <summary>
         /// Api method to add a user place visit
         /// </summary>

@@ -1,7 +1,11 @@
 using Mobile.Models;
 using Newtonsoft.Json;
+using Project.Models.Models;
 using Project.Models.Models.UserModels;
 using SQLite;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
 
 namespace Mobile.DataService
 {
@@ -11,5 +15,45 @@ namespace Mobile.DataService
     public class UserDataService : LocalDatabaseService
     {
         private readonly SQLiteAsyncConnection _database;
+
+        public UserDataService() : this(App.SqlitePath)
+        {
+        }
+
+        public UserDataService(string sqlitePath)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(sqlitePath));
+            _database = new SQLiteAsyncConnection(sqlitePath);
+        }
+
+        public Task Init() => _database.CreateTableAsync<LocalUserDataModel>();
+
+        /// <summary>
+        /// Creates the table when missing and clears every stored user's access token.
+        /// </summary>
+        public async Task ClearTokens()
+        {
+            await Init();
+            await _database.ExecuteAsync("UPDATE LocalUserDataModel SET AccessToken = NULL");
+        }
+
+        public Task AddNewUser(LocalUserDataModel user) => _database.InsertOrReplaceAsync(user);
+
+        public Task<List<LocalUserDataModel>> GetUsers() => _database.Table<LocalUserDataModel>().ToListAsync();
+
+        public async Task<LocalUser> GetUser(string mobileNumber, string loginType)
+        {
+            await Init();
+            return await _database.FindWithQueryAsync<LocalUser>("SELECT * FROM LocalUserDataModel WHERE MobileNumber = ? AND LoginType = ?", mobileNumber, loginType);
+        }
+
+        /// <summary>
+        /// Deletes the stored users of that login type; true when any row was deleted.
+        /// </summary>
+        public async Task<bool> DeleteLocalUserByLoginAsync(string loginType)
+        {
+            await Init();
+            return await _database.ExecuteAsync("DELETE FROM LocalUserDataModel WHERE LoginType = ?", loginType) > 0;
+        }
     }
 }

@@ -1,3 +1,5 @@
+using Mobile.Services.Account;
+
 namespace Mobile.Events
 {
     /// <summary>
@@ -6,5 +8,6 @@ namespace Mobile.Events
     public interface IEvents
     {
         OnLoginLogoutEvent onLoginLogoutEvent { get; set; }
+        void ResumeApp(EventStartup startup);
     }
 }

@@ -5,16 +5,19 @@
 namespace Mobile.Models
 {
     using Newtonsoft.Json;
+    using Project.Models.Models;
     public class FacebookProfileModel
     {
-        private string id;
+        public string id;
+        public string name;
+        public FacebookPhotos photos;
         private Picture picture;
         private string userId;
 
         private string firstName;
 
         private string lastName;
-        private string email;
+        public string email;
 
         public string Id { set { id = value; } }
         public Picture Picture { set { picture = value; } }

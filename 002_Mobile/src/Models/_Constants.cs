@@ -1,6 +1,7 @@
 /*
- * Supplies fixed server URLs through static getters. BaseURL is the API root plus an api path and
- * a trailing slash, so relative endpoint paths can be appended to it directly.
+ * Supplies the server URLs, derived from the base-URL setting, through static getters. BaseURL
+ * is the API root plus an api path and a trailing slash, so relative endpoint paths can be
+ * appended to it directly.
  */
 namespace Mobile.Models
 {
@@ -11,17 +12,17 @@ namespace Mobile.Models
         public static bool IsLocal;
         public static string BaseURL
         {
-            get { return @"https://app.example/api/"; }
+            get { return ApplicationSettings.APIEndpointUrl + "/api/"; }
         }
 
         public static string API_URL
         {
-            get { return @"https://app.example"; }
+            get { return ApplicationSettings.APIEndpointUrl; }
         }
 
         public static string MobileURL
         {
-            get { return @"https://app.example/Mobile"; }
+            get { return ApplicationSettings.APIEndpointUrl + "/Mobile"; }
         }
 
     }

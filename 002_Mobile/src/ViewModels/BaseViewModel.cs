@@ -1,3 +1,6 @@
+using Project.Models.Models;
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
@@ -25,6 +28,57 @@ namespace Mobile.ViewModels
             var changed = this.PropertyChanged;
             if (changed != null)
                 changed(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>
+        /// The name every subclass calls; the same as NotifyPropertyChanged.
+        /// </summary>
+        protected void OnPropertyChanged([CallerMemberName]string propertyName = null) => NotifyPropertyChanged(propertyName);
+
+        /// <summary>
+        /// Stores the value and raises PropertyChanged only when it differs; true when it changed.
+        /// </summary>
+        protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName]string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(backingStore, value))
+                return false;
+            backingStore = value;
+            OnPropertyChanged(propertyName);
+            return true;
+        }
+
+        bool _isBusy;
+        public bool IsBusy { get => _isBusy; set => SetProperty(ref _isBusy, value); }
+
+        string _busyText;
+        public string BusyText { get => _busyText; set => SetProperty(ref _busyText, value); }
+
+        bool _progressBarRunning;
+        public bool progressBarRunning { get => _progressBarRunning; set => SetProperty(ref _progressBarRunning, value); }
+
+        bool _canProceed;
+        public bool CanProceed { get => _canProceed; set => SetProperty(ref _canProceed, value); }
+
+        public AccountIdInfo AccountID { get; set; } = new AccountIdInfo();
+        public string UPN { get; set; }
+
+        public UserValidateService validateUser { get; } = new UserValidateService();
+        public AddLinkedAccountService addLinkedAccount { get; } = new AddLinkedAccountService();
+        public BaseApplication baseApplication { get; } = new BaseApplication();
+
+        protected void ChangeThemeColor()
+        {
+            throw new NotImplementedException("Change password and forgot password");
+        }
+
+        protected string VerifyNumber(string countryCode)
+        {
+            throw new NotImplementedException("Registration");
+        }
+
+        protected string Extrapolate(string text, int limit = 0)
+        {
+            throw new NotImplementedException("Linked accounts");
         }
 
         public BaseViewModel()

@@ -5,7 +5,6 @@ using AutoMapper;
 using Mobile.Controls;
 using Mobile.DataService;
 using Newtonsoft.Json;
-using Plugin.LatestVersion;
 using Plugin.Media.Abstractions;
 using Project.Models.API.User;
 using Project.Models.Enums_;

@@ -11,6 +11,8 @@ using System;
 using System.Threading.Tasks;
 using Mobile.DataService;
 using Mobile.Models;
+using Mobile.Views.ViewPages;
+using Mobile.Views.ViewPages.LoginPages;
 using Newtonsoft.Json;
 using Plugin.FacebookClient;
 using Plugin.GoogleClient;
@@ -47,6 +49,8 @@ namespace Mobile.ViewModels.PageModels
 
         string iconLogoPath;
         public string IconLogoPath { set => iconLogoPath = value; }
+
+        public string SyncFromPageName { get; set; }
 
 
 

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Mobile.Resource;
 using Mobile.Helpers;
 using Rg.Plugins.Popup.Services;
-using ZXing.Mobile;
 using Project.Models.Models;
 using Mobile.Models;
 using Project.Models.Enums_;
@@ -15,6 +14,7 @@ using Plugin.Media;
 using Xamarin.Essentials;
 using Mobile.Resource.Roots.PopupPages;
 using Mobile.Views.Tasks.Roots;
+using Mobile.Views.ViewPages.Registration;
 
 
 namespace Mobile.ViewModels.PageModels
@@ -244,7 +244,7 @@ namespace Mobile.ViewModels.PageModels
 
         public async void UseEmail(object obj)
         {
-            Page1_1 page1_1_ref = (Page1_1)RootPage1;
+            RegistrationPage1 page1_1_ref = (RegistrationPage1)RootPage1;
             page1_1_ref.Padding_1();
             page1_1_ref.Email_Padding();
             _useEmail = (bool)obj;
@@ -265,7 +265,7 @@ namespace Mobile.ViewModels.PageModels
 
         public async void UseMobile(object obj)
         {
-            Page1_1 page1_1_ref = (Page1_1)RootPage1;
+            RegistrationPage1 page1_1_ref = (RegistrationPage1)RootPage1;
             page1_1_ref.Padding_1();
             _useEmail = (bool)obj;
             OnPropertyChanged(nameof(EmailButtonBorderWidth));
@@ -331,7 +331,7 @@ namespace Mobile.ViewModels.PageModels
         }
         public async void Register(object obj)
         {
-            this.SmsCode = this.RootPage2 == null ? "" : (this.RootPage2 as registrationPage2).code;
+            this.SmsCode = this.RootPage2 == null ? "" : (this.RootPage2 as RegistrationPage2).code;
             if (!this.AreButtonsEnabled) return;
 
             IsBusy = true;

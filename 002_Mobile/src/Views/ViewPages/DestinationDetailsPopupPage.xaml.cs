@@ -14,6 +14,11 @@ namespace Mobile.Views.ViewPages
     public partial class DestinationDetailsPopupPage : PopupPage
     {
         /// <summary>
+        /// Write-only: loads the address in the page's web view.
+        /// </summary>
+        string Url { set { _customWebView.Source = value; } }
+
+        /// <summary>
         /// Popup that loads the check-in page for one destination, identified by the given guid,
         /// inside a logged-in web view.
         /// </summary>

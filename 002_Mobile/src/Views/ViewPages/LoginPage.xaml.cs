@@ -1,3 +1,4 @@
+using Project.Models.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,6 +11,13 @@ namespace Mobile.Views.ViewPages
         {
             // Only builds the XAML layout.
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opened after a password change with its result; the page itself is the same.
+        /// </summary>
+        public LoginPage(ProcessResult result) : this()
+        {
         }
     }
 }

@@ -1,17 +1,14 @@
 using System;
 using Xamarin.Forms;
 using ZXing.Net.Mobile.Forms;
-using Mobile.ViewModels.ViewPages;
 using Mobile.Helpers;
 using Xamarin.Essentials;
 using Mobile.Services;
 using Project.Models.Enums_;
 using Mobile.Views.ViewPages.QRcode;
-using Mobile.Controllers;
 using Rg.Plugins.Popup.Extensions;
 using Mobile.Resources;
 using Mobile.Views.ViewPages.Registration;
-using Mobile.Views.ViewPages.AccountTalreVex_ContactUs;
 using System.Diagnostics;
 
 namespace Mobile.Views.ViewPages

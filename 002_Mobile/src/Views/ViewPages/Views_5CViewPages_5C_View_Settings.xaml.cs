@@ -1,21 +1,11 @@
-using Mobile.ViewModels.ViewPages;
 using Xamarin.Forms;
-using Mobile.Views.PopUpPages;
 using Mobile.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
 using Mobile.Views.ViewPages.QRcode;
 using Project.Models.Enums_;
 using Mobile.Helpers;
-using Mobile.Controllers;
-using Mobile.Views.ViewPages.Languages;
 using Mobile.Services;
-using Mobile.Views.ViewPages.Wallet;
-using Mobile.Views.ViewPages.LookForPeopleFriendsFamous;
-using Mobile.Views.ViewPages.TotalContributions;
-using Mobile.Views.ViewPages.WithdrawsAndTransfers;
-using Mobile.Views.ViewPages.Instructions;
-using Mobile.Views.ViewPages.AccountTalreVex_ContactUs;
 using System.Diagnostics;
 
 namespace Mobile.Views.ViewPages

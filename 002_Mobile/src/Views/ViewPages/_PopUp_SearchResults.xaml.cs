@@ -20,6 +20,11 @@ namespace Mobile.Views.ViewPages
     public partial class _PopUp_SearchResults : PopupPage
     {
         /// <summary>
+        /// Write-only: loads the address in the page's web view.
+        /// </summary>
+        string Url { set { _customWebView.Source = value; } }
+
+        /// <summary>
         /// Write-only. Each assignment adds another Navigated handler and never replaces an earlier
         /// one. It does nothing if the web view is not created yet.
         /// </summary>

@@ -1,7 +1,6 @@
 using Project.Models.Enums_;
 using ZXing;
 using ZXing.Common;
-using ZXing.Mobile;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Mobile.Services.Controllers.APIControllers;
-using Mobile.Services.Utilities;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

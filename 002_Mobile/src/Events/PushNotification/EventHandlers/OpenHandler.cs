@@ -2,7 +2,6 @@
  * Holds the IEvents passed in by FirebasePushNotificationInit, whose RegisterOnOpenHandler
  * subscribes a new instance's OnOpenHandler to the plugin's NotificationOpened event.
  */
-using Mobile.Services.ContactService;
 using Plugin.FirebasePushNotification;
 using Xamarin.Forms;
 using Mobile.ViewModels;

@@ -4,7 +4,6 @@ using Mobile.Pages.QRs;
 using Project.Models.Enums;
 using Project.Models.Misc;
 using Project.Models.Models;
-using Project.Models.Models.LinkedAccountModels;
 using Project.Models.Models.UserModels;
 using Project.Models.Resources;
 using Rg.Plugins.Popup.Services;

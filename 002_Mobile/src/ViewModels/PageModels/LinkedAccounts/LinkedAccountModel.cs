@@ -21,6 +21,7 @@ using Project.Models.Enums;
 using Project.Models.Mappings;
 using Project.Models.Models;
 using Project.Models.Models.UserModels;
+using Project.Models.ResponseModels.LinkedAccount;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -315,6 +316,22 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         public async void LinkApple()
         {
 
+        }
+
+        string linkValue;
+        public string LinkValue { get => linkValue; set { linkValue = value; OnPropertyChanged(); } }
+        public string NewPassword { get; set; }
+        public bool IsEmail => _type == UserLinkedAccountTypeEnums.EMAIL;
+        public bool IsMobile => throw new NotImplementedException("Linked accounts");
+        public bool IsPassword => throw new NotImplementedException("Linked accounts");
+        public string AccountType => _type.ToString();
+
+        List<ResponseModelLinkedAccount> linkedAccounts;
+        public List<ResponseModelLinkedAccount> LinkedAccounts { set { linkedAccounts = value; OnPropertyChanged(); } }
+
+        UserLinkedAccountDto dto2Dto(UserLinkedAccountDto source)
+        {
+            throw new NotImplementedException("Linked accounts");
         }
     }
 }

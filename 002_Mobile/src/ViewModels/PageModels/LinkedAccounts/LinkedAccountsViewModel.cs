@@ -1,15 +1,16 @@
 using Mobile.Bases;
-using Mobile.Pages.ChangePasswords;
 using Mobile.Pages.LinkedAccounts;
-using Mobile.Pages.Logins;
+using Mobile.Views.ViewPages.AccountPages;
 using Project.Models.Enums;
 using Project.Models.Models;
-using Project.Models.Models.LinkedAccountModels;
 using Project.Models.Models.LoginModels;
 using Project.Models.Models.UserModels;
 using Project.Models.Resources;
+using Project.Models.ResponseModels.LinkedAccount;
+using Project.Models.ViewModels.BindableCollections;
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -110,6 +111,46 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                 apple = value;
                 OnPropertyChanged();
             }
+        }
+
+        /// <summary>
+        /// Pushes modal pages and hands back what each closed with.
+        /// </summary>
+        public ResultNavigation Navigation { get; } = new ResultNavigation();
+
+        public User _User => SessionGlobal._User;
+
+        public LinkedAccountsStore _LinkedAccounts { get; } = new LinkedAccountsStore();
+
+        private RxObservableCollection<ResponseModelLinkedAccount> linkedAccountsItemsCollection;
+
+        public RxObservableCollection<ResponseModelLinkedAccount> LinkedAccountsItemsCollection
+        {
+            set
+            {
+                linkedAccountsItemsCollection = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public UserLinkedAccountDto updateEmailAccounts(UserLinkedAccountDto dto)
+        {
+            throw new NotImplementedException("Linked accounts");
+        }
+
+        public Task LinkFB()
+        {
+            throw new NotImplementedException("Linked accounts");
+        }
+
+        public Task LinkGoogle()
+        {
+            throw new NotImplementedException("Linked accounts");
+        }
+
+        public Task RefreshAccounts()
+        {
+            throw new NotImplementedException("Linked accounts");
         }
 
         public bool IsApple => Preferences.Get("IsApple", false);

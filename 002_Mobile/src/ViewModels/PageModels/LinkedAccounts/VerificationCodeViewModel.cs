@@ -6,6 +6,7 @@
  * buttons.
  */
 using System;
+using System.Threading.Tasks;
 using AutoMapper;
 using Project.Models.API.User;
 using Project.Models.Enums;
@@ -51,6 +52,17 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         public string ErrorMessage { set { errorMessage = value; } }
         Command verifyCommand;
         public Command VerifyCommand { set { verifyCommand = value; } }
+
+        public bool CodeSent { get; set; }
+        Mobile.Enums.Enums.NetworkAction networkAction;
+        public Mobile.Enums.Enums.NetworkAction NetworkAction { set { networkAction = value; OnPropertyChanged(); } }
+        string sendButtonText;
+        public string SendButtonText { set { sendButtonText = value; OnPropertyChanged(); } }
+
+        Task<AddLinkedAccountRequest> GetVerificationRequest()
+        {
+            throw new NotImplementedException("Linked accounts");
+        }
 
         public VerificationCodeViewModel() {
         }

@@ -1,6 +1,7 @@
 using Mobile.Bases;
 using Mobile.Pages.Login;
 using Mobile.Pages.QRs;
+using Mobile.Views.ViewPages;
 using Project.Models.Enums;
 using Project.Models.Models;
 using Project.Models.Models.LoginModels;

@@ -1,6 +1,8 @@
 using Mobile.Bases;
 using Mobile.Pages.Login;
 using Mobile.Pages.QRs;
+using Mobile.Views.ViewPages;
+using Mobile.Views.ViewPages.LoginPages;
 using Project.Models.Enums;
 using Project.Models.Misc;
 using Project.Models.Models;

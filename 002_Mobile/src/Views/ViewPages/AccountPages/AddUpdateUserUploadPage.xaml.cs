@@ -6,10 +6,9 @@ using Mobile.Utility;
 using Rg.Plugins.Popup.Pages;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using static Mobile.Enums.Enums;
-using Project.Models.ResponseModels.Upload;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using Xamarin.Forms.Xaml;
 using Mobile.Services;
@@ -19,6 +18,8 @@ namespace Mobile.Views.ViewPages.AccountPages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddUpdateUserUploadPage : PopupPage
     {
+        UserUploadPage RootPageCarrier { get; set; }
+
         public AddUpdateUserUploadPage(UserUploadPage rootPage, string url)
         {
             InitializeComponent();
@@ -72,6 +73,21 @@ namespace Mobile.Views.ViewPages.AccountPages
                     e.Cancel = true;
                 }
             }
+        }
+
+        Task HtmlExtractionLoad()
+        {
+            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+        }
+
+        void ExtractVimeoQuality(string videoId)
+        {
+            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+        }
+
+        void ExtractYoutubeQuality(string videoId)
+        {
+            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
         }
     }
 }

@@ -5,10 +5,8 @@ using Mobile.Languages;
 using Mobile.Services;
 using Mobile.Utility;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
-using Project.Models.RequestModels.AuthAccount;
 
 namespace Mobile.Views.ViewPages.AccountPages
 {

@@ -6,16 +6,9 @@ using Mobile.Services;
 using Mobile.Utility;
 using Mobile.ViewModels.PageModels;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
-using Project.Models.ResponseModels.Club;
-using Project.Models.Utility.ViewModels;
-using Project.Models.ResponseModels.Country;
-using static Project.Models.Utility.MembershipType;
-using Project.Models.RequestModels.AuthAccount;
 using static Mobile.Services.DataService;
-using Mobile.ViewModels.PageModels.AccountModels;
 
 namespace Mobile.Views.ViewPages.AccountPages
 {
@@ -23,6 +16,8 @@ namespace Mobile.Views.ViewPages.AccountPages
     {
         private ProfilePicPopup _profilePicPopup;
         public bool viewOnly;
+        private string _guid;
+        private bool _membershipVisible;
 
         private string guid { set => _guid = value; }
         /// <summary>
@@ -83,6 +78,17 @@ namespace Mobile.Views.ViewPages.AccountPages
         protected void DisposeBindingContext()
         {
             BindingContext = null;
+        }
+
+        /// <summary>
+        /// Moves the focus to the entry after the one completed, in the order OnAppearing wires them.
+        /// </summary>
+        private void NextFocus(object sender, EventArgs e)
+        {
+            View[] order = { FullName, DateOfBirth, Email, Mobile, Gender, Country, Town, Club };
+            int index = Array.IndexOf(order, sender);
+            if (index >= 0 && index < order.Length - 1)
+                order[index + 1].Focus();
         }
 
         private void Button_Close(Object sender, EventArgs e)

@@ -8,15 +8,11 @@ using Mobile.Utility;
 using Mobile.ViewModels.PageModels.LinkedAccounts;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 using Project.Models.ResponseModels.LinkedAccount;
-using Mobile.Controls.EntryWithIcon.CustomEntrys;
 using Plugin.FacebookClient;
 using Plugin.GoogleClient;
-using Mobile.ViewModels.PageModels.FacebookClasses;
-using Mobile.ViewModels.PageModels.GoogleClasses;
 using Mobile.Enums;
 
 namespace Mobile.Views.ViewPages.AccountPages
@@ -42,7 +38,7 @@ namespace Mobile.Views.ViewPages.AccountPages
             base.OnAppearing();
 
             LinkedAccountModel model = (LinkedAccountModel)BindingContext;
-            ResponseModelStatus linkedAccountsResponse = await DataService.RefreshLinkedAccountsAsync();
+            ResponseModelStatus linkedAccountsResponse = await Services.DataService.RefreshLinkedAccountsAsync();
 
             // If the refresh fails, the list already bound is kept.
             if (linkedAccountsResponse.Status == RequestStatus.OK)
@@ -74,6 +70,27 @@ namespace Mobile.Views.ViewPages.AccountPages
         protected void DisposeBindingContext()
         {
             BindingContext = null;
+        }
+
+        void FacebookLogout() => CrossFacebookClient.Current.Logout();
+
+        void GoogleLogout() => CrossGoogleClient.Current.Logout();
+
+        // The page's own handlers for the sign-in clients; OnDisappearing removes them.
+        void OnFacebookUserData(object sender, FBEventArgs<string> e)
+        {
+        }
+
+        void OnLogout(object sender, FBEventArgs<bool> e)
+        {
+        }
+
+        void OnLogin(object sender, GoogleClientResultEventArgs<Plugin.GoogleClient.Shared.GoogleUser> e)
+        {
+        }
+
+        void OnGoogleLogout(object sender, EventArgs e)
+        {
         }
 
         private async void Button_Close(Object sender, EventArgs e)

@@ -7,7 +7,6 @@ using Mobile.Services;
 using Mobile.Utility;
 using Mobile.ViewModels.PageModels.LinkedAccounts;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 using Project.Models.ResponseModels.LinkedAccount;
@@ -42,7 +41,7 @@ namespace Mobile.Views.ViewPages.AccountPages
             // BindingContext has to be a LinkedAccountsViewModel here, because the cast fails when
             // it is null or of another type.
             LinkedAccountsViewModel model = (LinkedAccountsViewModel)BindingContext;
-            ResponseModelStatus linkedAccountsResponse =  await DataService.RefreshLinkedAccountsAsync();
+            ResponseModelStatus linkedAccountsResponse =  await Services.DataService.RefreshLinkedAccountsAsync();
 
             if (linkedAccountsResponse.Status == RequestStatus.OK)
             {

@@ -6,7 +6,6 @@ using Mobile.Services;
 using Mobile.Utility;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 
@@ -14,6 +13,11 @@ namespace Mobile.Views.ViewPages.AccountPages
 {
     public partial class ProfilePicPopup : PopupPage
     {
+        /// <summary>
+        /// Whether the popup is open; DetailsPage and Button_Close set it to false.
+        /// </summary>
+        public bool IsShowing { get; set; }
+
         public ProfilePicPopup(ImageSource src)
         {   
             InitializeComponent();

@@ -6,11 +6,9 @@ using Mobile.Services;
 using Mobile.Utility;
 using Mobile.ViewModels.PageModels.LinkedAccounts;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 using Project.Models.ResponseModels.LinkedAccount;
-using Mobile.Controls.EntryWithIcon.CustomEntrys;
 
 namespace Mobile.Views.ViewPages.AccountPages
 {

@@ -1,7 +1,5 @@
 using Mobile.Helpers;
 using Mobile.Resources;
-using Mobile.ViewModels.ViewPages;
-using Mobile.ViewModels.ViewPages.AccountPages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Diagnostics;

@@ -1,4 +1,3 @@
-using Database;
 using Mobile.Services;
 using Models;
 using Newtonsoft.Json;
@@ -7,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Database.Constants;
-using static Mobile.Services.PublicValues;
 using static Mobile.Services.Functions;
 using Color = Xamarin.Forms.Color;
 using Xamarin.Forms.Shapes;

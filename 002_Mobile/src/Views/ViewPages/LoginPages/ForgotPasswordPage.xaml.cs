@@ -6,7 +6,6 @@ using Mobile.Services;
 using Mobile.Utility;
 using Mobile.ViewModels.PageModels;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 

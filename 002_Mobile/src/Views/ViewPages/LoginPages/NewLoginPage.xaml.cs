@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Mobile.Business;
 using Mobile.Controls;
 using Mobile.Enums;
@@ -7,15 +8,11 @@ using Mobile.Languages;
 using Mobile.Services;
 using Mobile.Utility;
 using Mobile.ViewModels.PageModels;
-using Mobile.ViewModels.PageModels.FacebookClasses;
-using Mobile.ViewModels.PageModels.GoogleClasses;
 using Plugin.FacebookClient;
-using Plugin.FacebookClient.Abstractions;
 using Plugin.GoogleClient;
 using Plugin.GoogleClient.Shared;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Project.Models.Utility.ValidatorModels;
 using Project.Models.Utility;
 using static Mobile.Enums.Enums;
 using Project.Models.Utility.AppSettings;
@@ -57,6 +54,15 @@ namespace Mobile.Views.ViewPages.LoginPages
             hideKeyboardTap.Tapped += (s, o) => { HideKeyboard(); };
             HomePageBackGround.GestureRecognizers.Add(backgroundTap);
             BaseLayout.GestureRecognizers.Add(hideKeyboardTap);
+        }
+
+        /// <summary>
+        /// Hides the keyboard by taking the focus from every input in the layout.
+        /// </summary>
+        void HideKeyboard()
+        {
+            foreach (var input in BaseLayout.Descendants().OfType<InputView>())
+                input.Unfocus();
         }
 
         protected override void OnDisappearing()

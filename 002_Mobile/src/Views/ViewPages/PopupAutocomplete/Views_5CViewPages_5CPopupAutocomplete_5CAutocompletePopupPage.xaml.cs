@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Mobile.ViewModels.PopupPages;
 
 namespace Mobile.Views.ViewPages.PopupAutocomplete
 {

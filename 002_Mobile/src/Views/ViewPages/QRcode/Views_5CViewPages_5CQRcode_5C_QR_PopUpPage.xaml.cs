@@ -1,6 +1,5 @@
 using Mobile.Helpers;
 using Mobile.Resources;
-using Mobile.Views.PopUpPages;
 using Project.Models.Enums_;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;

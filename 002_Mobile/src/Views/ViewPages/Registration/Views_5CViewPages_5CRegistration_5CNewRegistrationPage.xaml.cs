@@ -1,15 +1,11 @@
 using System;
 using Xamarin.Forms;
 using ZXing.Net.Mobile.Forms;
-using Mobile.ViewModels.ViewPages;
-using Plugin.LatestVersion;
 using Mobile.Resources;
 using Mobile.Services;
-using Mobile.Controllers;
 using Mobile.Views.ViewPages;
 using Mobile.Helpers;
 using Project.Models.Misc;
-using Mobile.Views.PopUpPages;
 using Project.Models.Enums_;
 
 namespace Mobile.Views.ViewPages.Registration

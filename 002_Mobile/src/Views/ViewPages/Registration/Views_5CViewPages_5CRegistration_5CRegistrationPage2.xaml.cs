@@ -1,9 +1,5 @@
-using Mobile.Controllers;
 using Mobile.Helpers;
-using Mobile.ViewModels.ViewPages;
-using Mobile.Views.PopUpPages;
 using Project.Models.Enums_;
-using Project.Models.Model;
 using Xamarin.Forms;
 using Mobile.Services;
 using Mobile.Resources;

@@ -1,0 +1,18 @@
+namespace Project.Models.Models
+{
+    /// <summary>
+    /// Profile of the signed-in user.
+    /// </summary>
+    public class LoggedUserProfileInfo
+    {
+        public UpnModel UPN { get; set; }
+    }
+
+    /// <summary>
+    /// Account of the signed-in user.
+    /// </summary>
+    public class LoggedUserAccountInfo
+    {
+        public string Password { get; set; }
+    }
+}

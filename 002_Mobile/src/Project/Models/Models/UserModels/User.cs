@@ -1,0 +1,30 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Project.Models.Models.UserModels
+{
+    /// <summary>
+    /// The session user. Each linked-account property is named after its
+    /// UserLinkedAccountTypeEnums member (the name GetProp() gives), so it can be cleared by name.
+    /// </summary>
+    public class User
+    {
+        public UserMembership Membership { get; set; } = new UserMembership();
+        public UserPerson Person { get; set; } = new UserPerson();
+
+        public UserLinkedAccountDto EMAIL { get; set; }
+        public UserLinkedAccountDto FACEBOOK { get; set; }
+        public UserLinkedAccountDto GOOGLE { get; set; }
+        public UserLinkedAccountDto APPLE { get; set; }
+        public UserLinkedAccountDto ANDROID { get; set; }
+        public UserLinkedAccountDto IPHONEIDFA { get; set; }
+
+        /// <summary>
+        /// Removes the linked account on the server.
+        /// </summary>
+        public Task<ProcessResult> RemoveLinkedAccountAsync(UserLinkedAccountDto account)
+        {
+            throw new NotImplementedException("Linked accounts");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Project.Models.Utility.AppSettings
+{
+    public class AppData
+    {
+        /// <summary>
+        /// The mode the app runs in.
+        /// </summary>
+        public class AppModeData
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Mobile.Events;
+
+namespace Mobile.Services
+{
+    /// <summary>
+    /// Signs a stored local user back in.
+    /// </summary>
+    public class AuthService
+    {
+        /// <summary>
+        /// Checks the stored user's login with the backend and, when it is known there, completes
+        /// the sign-in.
+        /// </summary>
+        public async void AutoLogin(int userLoginId)
+        {
+            var result = await new API.User().CheckUserLogin(userLoginId);
+            if (result?.Value != null)
+            {
+                OnLoginLogoutEvent.LoginComplete();
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Xamarin.Forms;
+
+namespace Mobile.Views.Tasks.Roots
+{
+    /// <summary>
+    /// The page a newly registered user lands on.
+    /// </summary>
+    public class TasksPage : ContentPage
+    {
+        public TasksPage(string appSession)
+        {
+            Title = "Tasks";
+            AppSession = appSession;
+        }
+
+        /// <summary>
+        /// The app session the page was opened with.
+        /// </summary>
+        public string AppSession { get; }
+    }
+}

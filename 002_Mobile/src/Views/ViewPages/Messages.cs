@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace Mobile.Views.ViewPages
+{
+    /// <summary>
+    /// The messages page opened from the portal.
+    /// </summary>
+    public class Messages : ContentPage
+    {
+    }
+}

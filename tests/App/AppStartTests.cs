@@ -1,0 +1,62 @@
+using System.Linq;
+using Backend;
+using Mobile;
+using Mobile.DataService;
+using Mobile.Views.ViewPages;
+using Project.Models.Models;
+using Tests.Support;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// App starting as the Start example starts it (job M1).
+    /// </summary>
+    public class AppStartTests
+    {
+        private static void StoreLocalUser(int userId)
+        {
+            var local = new UserDataService();
+            local.Init().Wait();
+            local.AddNewUser(new LocalUserDataModel { UserLoginId = userId, UserId = userId }).Wait();
+        }
+
+        private static Mobile.App Start()
+        {
+            var app = new Mobile.App();
+            Application.Current = app;
+            app.SendStart();
+            Stubs.PlatformStandIn.RunPending();
+            return app;
+        }
+
+        [Fact]
+        public void Start_loads_the_dashboard_with_the_stored_device_id_and_signs_the_stored_user_back_in()
+        {
+            using var host = new Host();
+            var user = host.Store.AddUser(new StoredUser { FirstName = "Ana" });
+            Mobile.App.DeviceId = "device-1";
+            StoreLocalUser(user.UserId);
+
+            var app = Start();
+
+            Assert.NotNull(app.MainPage);
+            Assert.True(Host.Until(() => (HomeAccountDetail.HomeWebview.Source as UrlWebViewSource)?.Url == $"{Constants.HomeDashboardURL}?deviceId=device-1"));
+            Assert.True(Host.Until(() => host.Store.Requests.Contains($"GET /api/User/{user.UserId}/CheckUserLogin")));
+        }
+
+        [Fact]
+        public void Start_offline_tries_no_sign_in()
+        {
+            using var host = new Host(online: false);
+            var user = host.Store.AddUser(new StoredUser { FirstName = "Ana" });
+            StoreLocalUser(user.UserId);
+
+            Start();
+            System.Threading.Thread.Sleep(300);
+
+            Assert.DoesNotContain(host.Store.Requests, r => r.Contains("CheckUserLogin"));
+        }
+    }
+}
