@@ -1,6 +1,7 @@
 using Mobile.DataService;
 using Mobile.Dependencies;
 using Mobile.Events;
+using Mobile.Events.PushNotification;
 using Mobile.Services;
 using Mobile.Services.Account;
 using Mobile.ViewModels.PageModels;
@@ -87,6 +88,8 @@ namespace Mobile
             InitializeComponent();
             Navigator = new InAppNavigator(new LoginPage(), new LoginViewModel());
             MainPage = Navigator;
+            MessagingCenter.Subscribe<Models.ToastMessage>(this, "showToastMessage", toast => ShowToastNotification(toast.message));
+            new EventsInitializer(this).Init();
         }
         #endregion
 
@@ -100,9 +103,16 @@ namespace Mobile
 
         public Task OnAfterLogout() => Task.Run(() => AfterLogoutEventHandler?.Invoke(this, EventArgs.Empty));
 
+        /// <summary>
+        /// Wires the login/logout events and the push plugin's open, login/logout and token-refresh handlers.
+        /// </summary>
         public void ResumeApp(EventStartup startup)
         {
-            throw new NotImplementedException("Login/logout events, push notifications, app links and toasts");
+            onLoginLogoutEvent = new OnLoginLogoutEvent();
+            var push = new FirebasePushNotificationInit(this, Plugin.FirebasePushNotification.CrossFirebasePushNotification.Current);
+            push.RegisterOnOpenHandler();
+            push.RegisterLoginLogoutHandler(onLoginLogoutEvent);
+            push.RegisterOnRefreshHandler();
         }
 
         public static void SetDeviceId()

@@ -1,7 +1,9 @@
 using System;
 using System.Threading.Tasks;
+using Project.Models.API;
 using Project.Models.Enums;
 using Project.Models.Models;
+using RestSharp;
 
 namespace Mobile
 {
@@ -10,9 +12,20 @@ namespace Mobile
         /// <summary>
         /// Registers a new user on the backend.
         /// </summary>
-        public static Task<RegisterResult> registerUser(string username, string password, string phone, string smsCode, string fullName, int age, UserLinkedAccountTypeEnums? registeredBy)
+        public static async Task<RegisterResult> registerUser(string username, string password, string phone, string smsCode, string fullName, int age, UserLinkedAccountTypeEnums? registeredBy)
         {
-            throw new NotImplementedException("Registration");
+            try
+            {
+                var request = new RestRequest("api/Account/Register", Method.POST, DataFormat.Json);
+                request.AddJsonBody(new { username, password, phone, smsCode, fullName, age, registeredBy = registeredBy?.ToString() });
+                var response = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+                var value = string.IsNullOrEmpty(response.Content) ? null : response.As<ReturnValue>();
+                return new RegisterResult { IsError = value == null || value.Status <= 0, Message = value?.Message ?? response.ErrorMessage };
+            }
+            catch (Exception e)
+            {
+                return new RegisterResult { IsError = true, Message = e.Message };
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
-using System;
 using System.Threading.Tasks;
+using Project.Models.API;
 using Project.Models.Enums;
 using Project.Models.Models;
+using RestSharp;
 
 namespace Mobile
 {
@@ -12,12 +13,23 @@ namespace Mobile
     {
         public static Task<LoginResult> LoginAsync(string username, string password, bool isEmail, string method)
         {
-            throw new NotImplementedException("Sign-in: password, Facebook, Google, Apple, and the login screens");
+            return PostAsync("api/SignIn/Login", new { Username = username, Password = password, IsEmail = isEmail, Method = method });
         }
 
         public static Task<LoginResult> SocialLoginAsync(string email, UserLinkedAccountTypeEnums type, string linkId, string profilePicUrl, Project.Models.Models.DeviceModels.DeviceInfo deviceInfo)
         {
-            throw new NotImplementedException("Sign-in: password, Facebook, Google, Apple, and the login screens");
+            return PostAsync("api/SignIn/SocialLogin", new { Email = email, Type = type.ToString(), LinkId = linkId, ProfilePicUrl = profilePicUrl, DeviceInfo = deviceInfo });
+        }
+
+        /// <summary>
+        /// The server's LoginResult; a failed request gives its HTTP status and error as the result.
+        /// </summary>
+        static async Task<LoginResult> PostAsync(string resource, object body)
+        {
+            var request = new RestRequest(resource, Method.POST, DataFormat.Json);
+            request.AddJsonBody(body);
+            var response = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            return response.IsSuccessful ? response.As<LoginResult>() : new LoginResult { StatusCode = (int)response.StatusCode, ResultDescription = response.ErrorMessage ?? response.StatusDescription };
         }
     }
 }

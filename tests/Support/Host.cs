@@ -57,6 +57,7 @@ namespace Tests.Support
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();
+            _server.DisposeAsync().AsTask().GetAwaiter().GetResult();
         }
     }
 }

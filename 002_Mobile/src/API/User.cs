@@ -28,7 +28,7 @@ namespace Mobile.API
             // null, so callers cannot tell a network error from a rejected login.
             try
             {
-                var request = new RestRequest("api/User/Login", DataFormat.Json);
+                var request = new RestRequest("api/User/Login", Method.POST, DataFormat.Json);
                 request.AddJsonBody(registration);
 
                 var result = await Client().ExecuteAsync(request);
@@ -104,7 +104,7 @@ namespace Mobile.API
         {
             try
             {
-                var request = new RestRequest($"api/User/AddUser", DataFormat.Json);
+                var request = new RestRequest($"api/User/AddUser", Method.POST, DataFormat.Json);
                 request.AddJsonBody(det);
                 var result = await Client().ExecuteAsync(request);
 
@@ -136,7 +136,7 @@ namespace Mobile.API
                     // must stay open until ExecuteAsync finishes.
                     Stream stream = _mediaFile.GetStream();
 
-                    var request = new RestRequest("api/User/{userId}/UpdateUserPicture");
+                    var request = new RestRequest("api/User/{userId}/UpdateUserPicture", Method.POST);
                     // Forces a multipart body even if the request carries only the file.
                     request.AlwaysMultipartFormData = true;
                     request.AddUrlSegment("userId", userId);
@@ -175,7 +175,7 @@ namespace Mobile.API
             {
                 // The body goes out as JSON; on success the server's response object carries the
                 // added link's details.
-                var request = new RestRequest($"api/User/AddLinkedAccount", DataFormat.Json);
+                var request = new RestRequest($"api/User/AddLinkedAccount", Method.POST, DataFormat.Json);
                 request.AddJsonBody(data);
 
                 var result = await Client().ExecuteAsync(request);
@@ -199,7 +199,7 @@ namespace Mobile.API
         {
             try
             {
-                var request = new RestRequest($"api/User/UpdateLinkedAccount", DataFormat.Json);
+                var request = new RestRequest($"api/User/UpdateLinkedAccount", Method.POST, DataFormat.Json);
                 request.AddJsonBody(data);
 
                 var result = await Client().ExecuteAsync(request);

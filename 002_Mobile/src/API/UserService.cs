@@ -1,16 +1,21 @@
-using System;
 using System.Threading.Tasks;
+using Project.Models.API;
+using Project.Models.Models;
+using RestSharp;
 
 namespace Mobile.API
 {
     public static class UserService
     {
         /// <summary>
-        /// Logs the device out on the backend.
+        /// Logs the device out on the backend; true when the server did.
         /// </summary>
-        public static Task<bool> Logout(string deviceUUID)
+        public static async Task<bool> Logout(string deviceUUID)
         {
-            throw new NotImplementedException("Settings screen and logout");
+            var request = new RestRequest("api/User/Logout", Method.POST);
+            request.AddQueryParameter("deviceUUID", deviceUUID ?? "");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            return result.IsSuccessful && result.As<ReturnValue>().Status > 0;
         }
     }
 }

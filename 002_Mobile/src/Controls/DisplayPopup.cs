@@ -18,14 +18,32 @@ namespace Mobile.Controls
 
         PopupPage loadingPopup;
 
-        public Task AutoCompleteCountry(Action<string> onSelected, Action<string> onChanged, Page rootPage)
-        {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
-        }
+        public Task AutoCompleteCountry(Action<string> onSelected, Action<string> onChanged, Page rootPage) =>
+            AutoComplete(ServicesLayer.IApiPublicServices.Instance.AutoCompleteCountryAPI, onSelected, onChanged, rootPage);
 
-        public Task AutoCompleteCitiesRD(Action<string> onSelected, Action<string> onChanged, Page rootPage)
+        public Task AutoCompleteCitiesRD(Action<string> onSelected, Action<string> onChanged, Page rootPage) =>
+            AutoComplete(ServicesLayer.IApiPublicServices.Instance.AutoCompleteCitiesAPI, onSelected, onChanged, rootPage);
+
+        /// <summary>
+        /// A popup with a search entry and the suggestion for what is typed (onChanged gets the text);
+        /// picking the suggestion closes the popup and gives it to onSelected.
+        /// </summary>
+        Task AutoComplete(Func<string, Action<string>, Page, Task> lookUp, Action<string> onSelected, Action<string> onChanged, Page rootPage)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            var search = new Entry();
+            var suggestions = new ListView();
+            var popup = new PopupPage { Content = new StackLayout { Children = { search, suggestions } } };
+            search.TextChanged += async (s, e) =>
+            {
+                onChanged(e.NewTextValue);
+                await lookUp(e.NewTextValue, name => Device.BeginInvokeOnMainThread(() => suggestions.ItemsSource = name == "Nothing Inputted" ? null : new[] { name }), rootPage);
+            };
+            suggestions.ItemSelected += async (s, e) =>
+            {
+                await PopupNavigation.Instance.RemovePageAsync(popup);
+                onSelected((string)e.SelectedItem);
+            };
+            return PopupNavigation.Instance.PushAsync(popup);
         }
 
         public Task DisplayMessage(string title, string message)

@@ -21,7 +21,7 @@ namespace Mobile.CustomRenderers
         /// </summary>
         public Task HideTop()
         {
-            throw new NotImplementedException("Web portal: the hybrid web view bridge, its routing, and the web pages");
+            return EvaluateJavaScriptAsync("var h = document.querySelector('header'); if (h) h.style.display = 'none';");
         }
 
         public void RefreshView()
@@ -45,7 +45,8 @@ namespace Mobile.CustomRenderers
 
         public void PerformSomeMemoryCleanUp()
         {
-            throw new NotImplementedException("Web portal: the hybrid web view bridge, its routing, and the web pages");
+            onQrCodeTapScanped = null;
+            Source = null;
         }
     }
 }

@@ -4,7 +4,6 @@ using Project.Models.Models;
 using Project.Models.Models.UserModels;
 using SQLite;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading.Tasks;
 
 namespace Mobile.DataService
@@ -20,10 +19,9 @@ namespace Mobile.DataService
         {
         }
 
-        public UserDataService(string sqlitePath)
+        public UserDataService(string sqlitePath) : base(sqlitePath)
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(sqlitePath));
-            _database = new SQLiteAsyncConnection(sqlitePath);
+            _database = Database;
         }
 
         public Task Init() => _database.CreateTableAsync<LocalUserDataModel>();

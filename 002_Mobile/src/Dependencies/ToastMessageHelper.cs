@@ -5,10 +5,10 @@ namespace Mobile.Dependencies
     /// </summary>
     public enum ToastPosition { Top=1, TopLeft, TopRight, Center, BottomRight, BottomLeft, Bottom }
     /// <summary>
-    /// Platforms implement this to show a short toast message.
+    /// Platforms implement this to show a toast message; position is 1 (top), 2 (center) or 3 (bottom).
     /// </summary>
-    public interface ToastMessageHelper
+    public interface IToast
     {
-        void Show(string message, ToastPosition position);
+        void ShowMessage(string message, int position, bool isLongDuration);
     }
 }

@@ -1,4 +1,5 @@
-using System;
+using Plugin.LatestVersion;
+using Xamarin.Forms;
 
 namespace Mobile.Helpers
 {
@@ -7,9 +8,14 @@ namespace Mobile.Helpers
         /// <summary>
         /// Offers the app's update; isMandatory holds "1" for a required update, "0" otherwise.
         /// </summary>
-        public static void VersionUpdate(Value isMandatory)
+        public static async void VersionUpdate(Value isMandatory)
         {
-            throw new NotImplementedException("Web portal: the hybrid web view bridge, its routing, and the web pages");
+            Page page = Application.Current.MainPage;
+            if (isMandatory.Text == "1")
+                await page.DisplayAlert("Update required", "Please update the app to continue.", "Update");
+            else if (!await page.DisplayAlert("Update available", "A new version of the app is available.", "Update", "Later"))
+                return;
+            await CrossLatestVersion.Current.OpenAppInStore();
         }
     }
 }

@@ -14,7 +14,9 @@ namespace Mobile.Helpers
         /// </summary>
         public static Task PopPopupAsync(PopupPage page, Action onDisappearingEvent, Dictionary<string, object> parameters)
         {
-            throw new NotImplementedException("Registration");
+            page.BindingContext = parameters;
+            page.Disappearing += (s, e) => onDisappearingEvent();
+            return PopupNavigation.Instance.PushAsync(page);
         }
 
         /// <summary>

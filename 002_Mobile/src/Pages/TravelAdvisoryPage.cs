@@ -1,6 +1,9 @@
-using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Mobile.ViewModels;
+using Project.Models.API;
+using Project.Models.Models;
+using RestSharp;
 using Xamarin.Forms;
 
 namespace Mobile.Pages
@@ -13,6 +16,10 @@ namespace Mobile.Pages
         public TravelAdvisoryPage()
         {
             Title = "Travel Advisory";
+            var list = new ListView();
+            list.SetBinding(ListView.ItemsSourceProperty, nameof(TravelAdvisoryViewModel.Advisories));
+            list.SetBinding(ListView.IsRefreshingProperty, nameof(TravelAdvisoryViewModel.IsRefreshing));
+            Content = list;
         }
     }
 
@@ -22,6 +29,9 @@ namespace Mobile.Pages
     public class TravelAdvisoryViewModel : BaseViewModel
     {
         private bool isRefreshing;
+        private List<string> advisories;
+
+        public List<string> Advisories { get => advisories; set => SetProperty(ref advisories, value); }
 
         /// <summary>
         /// True while the advisories are being fetched.
@@ -37,11 +47,12 @@ namespace Mobile.Pages
         }
 
         /// <summary>
-        /// Loads the travel advisories from the backend.
+        /// Loads the travel advisories from the backend; none when the call fails.
         /// </summary>
-        public Task FetchTravelAdvisory()
+        public async Task FetchTravelAdvisory()
         {
-            throw new NotImplementedException("Settings screen and logout");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest("api/TravelAdvisory/GetTravelAdvisories"));
+            Advisories = (result.IsSuccessful ? result.As<ReturnValue<List<string>>>().Value : null) ?? new List<string>();
         }
     }
 }

@@ -1,18 +1,24 @@
-using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Mobile.ViewModels;
+using Project.Models.API;
+using Project.Models.Models;
+using RestSharp;
 using Xamarin.Forms;
 
 namespace Mobile.Pages
 {
     /// <summary>
-    /// The Upload Required Documents page opened from the settings screen.
+    /// The Upload Required Documents page opened from the settings screen: the documents the user must upload.
     /// </summary>
     public class UploadRequiredDocuments : ContentPage
     {
         public UploadRequiredDocuments()
         {
             Title = "Upload Required Documents";
+            var list = new ListView();
+            list.SetBinding(ListView.ItemsSourceProperty, nameof(UploadRequiredDocumentsViewModel.Documents));
+            Content = list;
         }
     }
 
@@ -21,12 +27,17 @@ namespace Mobile.Pages
     /// </summary>
     public class UploadRequiredDocumentsViewModel : BaseViewModel
     {
+        List<string> documents;
+
+        public List<string> Documents { get => documents; set => SetProperty(ref documents, value); }
+
         /// <summary>
-        /// Loads the user's required documents from the backend.
+        /// Loads the required documents from the backend; none when the call fails.
         /// </summary>
-        public Task OnGetData()
+        public async Task OnGetData()
         {
-            throw new NotImplementedException("Settings screen and logout");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest("api/Documents/GetRequiredDocuments"));
+            Documents = (result.IsSuccessful ? result.As<ReturnValue<List<string>>>().Value : null) ?? new List<string>();
         }
     }
 }

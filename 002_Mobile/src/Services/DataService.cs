@@ -1,6 +1,11 @@
-using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using AutoMapper;
+using Mobile.API;
+using Project.Models.Models.UserModels;
+using Project.Models.ResponseModels.LinkedAccount;
 using Project.Models.Utility;
+using static Mobile.Enums.Enums;
 
 namespace Mobile.Services
 {
@@ -17,9 +22,13 @@ namespace Mobile.Services
         /// <summary>
         /// Reads the signed-in user's linked accounts from the backend.
         /// </summary>
-        public static Task<ResponseModelStatus> RefreshLinkedAccountsAsync()
+        public static async Task<ResponseModelStatus> RefreshLinkedAccountsAsync()
         {
-            throw new NotImplementedException("Linked accounts");
+            var result = await new UserLinkedAccounts().GetUserLinkedAccounts(SessionGlobal.userId);
+            if (result?.StatusCode != 200)
+                return new ResponseModelStatus { Status = RequestStatus.Failed, Message = result?.ResultDescription };
+            var mapper = new MapperConfiguration(c => c.CreateMap<UserLinkedAccountDto, ResponseModelLinkedAccount>()).CreateMapper();
+            return new ResponseModelStatus { Status = RequestStatus.OK, Message = mapper.Map<List<ResponseModelLinkedAccount>>(result.Value) };
         }
     }
 }

@@ -1,7 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Project.Models.API;
 using Project.Models.Models;
+using RestSharp;
 
 namespace Mobile.Services
 {
@@ -11,11 +12,12 @@ namespace Mobile.Services
     public static class FreedomWallService
     {
         /// <summary>
-        /// The logins (email, facebook, google...) the server holds for the user.
+        /// The logins (email, facebook, google...) the server holds for the user; none when the call fails.
         /// </summary>
-        public static Task<IEnumerable<LoginRecord>> GetMyLogins(int userId)
+        public static async Task<IEnumerable<LoginRecord>> GetMyLogins(int userId)
         {
-            throw new NotImplementedException("Settings screen and logout");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/FreedomWall/{userId}/GetMyLogins"));
+            return (result.IsSuccessful ? result.As<ReturnValue<List<LoginRecord>>>().Value : null) ?? new List<LoginRecord>();
         }
     }
 }

@@ -1,4 +1,5 @@
-using System;
+using Mobile.Views.ViewPages.AccountPages;
+using Xamarin.Forms;
 
 namespace Mobile.Services
 {
@@ -8,11 +9,11 @@ namespace Mobile.Services
     public static class Functions
     {
         /// <summary>
-        /// Opens the target screen for the given record.
+        /// Opens the portal's page of the target screen for the given record over the current page.
         /// </summary>
         public static void OnNavigate(int target, int id, int flag)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            Application.Current.MainPage.Navigation.PushAsync(new UserUploadPage($"{Constants.ExternalAppHomeURL}/navigate/{target}/{id}/{flag}"));
         }
     }
 }

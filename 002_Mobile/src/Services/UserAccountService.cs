@@ -1,6 +1,7 @@
-using System;
 using System.Threading.Tasks;
 using Project.Models.Utility;
+using RestSharp;
+using static Mobile.Enums.Enums;
 
 namespace Mobile.Services
 {
@@ -12,9 +13,10 @@ namespace Mobile.Services
         /// <summary>
         /// Downloads the QR image of a membership number; its bytes are the response's Message.
         /// </summary>
-        public static Task<ResponseModelStatus> GetQRCodeAsync(string membershipNumber)
+        public static async Task<ResponseModelStatus> GetQRCodeAsync(string membershipNumber)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/Membership/{membershipNumber}/QRCode"));
+            return new ResponseModelStatus { Status = result.IsSuccessful ? RequestStatus.OK : RequestStatus.Failed, Message = result.RawBytes };
         }
     }
 }

@@ -1,11 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Mobile;
+using Project.Models.API;
+using RestSharp;
 using Xamarin.Forms;
 
 namespace ServicesLayer
 {
     /// <summary>
-    /// Public look-ups (countries, cities); the callback gets the first suggestion.
+    /// Public look-ups (countries, cities); the callback gets the first suggestion, or "Nothing Inputted"
+    /// when there is none.
     /// </summary>
     public interface IApiPublicServices
     {
@@ -17,14 +23,14 @@ namespace ServicesLayer
 
     internal class ApiPublicServices : IApiPublicServices
     {
-        public Task AutoCompleteCountryAPI(string input, Action<string> callback, Page rootPage)
-        {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
-        }
+        public Task AutoCompleteCountryAPI(string input, Action<string> callback, Page rootPage) => LookUp("Countries", input, callback);
 
-        public Task AutoCompleteCitiesAPI(string input, Action<string> callback, Page rootPage)
+        public Task AutoCompleteCitiesAPI(string input, Action<string> callback, Page rootPage) => LookUp("Cities", input, callback);
+
+        static async Task LookUp(string list, string input, Action<string> callback)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/Public/{list}").AddQueryParameter("input", input ?? string.Empty));
+            callback((result.IsSuccessful ? result.As<List<string>>() : null)?.FirstOrDefault() ?? "Nothing Inputted");
         }
     }
 }

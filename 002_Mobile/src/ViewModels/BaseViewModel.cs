@@ -66,19 +66,28 @@ namespace Mobile.ViewModels
         public AddLinkedAccountService addLinkedAccount { get; } = new AddLinkedAccountService();
         public BaseApplication baseApplication { get; } = new BaseApplication();
 
+        /// <summary>
+        /// Applies the theme's colours for the screen's new state. The app's theme
+        /// (Themes/LightTheme.xaml) defines no colours, so there is nothing to apply.
+        /// </summary>
         protected void ChangeThemeColor()
         {
-            throw new NotImplementedException("Change password and forgot password");
         }
 
+        /// <summary>
+        /// The calling code that goes before a number of the country (CommonHelper.CountryMobileRegex).
+        /// </summary>
         protected string VerifyNumber(string countryCode)
         {
-            throw new NotImplementedException("Registration");
+            return countryCode == "EG" ? "+20" : string.Empty;
         }
 
+        /// <summary>
+        /// The text to show, cut to limit characters when a limit is given.
+        /// </summary>
         protected string Extrapolate(string text, int limit = 0)
         {
-            throw new NotImplementedException("Linked accounts");
+            return limit > 0 && text.Length > limit ? text.Substring(0, limit) : text;
         }
 
         public BaseViewModel()

@@ -31,6 +31,7 @@ namespace Mobile.Views
         public static async void ShowQrScanner(object sender, EventArgs e)
         {
             ZXingScannerPage scanPage = new ZXingScannerPage();
+            Services.Client.Client.RecordVisitOnScan(scanPage);
             await CustomPopupNavigation.Instance.PushAsync(scanPage, true);
         }
 
@@ -49,7 +50,7 @@ namespace Mobile.Views
                 // don't stack duplicates.
                 if (Application.Current.MainPage.Navigation.ModalStack.Count > 0 && Application.Current.MainPage.Navigation.ModalStack[Application.Current.MainPage.Navigation.ModalStack.Count - 1] is ViewPages.LoginViewPage)
                 {
-                    Application.Current.MainPage.Navigation.RemovePage(Application.Current.MainPage.Navigation.ModalStack[Application.Current.MainPage.Navigation.ModalStack.Count - 1]);
+                    await Application.Current.MainPage.Navigation.PopModalAsync(false);
                 }
                 // Assumes the URL already has a query string, since parameters are joined with
                 // "&".
@@ -60,7 +61,7 @@ namespace Mobile.Views
                 // Same de-duplication as login, for the registration page.
                 if (Application.Current.MainPage.Navigation.ModalStack.Count > 0 && Application.Current.MainPage.Navigation.ModalStack[Application.Current.MainPage.Navigation.ModalStack.Count - 1] is ViewPages.RegistrationViewPage)
                 {
-                    Application.Current.MainPage.Navigation.RemovePage(Application.Current.MainPage.Navigation.ModalStack[Application.Current.MainPage.Navigation.ModalStack.Count - 1]);
+                    await Application.Current.MainPage.Navigation.PopModalAsync(false);
                 }
                 await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.RegistrationViewPage(e.Url), true);
             }
@@ -116,9 +117,8 @@ namespace Mobile.Views
                             // the handler throws.
                             string[] splitURLToRemoveParamEmpty = data.Split('?');
                             string[] splitURLToRemoveParam = splitURLToRemoveParamEmpty[1].Split('&');
-                            // Sized for exactly one removed parameter: with none removed the last
-                            // write overflows, with more the trailing slots stay null.
-                            string[] validUrlToLoad = new string[splitURLToRemoveParam.Length - 1];
+                            // Sized for every parameter, then trimmed to the ones kept.
+                            string[] validUrlToLoad = new string[splitURLToRemoveParam.Length];
                             int j = 0;
                             for (int i = 0; i < splitURLToRemoveParam.Length; i++)
                             {
@@ -130,6 +130,7 @@ namespace Mobile.Views
                                     j = j + 1;
                                 }
                             }
+                            Array.Resize(ref validUrlToLoad, j);
                             // Rebuilds at most three parameters after the path, e.g.
                             // "a?x=1&y=2&z=3"; any further ones are dropped.
                             if (validUrlToLoad.Length > 3)
@@ -149,7 +150,7 @@ namespace Mobile.Views
                             }
                         }
                     }
-                    else if (data.IndexOf("APP_VERSION", StringComparison.CurrentCultureIgnoreCase) >= 0)
+                    else if (data.IndexOf("APP_VERSION", StringComparison.CurrentCultureIgnoreCase) >= 0 || data.IndexOf("APP_NO_VERSION_UPDATE", StringComparison.CurrentCultureIgnoreCase) >= 0)
                     {
                         if (data.IndexOf("APP_VERSION_UPDATE_OPTIONAL", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {

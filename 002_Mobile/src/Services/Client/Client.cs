@@ -1,6 +1,11 @@
 using System;
 using System.Threading.Tasks;
+using Mobile.API;
+using Mobile.Helpers;
 using Model.Resources.Entities;
+using Xamarin.Forms;
+using ZXing;
+using ZXing.Net.Mobile.Forms;
 
 namespace Mobile.Services.Client
 {
@@ -64,7 +69,27 @@ namespace Mobile.Services.Client
         /// </summary>
         public static Task OnScanQRCodeTapped(string callbackParams = null)
         {
-            throw new NotImplementedException("QR scanning and QR images, destinations near me, GPS, tap grid, tab bar");
+            var scanPage = new ZXingScannerPage();
+            RecordVisitOnScan(scanPage);
+            return CustomPopupNavigation.Instance.PushAsync(scanPage, true);
+        }
+
+        /// <summary>
+        /// The first code scanPage reads is a place guid: it is recorded as a visit, then the scanner closes.
+        /// </summary>
+        public static void RecordVisitOnScan(ZXingScannerPage scanPage)
+        {
+            Action<Result> onScan = null;
+            onScan = result =>
+            {
+                scanPage.OnScanResult -= onScan;
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    await new UserPlaceVisit().AddUserPlaceVisit(result.Text);
+                    await Application.Current.MainPage.Navigation.PopModalAsync(true);
+                });
+            };
+            scanPage.OnScanResult += onScan;
         }
     }
 }

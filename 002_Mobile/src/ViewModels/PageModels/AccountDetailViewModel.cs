@@ -53,7 +53,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string ProfilePicturePath
         {
-            set { SetProperty(ref _ProfilePicturePath, value); }
+            set { SetProperty(ref _ProfilePicturePath, value); OnPropertyChanged(nameof(ProfilePictureSource)); }
         }
 
         /// <summary>
@@ -65,13 +65,14 @@ namespace Mobile.ViewModels.PageModels
 
         public string TouristId
         {
-            set { SetProperty(ref _TouristId, value); }
+            set { SetProperty(ref _TouristId, value); OnPropertyChanged(nameof(DisplayTouristId)); }
         }
 
         string _FullName;
 
         public string FullName
         {
+            get { return _FullName; }
             set { SetProperty(ref _FullName, value); }
         }
 
@@ -84,6 +85,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string GenderEnum
         {
+            get { return _GenderEnum; }
             set { SetProperty(ref _GenderEnum, value); }
         }
 
@@ -98,6 +100,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string Mobile
         {
+            get { return _Mobile; }
             set { SetProperty(ref _Mobile, value); }
         }
 
@@ -105,6 +108,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string Email
         {
+            get { return _Email; }
             set { SetProperty(ref _Email, value); }
         }
 
@@ -112,6 +116,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string Country
         {
+            get { return _Country; }
             set { SetProperty(ref _Country, value); }
         }
             
@@ -119,6 +124,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string TownCity
         {
+            get { return _TownCity; }
             set { SetProperty(ref _TownCity, value); }
         }
 
@@ -126,6 +132,7 @@ namespace Mobile.ViewModels.PageModels
 
         public string Address
         {
+            get { return _Address; }
             set { SetProperty(ref _Address, value); }
         }
              
@@ -171,10 +178,11 @@ namespace Mobile.ViewModels.PageModels
             }
         }
 
-        bool areButtonsEnabled;
+        bool areButtonsEnabled = true;
 
         public bool AreButtonsEnabled
         {
+            get { return areButtonsEnabled; }
             set { SetProperty(ref areButtonsEnabled, value); }
         }
 
@@ -197,9 +205,7 @@ namespace Mobile.ViewModels.PageModels
                     // other value is taken as the first suggestion.
                     if (val != "Nothing Inputted")
                     {
-                        // The entry changed here belongs to this newly created page instance, not
-                        // to a page already on screen.
-                        AccountDetailPage accDetailPage = new AccountDetailPage();
+                        AccountDetailPage accDetailPage = rootPage as AccountDetailPage ?? new AccountDetailPage();
 
                         BorderlessEntry entry = accDetailPage._countryEntry;
 
@@ -234,9 +240,7 @@ namespace Mobile.ViewModels.PageModels
                     // city suggestion.
                     if (val != "Nothing Inputted")
                     {
-                        // As with countries, the entry comes from a new page instance created for
-                        // this call.
-                        AccountDetailPage accDetailPage = new AccountDetailPage();
+                        AccountDetailPage accDetailPage = rootPage as AccountDetailPage ?? new AccountDetailPage();
 
                         BorderlessEntry entry = accDetailPage._townCityEntry;
 

@@ -34,7 +34,14 @@ namespace Mobile.ViewModels.PageModels
         bool _areButtonsEnabled;
         bool areButtonsEnabled { set => _areButtonsEnabled = value; }
         public LoginViewModel()
-        { 
+        {
+            loginCommand = new Command(Login);
+            loginWithFBCommand = new Command(LoginWithFacebook);
+            loginWithGoogleCommand = new Command(LoginWithGoogle);
+            loginWithAppleCommand = new Command(LoginWithApple);
+            gotoLoginCommand = new Command(GotoLogin);
+            signupCommand = gotoRegisterCommand = new Command(GotoRegister);
+            GotoForgotPasswordCommand = new Command(GotoForgotPassword);
         }
 
 
@@ -58,28 +65,31 @@ namespace Mobile.ViewModels.PageModels
 
         public string Username
         {
+            get => username;
             set => username = value;
         }
 
 
         string password;
-        public string Password { set => password = value; }
+        public string Password { get => password; set => password = value; }
 
         bool isEmail;
         /// <summary>
         /// Chooses whether validation and failure toasts say email or phone number, and is passed
         /// to LoginAsync along with the username.
         /// </summary>
-        public bool IsEmail { set => isEmail = value; }
+        public bool IsEmail { get => isEmail; set => isEmail = value; }
 
         Command signupCommand;
         public Command SignupCommand
         {
+            get => signupCommand;
             set => signupCommand = value;
         }
         Command loginCommand;
         public Command LoginCommand
         {
+            get => loginCommand;
             set => loginCommand = value;
         }
 
@@ -232,35 +242,41 @@ namespace Mobile.ViewModels.PageModels
         bool isApple = DeviceInfo.Platform == DevicePlatform.iOS;
         public bool IsApple
         {
+            get => isApple;
             set => isApple = value;
         }
 
         Command gotoLoginCommand;
         public Command GotoLoginCommand
         {
+            get => gotoLoginCommand;
             set => gotoLoginCommand = value;
         }
         Command loginWithFBCommand;
         public Command LoginWithFBCommand
         {
+            get => loginWithFBCommand;
             set => loginWithFBCommand = value;
         }
 
         Command loginWithGoogleCommand;
         public Command LoginWithGoogleCommand
         {
+            get => loginWithGoogleCommand;
             set => loginWithGoogleCommand = value;
         }
 
         Command loginWithAppleCommand;
         public Command LoginWithAppleCommand
         {
+            get => loginWithAppleCommand;
             set => loginWithAppleCommand = value;
         }
 
         Command gotoRegisterCommand;
         public Command GotoRegisterCommand
         {
+            get => gotoRegisterCommand;
             set => gotoRegisterCommand = value;
         }
 
@@ -589,7 +605,7 @@ namespace Mobile.ViewModels.PageModels
         /// <summary>
         /// Final step for all three social routes. It clears tokens and sends email, provider type,
         /// provider id, photo URL and device info to SocialLoginAsync. On status 200 with a user
-        /// model, it saves the user, sets Settings.CurrentUser from the store by UserId and
+        /// model, it saves the user and its token, sets Settings.CurrentUser from the store by UserId and
         /// switches to the shell. Every other result shows the service's description through
         /// Common.GetMessage; exceptions are only logged.
         /// </summary>
@@ -619,6 +635,7 @@ namespace Mobile.ViewModels.PageModels
                         LogHelpers.Log($"Social login status: {resultLogin.StatusCode}");
 
                         await localDataService.AddNewUser(resultLogin.Data.LocalUserDataModel);
+                        Settings.AccessToken = resultLogin.Data.LocalUserDataModel.AccessToken;
 
                         var localUsers = await localDataService.GetUsers();
                         Settings.CurrentUser = localUsers.Find(c => c.UserId == resultLogin.Data.LocalUserDataModel.UserId);

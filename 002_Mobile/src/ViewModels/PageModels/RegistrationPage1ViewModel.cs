@@ -165,7 +165,7 @@ namespace Mobile.ViewModels.PageModels
             {
                 var items = CacheDataHelper.GetValue("ChosenMultiSelectableItems") as List<string>;
                 if (items != null && items.Any())
-                    this.country = items.FirstOrDefault().Replace(" ", "_");
+                    this.Country = items.FirstOrDefault().Replace(" ", "_");
             }, parameters: parameters);
         }
 
@@ -199,7 +199,7 @@ namespace Mobile.ViewModels.PageModels
             {
                 var items = CacheDataHelper.GetValue("ChosenMultiSelectableItems") as List<string>;
                 if (items != null && items.Any())
-                    this.city = items.FirstOrDefault().Replace(" ", "_");
+                    this.City = items.FirstOrDefault().Replace(" ", "_");
             }, parameters: parameters);
         }
 
@@ -250,9 +250,11 @@ namespace Mobile.ViewModels.PageModels
             _useEmail = (bool)obj;
             OnPropertyChanged(nameof(EmailButtonBorderWidth));
             OnPropertyChanged(nameof(MobileButtonBorderWidth));
+            OnPropertyChanged(nameof(UsernamePlaceholder));
+            OnPropertyChanged(nameof(UsernameKeyboard));
             page1_1_ref.bottomBarTabItemLayout.IsVisible = true;
             page1_1_ref.buttomAndFormTabsLayout.IsVisible = false;
-            if ((!String.IsNullOrEmpty(Email)) && ((bool)obj == false))
+            if ((!String.IsNullOrEmpty(MobileNumber)) && ((bool)obj == true))
             {
                 Email = String.Empty;
                 this.MobileNumber = String.Empty;
@@ -270,9 +272,11 @@ namespace Mobile.ViewModels.PageModels
             _useEmail = (bool)obj;
             OnPropertyChanged(nameof(EmailButtonBorderWidth));
             OnPropertyChanged(nameof(MobileButtonBorderWidth));
+            OnPropertyChanged(nameof(UsernamePlaceholder));
+            OnPropertyChanged(nameof(UsernameKeyboard));
             page1_1_ref.bottomBarTabItemLayout.IsVisible = false;
             page1_1_ref.buttomAndFormTabsLayout.IsVisible = true;
-            if ((!String.IsNullOrEmpty(MobileNumber)) && ((bool)obj == true))
+            if ((!String.IsNullOrEmpty(Email)) && ((bool)obj == false))
             {
                 Email = String.Empty;
                 this.MobileNumber = String.Empty;

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Mobile.Resources;
 using Mobile.DataService;
 using Mobile.Helpers;
+using Mobile.Events;
 using Mobile.Views.ViewPages;
 using Plugin.FirebasePushNotification;
 using AutoMapper;
@@ -60,7 +61,30 @@ namespace Mobile.ViewModels.PageModels
 
         public SettingsViewModel()
         {
-
+            AreButtonsEnabled = true;
+            IsLoggedIn = App.User != null;
+            LoginCommand = new Command(Login);
+            LogoutCommand = new Command(Logout);
+            GotoProfileCommand = new Command(GotoProfile);
+            UploadRequiredDocumentCommand = new Command(UploadRequiredDocument);
+            FacilityPOIsCommand = new Command(FacilityPOIs);
+            gotoLakbayCommand = new Command(GotoLakbay);
+            GotoAboutUsCommand = new Command(GotoAboutUs);
+            GotoContactUsCommand = new Command(GotoContactUs);
+            GotoTermsCommand = new Command(GotoTermsAndConditions);
+            GotoPrivacyCommand = new Command(GotoPrivacyPolicy);
+            GotoDirectoryCommand = new Command(GotoDirectory);
+            GotoTourGuideCommand = new Command(GotoTourGuide);
+            GotoDRRMOCommand = new Command(GotoDRRMO);
+            GotoTravelAdvisoryCommand = new Command(GotoTravelAdvisory);
+            goPlaceHistoryCommand = new Command(GoPlaceHistory);
+            CallPhoneCommand = new Command(CallPhone);
+            SendEmailCommand = new Command(SendEmail);
+            ManageLoginMethodsCommand = new Command(ManageLoginMethods);
+            OnLoginLogoutEvent.RegisterLoginCompleteEvent(OnLoginHandler);
+            OnLoginLogoutEvent.RegisterAfterLogoutEvent(AfterLogoutHandler);
+            // The opening text is set just before IsBusy, so it is re-read whenever IsBusy changes.
+            PropertyChanged += (s, e) => { if (e.PropertyName == nameof(IsBusy)) OnPropertyChanged(nameof(OpenPageText)); };
         }
 
         #endregion
@@ -71,12 +95,13 @@ namespace Mobile.ViewModels.PageModels
         /// Buttons are turned off while a page is opening, which keeps a second tap from pushing a
         /// second page. They are turned back on after the push.
         /// </summary>
-        public bool AreButtonsEnabled { set => SetProperty(ref areButtonsEnabled, value); }
+        public bool AreButtonsEnabled { get => areButtonsEnabled; set => SetProperty(ref areButtonsEnabled, value); }
         /// <summary>
         /// ShowLoginButton is derived from isLoggedIn, so its change is raised here too.
         /// </summary>
         public bool IsLoggedIn
         {
+            get => isLoggedIn;
             set
             {
                 SetProperty(ref isLoggedIn, value);
@@ -87,23 +112,27 @@ namespace Mobile.ViewModels.PageModels
         /// The login button is shown only while no user is logged in.
         /// </summary>
         public bool ShowLoginButton => !isLoggedIn;
+        /// <summary>
+        /// The text shown while a page is opening.
+        /// </summary>
+        public string OpenPageText => openPageText;
         public string IconLogoPath { set => SetProperty(ref appIconPath, value); }
-        public Command LoginCommand { set => SetProperty(ref loginCommand, value); }
-        public Command LogoutCommand { set => SetProperty(ref logoutCommand, value); }
-        public Command GotoProfileCommand { set => SetProperty(ref gotoProfileCommand, value); }
-        public Command UploadRequiredDocumentCommand { set => SetProperty(ref uploadRequiredDocumentCommand, value); }
-        public Command FacilityPOIsCommand { set => SetProperty(ref facilityPOIsCommand, value); }
-        public Command GotoAboutUsCommand { set => SetProperty(ref gotoAboutUsCommand, value); }
-        public Command GotoContactUsCommand { set => SetProperty(ref gotoContactUsCommand, value); }
-        public Command GotoTermsCommand { set => SetProperty(ref gotoTermsCommand, value); }
-        public Command GotoPrivacyCommand { set => SetProperty(ref gotoPrivacyCommand, value); }
-        public Command GotoDirectoryCommand { set => SetProperty(ref gotoDirectoryCommand, value); }
-        public Command GotoTourGuideCommand { set => SetProperty(ref gotoTourGuideCommand, value); }
-        public Command GotoDRRMOCommand { set => SetProperty(ref gotoDRRMOCommand, value); }
-        public Command GotoTravelAdvisoryCommand { set => SetProperty(ref gotoTravelAdvisoryCommand, value); }
-        public Command CallPhoneCommand { set => SetProperty(ref callPhoneCommand, value); }
-        public Command SendEmailCommand { set => SetProperty(ref sendEmailCommand, value); }
-        public Command ManageLoginMethodsCommand { set => SetProperty(ref manageLoginMethodsCommand, value); }
+        public Command LoginCommand { get => loginCommand; set => SetProperty(ref loginCommand, value); }
+        public Command LogoutCommand { get => logoutCommand; set => SetProperty(ref logoutCommand, value); }
+        public Command GotoProfileCommand { get => gotoProfileCommand; set => SetProperty(ref gotoProfileCommand, value); }
+        public Command UploadRequiredDocumentCommand { get => uploadRequiredDocumentCommand; set => SetProperty(ref uploadRequiredDocumentCommand, value); }
+        public Command FacilityPOIsCommand { get => facilityPOIsCommand; set => SetProperty(ref facilityPOIsCommand, value); }
+        public Command GotoAboutUsCommand { get => gotoAboutUsCommand; set => SetProperty(ref gotoAboutUsCommand, value); }
+        public Command GotoContactUsCommand { get => gotoContactUsCommand; set => SetProperty(ref gotoContactUsCommand, value); }
+        public Command GotoTermsCommand { get => gotoTermsCommand; set => SetProperty(ref gotoTermsCommand, value); }
+        public Command GotoPrivacyCommand { get => gotoPrivacyCommand; set => SetProperty(ref gotoPrivacyCommand, value); }
+        public Command GotoDirectoryCommand { get => gotoDirectoryCommand; set => SetProperty(ref gotoDirectoryCommand, value); }
+        public Command GotoTourGuideCommand { get => gotoTourGuideCommand; set => SetProperty(ref gotoTourGuideCommand, value); }
+        public Command GotoDRRMOCommand { get => gotoDRRMOCommand; set => SetProperty(ref gotoDRRMOCommand, value); }
+        public Command GotoTravelAdvisoryCommand { get => gotoTravelAdvisoryCommand; set => SetProperty(ref gotoTravelAdvisoryCommand, value); }
+        public Command CallPhoneCommand { get => callPhoneCommand; set => SetProperty(ref callPhoneCommand, value); }
+        public Command SendEmailCommand { get => sendEmailCommand; set => SetProperty(ref sendEmailCommand, value); }
+        public Command ManageLoginMethodsCommand { get => manageLoginMethodsCommand; set => SetProperty(ref manageLoginMethodsCommand, value); }
         public string Number { set => SetProperty(ref number, value); }
         public string Email { set => SetProperty(ref email, value); }
         public string AppVersion { set => SetProperty(ref appVersion, value); }

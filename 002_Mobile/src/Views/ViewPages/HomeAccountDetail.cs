@@ -13,6 +13,12 @@ namespace Mobile.Views.ViewPages
         /// </summary>
         public static HybridWebView HomeWebview { get; } = new HybridWebView();
 
+        static HomeAccountDetail()
+        {
+            // The portal's login and register addresses open the app's own pages.
+            HomeWebview.Navigated += new BaseViewPages().OnCustomWebViewNavigated;
+        }
+
         /// <summary>
         /// isStack is true when the page is pushed on a navigation stack rather than shown as a root.
         /// </summary>

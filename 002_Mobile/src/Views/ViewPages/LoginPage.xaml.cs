@@ -19,5 +19,15 @@ namespace Mobile.Views.ViewPages
         public LoginPage(ProcessResult result) : this()
         {
         }
+
+        /// <summary>
+        /// The view model pushes the forgot-password and register pages on this page's stack.
+        /// </summary>
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            if (BindingContext is Mobile.ViewModels.PageModels.LoginViewModel viewModel)
+                viewModel.RootPage = this;
+        }
     }
 }

@@ -16,14 +16,19 @@ namespace Project.Models.Mappings
             return ", ";
         }
 
+        /// <summary>
+        /// Shows the platform's progress indicator with text, until HideProgressBar.
+        /// </summary>
         public static void ShowProgressBar(this string platform, string text)
         {
             _ = DialogService.ShowLoading(text);
+            Stubs.PlatformStandIn.Show("progress", text);
         }
 
         public static void HideProgressBar(this string platform)
         {
             _ = DialogService.HideLoading();
+            Stubs.PlatformStandIn.Show("progress", "hidden");
         }
 
         /// <summary>

@@ -1,8 +1,9 @@
-using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Project.Models.API;
 using Project.Models.API.User;
 using Project.Models.Models.UserModels;
+using RestSharp;
 using Xamarin.Forms;
 
 namespace Project.Models.Models
@@ -14,7 +15,7 @@ namespace Project.Models.Models
     {
         public Task<ProcessResult> AddLinkedAccount(RequestDetails<object> request)
         {
-            throw new NotImplementedException("Linked accounts");
+            return ProcessResult.PostAsync("api/LinkedAccounts/AddAccount", request);
         }
     }
 
@@ -23,9 +24,11 @@ namespace Project.Models.Models
     /// </summary>
     public class UserValidateService
     {
-        public Task<UserValidateResult> GetUserValidate(UserValidateModel model)
+        public async Task<UserValidateResult> GetUserValidate(UserValidateModel model)
         {
-            throw new NotImplementedException("Linked accounts");
+            var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/LinkedAccounts/{model._HLoginUserCode}/ValidateUser"));
+            var value = response.As<ReturnValue<ValidatedUser>>();
+            return new UserValidateResult { IsSuccess = value?.StatusCode == 200, Message = value?.ResultDescription ?? response.ErrorMessage, Result = value?.Value };
         }
     }
 
@@ -42,9 +45,20 @@ namespace Project.Models.Models
     /// </summary>
     public class LinkedAccountsTable
     {
-        public Task<ProcessResult> AddLinkedAccount(AddLinkedAccountRequest request)
+        /// <summary>
+        /// Saves the link on the server (checking request.linkedAccount.SomeText as its verification
+        /// code when given); the result is the server's AddLinkedAccountResponse.
+        /// </summary>
+        public async Task<ProcessResult> AddLinkedAccount(AddLinkedAccountRequest request)
         {
-            throw new NotImplementedException("Linked accounts");
+            var restRequest = new RestRequest("api/LinkedAccounts/AddLinkedAccount", Method.POST, DataFormat.Json);
+            restRequest.AddJsonBody(request);
+            var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(restRequest);
+            var value = response.As<ReturnValue<AddLinkedAccountResponse>>();
+            var result = value?.Value ?? new AddLinkedAccountResponse();
+            result.IsSuccess = value?.StatusCode == 200;
+            result.Message = value?.ResultDescription ?? response.ErrorMessage;
+            return result;
         }
     }
 
@@ -73,9 +87,19 @@ namespace Project.Models.Models
     /// </summary>
     public class ResultNavigation
     {
-        public Task<object> PushModalAsync(Page page)
+        public async Task<object> PushModalAsync(Page page)
         {
-            throw new NotImplementedException("Linked accounts");
+            var closed = new TaskCompletionSource<object>();
+            void Popped(object sender, ModalPoppedEventArgs e)
+            {
+                if (e.Modal != page)
+                    return;
+                Application.Current.ModalPopped -= Popped;
+                closed.TrySetResult((page as Mobile.PopupViews.Verification)?.Result);
+            }
+            Application.Current.ModalPopped += Popped;
+            await Application.Current.MainPage.Navigation.PushModalAsync(page);
+            return await closed.Task;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Project.Models.Models
         /// </summary>
         public static string GetReferenceID()
         {
-            throw new NotImplementedException("Change password and forgot password");
+            return LoggedUserProfile?.ReferenceID ?? String.Empty;
         }
     }
 }

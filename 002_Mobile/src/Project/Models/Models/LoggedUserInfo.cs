@@ -6,6 +6,11 @@ namespace Project.Models.Models
     public class LoggedUserProfileInfo
     {
         public UpnModel UPN { get; set; }
+
+        /// <summary>
+        /// What the user referred to the account by: UPN, e-mail, number, scanner code or linked id.
+        /// </summary>
+        public string ReferenceID { get; set; }
     }
 
     /// <summary>

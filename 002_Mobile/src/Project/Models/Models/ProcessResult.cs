@@ -1,3 +1,8 @@
+using System;
+using System.Threading.Tasks;
+using Project.Models.API;
+using RestSharp;
+
 namespace Project.Models.Models
 {
     /// <summary>
@@ -15,6 +20,28 @@ namespace Project.Models.Models
         public override string ToString()
         {
             return Message;
+        }
+
+        /// <summary>
+        /// Posts the body to the backend; its answer {StatusCode, ResultDescription, Value} is the
+        /// result (200 success, ResultDescription the title, Value the message).
+        /// </summary>
+        internal static async Task<ProcessResult> PostAsync(string resource, object body)
+        {
+            try
+            {
+                var request = new RestRequest(resource, Method.POST, DataFormat.Json);
+                request.AddJsonBody(body);
+                var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+                var value = string.IsNullOrEmpty(response.Content) ? null : response.As<ReturnValue<string>>();
+                return value == null
+                    ? new ProcessResult { Title = "Error", Message = response.ErrorMessage ?? response.StatusDescription }
+                    : new ProcessResult { IsSuccess = value.StatusCode == 200, Title = value.ResultDescription, Message = value.Value };
+            }
+            catch (Exception e)
+            {
+                return new ProcessResult { Title = "Error", Message = e.Message };
+            }
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using Project.Models.Enums;
 
 namespace Project.Models.Models
@@ -10,15 +9,16 @@ namespace Project.Models.Models
         /// </summary>
         public static UpnModel GeneratUPN(this UpnModel upn, UPNEnumStrings kind)
         {
-            throw new NotImplementedException("Change password and forgot password");
+            return upn.UserCode.GeneratUPN(kind);
         }
 
         /// <summary>
-        /// The UPN of the given kind generated from this UPN string.
+        /// The UPN of the given kind generated from this UPN string: "usercode@kind".
         /// </summary>
         public static UpnModel GeneratUPN(this string upn, UPNEnumStrings kind)
         {
-            throw new NotImplementedException("Change password and forgot password");
+            string userCode = upn.Split('@')[0];
+            return new UpnModel { Value = userCode + "@" + kind.ToString().ToLowerInvariant(), UserCode = userCode };
         }
     }
 }

@@ -1,5 +1,6 @@
-using System;
 using System.Threading.Tasks;
+using Project.Models.API;
+using RestSharp;
 
 namespace Project.Models.Models
 {
@@ -8,9 +9,15 @@ namespace Project.Models.Models
     /// </summary>
     public class UserMembership
     {
-        public Task<ProcessResult> AddMembership(int placeId)
+        /// <summary>
+        /// Makes the signed-in user a member of the place on the backend; IsSuccess when it accepted.
+        /// </summary>
+        public async Task<ProcessResult> AddMembership(int placeId)
         {
-            throw new NotImplementedException("Check-in to a place, place and explore models, and the remaining screens");
+            var request = new RestRequest($"api/User/{Mobile.SessionGlobal.userId}/AddMembership/{placeId}", Method.POST);
+            var result = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            var value = result.IsSuccessful ? result.As<ReturnValue>() : null;
+            return new ProcessResult { IsSuccess = value?.Status > 0, Message = value?.Message ?? result.ErrorMessage };
         }
     }
 

@@ -25,5 +25,8 @@ namespace Project.Models.Models
     /// </summary>
     public class MobileAuthUserModel
     {
+        public int UserId { get; set; }
+        public string Guid { get; set; }
+        public string Email { get; set; }
     }
 }

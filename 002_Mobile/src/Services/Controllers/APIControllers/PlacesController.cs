@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 
 namespace Mobile.Services.Controllers.APIControllers
@@ -9,11 +8,11 @@ namespace Mobile.Services.Controllers.APIControllers
     public class PlacesController
     {
         /// <summary>
-        /// Checks the signed-in user in at the place with this guid.
+        /// Checks the signed-in user in at the place with this guid, as a visit of that place.
         /// </summary>
         public Task CheckInRoute(string guid)
         {
-            throw new NotImplementedException("Web portal: the hybrid web view bridge, its routing, and the web pages");
+            return new Mobile.API.UserPlaceVisit().AddUserPlaceVisit(guid);
         }
     }
 }

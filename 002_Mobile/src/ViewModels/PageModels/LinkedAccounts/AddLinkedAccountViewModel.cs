@@ -87,7 +87,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
             if (getUserValidateModel.IsSuccess)
             {
                 var _validateUser = getUserValidateModel.Result;
-                var label = LabelText;
+                var label = linkedAccountModel.IsMobile ? LabelText2 : LabelText;
 
                 if (String.IsNullOrEmpty(linkedAccountModel.LinkValue.Trim()) || (!Regex.IsMatch(linkedAccountModel.LinkValue.Trim(), linkedAccountModel.IsEmail ? RegexActions.EMAIL : RegexActions.NUMERIC) && !linkedAccountModel.IsPassword))
                 {

@@ -72,7 +72,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                 OnPropertyChanged(nameof(ShowVerifyButton));
                 OnPropertyChanged(nameof(DisplayTextHeight));
             } }
-        public UserLinkedAccountDto dto {set { _dto = value; } }
+        public UserLinkedAccountDto dto { get => accountDto; set { _dto = value; } }
 
         /// <summary>
         /// A null value leaves the stored flag untouched but still refreshes `DisplayTextHeight`;
@@ -201,7 +201,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                 switch (e.Status)
                 {
                     case FacebookActionStatus.Completed:
-                        string fb_id = "fb_id";
+                        string fb_id = "id";
                         string name = "name";
                         string email = "email";
 
@@ -322,16 +322,24 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         public string LinkValue { get => linkValue; set { linkValue = value; OnPropertyChanged(); } }
         public string NewPassword { get; set; }
         public bool IsEmail => _type == UserLinkedAccountTypeEnums.EMAIL;
-        public bool IsMobile => throw new NotImplementedException("Linked accounts");
-        public bool IsPassword => throw new NotImplementedException("Linked accounts");
+        public bool IsMobile => _type == UserLinkedAccountTypeEnums.Phone;
+        /// <summary>
+        /// A value neither an e-mail nor a number (a password), so no pattern is checked.
+        /// </summary>
+        public bool IsPassword => !IsEmail && !IsMobile;
         public string AccountType => _type.ToString();
 
         List<ResponseModelLinkedAccount> linkedAccounts;
-        public List<ResponseModelLinkedAccount> LinkedAccounts { set { linkedAccounts = value; OnPropertyChanged(); } }
+        public List<ResponseModelLinkedAccount> LinkedAccounts { get => linkedAccounts; set { linkedAccounts = value; OnPropertyChanged(); } }
 
+        /// <summary>
+        /// A copy of the saved account for this row, its kind taken from the site it names.
+        /// </summary>
         UserLinkedAccountDto dto2Dto(UserLinkedAccountDto source)
         {
-            throw new NotImplementedException("Linked accounts");
+            var copy = new MapperConfiguration(c => c.CreateMap<UserLinkedAccountDto, UserLinkedAccountDto>()).CreateMapper().Map<UserLinkedAccountDto>(source);
+            copy.AccountType = source.site?.ToAccountType() ?? source.AccountType;
+            return copy;
         }
     }
 }

@@ -1,6 +1,9 @@
 using Mobile.Bases;
 using Mobile.Pages.LinkedAccounts;
 using Mobile.Views.ViewPages.AccountPages;
+using Plugin.FacebookClient;
+using Plugin.FacebookClient.Shared;
+using Plugin.GoogleClient;
 using Project.Models.Enums;
 using Project.Models.Models;
 using Project.Models.Models.LoginModels;
@@ -10,9 +13,11 @@ using Project.Models.ResponseModels.LinkedAccount;
 using Project.Models.ViewModels.BindableCollections;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using static Mobile.Enums.Enums;
 
 namespace Mobile.ViewModels.PageModels.LinkedAccounts
 {
@@ -62,6 +67,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public LinkedAccountModel Email
         {
+            get => email;
             set
             {
                 email = value;
@@ -73,6 +79,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public LinkedAccountModel Mobile
         {
+            get => mobile;
             set
             {
                 mobile = value;
@@ -84,6 +91,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public LinkedAccountModel Facebook
         {
+            get => facebook;
             set
             {
                 facebook = value;
@@ -95,6 +103,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public LinkedAccountModel Google
         {
+            get => google;
             set
             {
                 google = value;
@@ -106,6 +115,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public LinkedAccountModel Apple
         {
+            get => apple;
             set
             {
                 apple = value;
@@ -126,6 +136,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public RxObservableCollection<ResponseModelLinkedAccount> LinkedAccountsItemsCollection
         {
+            get => linkedAccountsItemsCollection;
             set
             {
                 linkedAccountsItemsCollection = value;
@@ -133,24 +144,62 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
             }
         }
 
+        /// <summary>
+        /// Puts the e-mail account in the list in place of the one with its address; it becomes the row's record.
+        /// </summary>
         public UserLinkedAccountDto updateEmailAccounts(UserLinkedAccountDto dto)
         {
-            throw new NotImplementedException("Linked accounts");
+            var old = _LinkedAccounts.EmailAccounts.FirstOrDefault(a => a.account_id == dto.account_id);
+            if (old != null)
+                _LinkedAccounts.EmailAccounts.Remove(old);
+            _LinkedAccounts.EmailAccounts.Add(dto);
+            return dto;
         }
 
-        public Task LinkFB()
+        /// <summary>
+        /// Signs in to Facebook and asks for the profile, which the row's OnUserData handler receives
+        /// (with an error status when sign-in did not complete).
+        /// </summary>
+        public async Task LinkFB()
         {
-            throw new NotImplementedException("Linked accounts");
+            await CrossFacebookClient.Current.LoginAsync(FBPermissions.Email);
+            await CrossFacebookClient.Current.RequestUserDataAsync(new[] { "id", "name", "email" }, new[] { FBPermissions.Email });
         }
 
+        /// <summary>
+        /// Signs in to Google; the row's OnLogin handler receives the outcome.
+        /// </summary>
         public Task LinkGoogle()
         {
-            throw new NotImplementedException("Linked accounts");
+            CrossGoogleClient.Current.Login();
+            return Task.CompletedTask;
         }
 
-        public Task RefreshAccounts()
+        /// <summary>
+        /// Reads the user's linked accounts from the backend (the old ones stay when that fails),
+        /// sets the session user's link of each kind and builds one row per kind.
+        /// </summary>
+        public async Task RefreshAccounts()
         {
-            throw new NotImplementedException("Linked accounts");
+            var response = await Services.DataService.RefreshLinkedAccountsAsync();
+            if (response.Status != RequestStatus.OK)
+                return;
+            var accounts = ((List<ResponseModelLinkedAccount>)response.Message).ToList<UserLinkedAccountDto>();
+            LinkedAccounts = accounts;
+            _LinkedAccounts.EmailAccounts.Clear();
+            foreach (var account in accounts.Where(a => a.AccountType.ToString().Equals(nameof(UserLinkedAccountTypeEnums.EMAIL), StringComparison.OrdinalIgnoreCase)))
+                _LinkedAccounts.EmailAccounts.Add(account);
+            LinkedAccountModel Row(UserLinkedAccountTypeEnums type)
+            {
+                var record = accounts.FirstOrDefault(a => a.AccountType.ToString().Equals(type.ToString(), StringComparison.OrdinalIgnoreCase));
+                typeof(User).GetProperty(type.GetProp()).SetValue(SessionGlobal._User, record);
+                return new LinkedAccountModel { Type = type, parent = this, _ToggleButton = ToggleButtons, dto = record };
+            }
+            Email = Row(UserLinkedAccountTypeEnums.EMAIL);
+            Mobile = Row(UserLinkedAccountTypeEnums.Phone);
+            Facebook = Row(UserLinkedAccountTypeEnums.FACEBOOK);
+            Google = Row(UserLinkedAccountTypeEnums.GOOGLE);
+            Apple = Row(UserLinkedAccountTypeEnums.APPLE);
         }
 
         public bool IsApple => Preferences.Get("IsApple", false);

@@ -49,24 +49,40 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         /// <summary>
         /// Forwards to `errorMessage`, which stores the text and raises the notification.
         /// </summary>
-        public string ErrorMessage { set { errorMessage = value; } }
+        public string ErrorMessage { get => message; set { errorMessage = value; } }
         Command verifyCommand;
-        public Command VerifyCommand { set { verifyCommand = value; } }
+        public Command VerifyCommand { get => verifyCommand; set { verifyCommand = value; } }
 
         public bool CodeSent { get; set; }
         Mobile.Enums.Enums.NetworkAction networkAction;
-        public Mobile.Enums.Enums.NetworkAction NetworkAction { set { networkAction = value; OnPropertyChanged(); } }
+        public Mobile.Enums.Enums.NetworkAction NetworkAction { get => networkAction; set { networkAction = value; OnPropertyChanged(); } }
         string sendButtonText;
-        public string SendButtonText { set { sendButtonText = value; OnPropertyChanged(); } }
+        public string SendButtonText { get => sendButtonText; set { sendButtonText = value; OnPropertyChanged(); } }
 
+        /// <summary>
+        /// The row's account with the entered code (in SomeText), for the server to verify.
+        /// </summary>
         Task<AddLinkedAccountRequest> GetVerificationRequest()
         {
-            throw new NotImplementedException("Linked accounts");
+            var record = account.dto;
+            return Task.FromResult(new AddLinkedAccountRequest
+            {
+                UserId = SessionGlobal.userId,
+                linkedAccount = new UserLinkedAccountDto { UserId = SessionGlobal.userId, site = record.site, account_id = record.account_id, LinkNameOrEmail = record.LinkNameOrEmail, AccountType = record.AccountType, LinkValue = record.LinkValue, SomeText = code },
+                headers = new HeadersDto
+                {
+                    access_token = SessionGlobal.access_token,
+                    Device_Serial_Number = SessionGlobal.device_serial,
+                    device_application_version = SessionGlobal.device_application_version,
+                    PushNotificationToken = SessionGlobal.device_push_notification_token
+                }
+            });
         }
 
         public VerificationCodeViewModel() {
+            VerifyCommand = new Command(Verify);
         }
-        public VerificationCodeViewModel(LinkedAccountModel linkedAccount)
+        public VerificationCodeViewModel(LinkedAccountModel linkedAccount) : this()
         {
             this.linkedAccount = linkedAccount;
         }

@@ -12,6 +12,8 @@ using static Mobile.Enums.Enums;
 using Project.Models.Utility;
 using Xamarin.Forms.Xaml;
 using Mobile.Services;
+using Newtonsoft.Json.Linq;
+using RestSharp;
 
 namespace Mobile.Views.ViewPages.AccountPages
 {
@@ -20,11 +22,13 @@ namespace Mobile.Views.ViewPages.AccountPages
     {
         UserUploadPage RootPageCarrier { get; set; }
 
+        string Url { get; }
+
         public AddUpdateUserUploadPage(UserUploadPage rootPage, string url)
         {
             InitializeComponent();
             RootPageCarrier = rootPage;
-            VideoWebView.Source = url;
+            VideoWebView.Source = Url = url;
         }
 
         private async void Button_Close(Object sender, EventArgs e)
@@ -56,8 +60,7 @@ namespace Mobile.Views.ViewPages.AccountPages
                     String videoId = source.Substring(source.LastIndexOf("/") + 1);
                     ExtractVimeoQuality(videoId);
 
-                    // Unsubscribing means later navigations, including the refresh, reach the web
-                    // view without being intercepted.
+                    // Unsubscribing lets the chosen quality load; the refresh catches the link again.
                     webView.Navigating -= OnCustomWebViewNavigating;
                     e.Cancel = true;
                 }
@@ -75,19 +78,42 @@ namespace Mobile.Views.ViewPages.AccountPages
             }
         }
 
+        /// <summary>
+        /// Loads the page's link again with the video link caught, so its qualities are asked anew.
+        /// </summary>
         Task HtmlExtractionLoad()
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            VideoWebView.Navigating -= OnCustomWebViewNavigating;
+            VideoWebView.Navigating += OnCustomWebViewNavigating;
+            VideoWebView.Source = Url;
+            return Task.CompletedTask;
         }
 
         void ExtractVimeoQuality(string videoId)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            AskQuality($"vimeo/video/{videoId}/config");
         }
 
         void ExtractYoutubeQuality(string videoId)
         {
-            throw new NotImplementedException("Account details, profile picture, and the account and upload pages");
+            AskQuality($"youtube/get_video_info?video_id={videoId}");
+        }
+
+        /// <summary>
+        /// Reads the video's qualities ([{quality, url}]) from its host, under the base-URL setting, lets
+        /// the user pick one and plays it.
+        /// </summary>
+        async void AskQuality(string resource)
+        {
+            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest(resource));
+            var files = result.IsSuccessful ? JArray.Parse(result.Content) : new JArray();
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                string quality = await DisplayActionSheet("Quality", "Cancel", null, files.Select(f => (string)f["quality"]).ToArray());
+                var file = files.FirstOrDefault(f => (string)f["quality"] == quality);
+                if (file != null)
+                    VideoWebView.Source = (string)file["url"];
+            });
         }
     }
 }

@@ -20,6 +20,7 @@ namespace Mobile.Views.ViewPages.AccountPages
         {
             InitializeComponent();
             PasswordFieldOld.IsVisible = AuthenticateOldPassword;
+            BindingContext = new ViewModels.PageModels.Login.ChangePasswordViewModel { AuthenticateOldPassword = AuthenticateOldPassword };
         }
         private async void Button_Close(Object sender, EventArgs e)
         {

@@ -17,7 +17,7 @@ namespace Mobile.Views.ViewPages.AccountPages
         private ProfilePicPopup _profilePicPopup;
         public bool viewOnly;
         private string _guid;
-        private bool _membershipVisible;
+        private bool _membershipVisible => MembershipNumber.Clubs.Count > 0;
 
         private string guid { set => _guid = value; }
         /// <summary>
@@ -100,8 +100,8 @@ namespace Mobile.Views.ViewPages.AccountPages
         }
 
         /// <summary>
-        /// When _membershipVisible is false, the QR image comes from the service; otherwise only
-        /// the selected club's membership number is passed, with API false.
+        /// With no clubs to choose from, the QR image comes from the service; otherwise only the
+        /// selected club's membership number is passed, with API false.
         /// </summary>
         private async void Button_ViewQR(Object sender, EventArgs e)
         {

@@ -20,6 +20,7 @@ namespace Mobile.Views.ViewPages.AccountPages
         public ManageLinkedAccountsPage()
         {
             InitializeComponent();
+            model = new LinkedAccountsViewModel();
         }
 
         /// <summary>

@@ -22,9 +22,13 @@ namespace Mobile.Views.ViewPages.AccountPages
         /// </summary>
         /// <param name="rootPage"></param>
         /// <param name="url"></param>
-        public _UserUploadList(UserUploadPage rootPage, string url)
+        /// <param name="report">the upload the page's redirect opens</param>
+        public _UserUploadList(UserUploadPage rootPage, string url, OBJA_USER_UPLOAD_REPORT report = null)
         {
             this.InitializeComponent();
+            r = report;
+            onNavigate = (s, e) => rootPage.Navigation.PopAsync();
+            brwUser.Source = url;
         }
 
         /// <summary>
@@ -70,6 +74,7 @@ namespace Mobile.Views.ViewPages.AccountPages
 
             if (source.StartsWith("xamarin:"))
             {
+                y.Cancel = true;
                 var result = source.Remove(0, "xamarin:".Length);
                 HandleWebCommand(result);
             }

@@ -16,6 +16,7 @@ namespace Mobile.Views.ViewPages.LoginPages
         public ForgotPasswordPage()
         {
             InitializeComponent();
+            BindingContext = new ViewModels.PageModels.Login.ForgotPasswordViewModel();
         }
         /// <summary>
         /// Closes the modal, so this page must have been pushed with PushModalAsync rather than

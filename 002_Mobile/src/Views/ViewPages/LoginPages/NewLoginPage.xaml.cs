@@ -65,6 +65,12 @@ namespace Mobile.Views.ViewPages.LoginPages
                 input.Unfocus();
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            AddTapGesture();
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();

@@ -17,6 +17,14 @@ namespace Mobile.Views.ViewPages.Registration
             InitializeComponent();
 
             #endregion
+
+            var vm = new ViewModels.PageModels.RegistrationPage1ViewModel { RootPage1 = this };
+            vm.RootPage2 = new RegistrationPage2(vm);
+            vm.UseEmailCommand = new Command(() => vm.UseEmail(true));
+            vm.UseMobileCommand = new Command(() => vm.UseMobile(false));
+            vm.NextPageCommand = new Command(() => vm.NextPage(vm.IsUseEmail), () => vm.AreButtonsEnabled);
+            BindingContext = vm;
+            genderPicker.SelectedIndexChanged += (s, e) => vm.Gender = genderPicker.SelectedItem?.ToString();
         }
 
         /// <summary>

@@ -20,6 +20,9 @@ namespace Mobile.Views.ViewPages.Registration
             InitializeComponent();
 
             #endregion
+
+            vm.RegisterCommand = new Command(vm.Register);
+            BindingContext = vm;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 
 namespace Project.Models.Models.LoginModels
@@ -10,7 +9,7 @@ namespace Project.Models.Models.LoginModels
         /// </summary>
         public Task<ProcessResult> UpdatePassword(RequestDetails request)
         {
-            throw new NotImplementedException("Change password and forgot password");
+            return ProcessResult.PostAsync("api/Account/UpdatePassword", request);
         }
     }
 }

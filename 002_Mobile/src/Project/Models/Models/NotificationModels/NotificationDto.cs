@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 
 namespace Project.Models.Models.NotificationModels
@@ -22,7 +21,7 @@ namespace Project.Models.Models.NotificationModels
         /// </summary>
         public Task<ProcessResult> ForgotPassword(NotificationDto verification)
         {
-            throw new NotImplementedException("Change password and forgot password");
+            return ProcessResult.PostAsync("api/Account/ForgotPassword", verification);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 
 namespace Project.Models.Models.UserModels
@@ -18,13 +17,15 @@ namespace Project.Models.Models.UserModels
         public UserLinkedAccountDto APPLE { get; set; }
         public UserLinkedAccountDto ANDROID { get; set; }
         public UserLinkedAccountDto IPHONEIDFA { get; set; }
+        public UserLinkedAccountDto Phone { get; set; }
 
         /// <summary>
         /// Removes the linked account on the server.
         /// </summary>
-        public Task<ProcessResult> RemoveLinkedAccountAsync(UserLinkedAccountDto account)
+        public async Task<ProcessResult> RemoveLinkedAccountAsync(UserLinkedAccountDto account)
         {
-            throw new NotImplementedException("Linked accounts");
+            var result = await new Mobile.API.UserLinkedAccounts().DeleteLinkedAccount(account.account_id, account.AccountType);
+            return new ProcessResult { IsSuccess = result?.Status > 0, Message = result?.Message ?? "The server could not be reached" };
         }
     }
 }

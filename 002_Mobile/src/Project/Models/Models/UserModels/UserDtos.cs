@@ -5,6 +5,9 @@ namespace Project.Models.Models.UserModels
     /// </summary>
     public class UserRegistrationDto
     {
+        /// <summary>The e-mail or mobile number the user signs in with.</summary>
+        public string Username { get; set; }
+        public string Password { get; set; }
     }
 
     /// <summary>
@@ -12,6 +15,11 @@ namespace Project.Models.Models.UserModels
     /// </summary>
     public class UserDetailDto
     {
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Email { get; set; }
+        public string MobileNumber { get; set; }
+        public string Password { get; set; }
     }
 
     /// <summary>

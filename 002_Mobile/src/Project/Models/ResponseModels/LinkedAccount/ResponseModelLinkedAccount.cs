@@ -3,7 +3,7 @@ namespace Project.Models.ResponseModels.LinkedAccount
     /// <summary>
     /// One linked account in the list the backend returns.
     /// </summary>
-    public class ResponseModelLinkedAccount
+    public class ResponseModelLinkedAccount : Project.Models.Models.UserModels.UserLinkedAccountDto
     {
     }
 }

@@ -1,0 +1,54 @@
+namespace Backend;
+
+/// <summary>
+/// The account pages' endpoints: saving a user's details, the country and city look-ups, a linked
+/// account by its id, a membership's QR image, and the video hosts' quality lists.
+/// </summary>
+public static class AccountEndpoints
+{
+    static readonly string[] Countries = { "Japan", "Philippines", "Singapore", "South Korea", "United States" };
+    static readonly string[] Cities = { "Baguio", "Cebu City", "Davao City", "Makati", "Manila", "Quezon City" };
+
+    public record UserInfo(string FullName, string GenderEnum, string Age, string Mobile, string Address, string TownCity, string Country);
+
+    public static void Map(WebApplication app)
+    {
+        app.MapPost("/api/User/{id:int}/UpdateUserDetails", (int id, UserInfo body, Store store) =>
+        {
+            if (!store.Users.TryGetValue(id, out var user))
+                return Results.Json(UserEndpoints.Done(0, "User not found"));
+            var names = (body.FullName ?? string.Empty).Split(' ', 2);
+            user.FirstName = names[0];
+            user.LastName = names.Length > 1 ? names[1] : null;
+            user.Gender = body.GenderEnum;
+            user.Age = int.TryParse(body.Age, out var age) ? age : null;
+            user.MobileNumber = body.Mobile;
+            user.Address = body.Address;
+            user.TownCity = body.TownCity;
+            user.Country = body.Country;
+            return Results.Json(UserEndpoints.Done(1, "User details updated"));
+        });
+
+        app.MapGet("/api/Public/Countries", (string input) => Suggest(Countries, input));
+        app.MapGet("/api/Public/Cities", (string input) => Suggest(Cities, input));
+
+        app.MapGet("/api/User/{guid}/GetLinkedAccount", (string guid, Store store) =>
+            store.Users.Values.SelectMany(u => { lock (u.LinkedAccounts) return u.LinkedAccounts.ToList(); }).FirstOrDefault(a => a.account_id == guid) is { } account
+                ? Results.Json(UserEndpoints.Ok(account))
+                : Results.Json(UserEndpoints.Failed<object>("Linked account not found")));
+
+        app.MapGet("/api/Membership/{number}/QRCode", (string number, Store store) =>
+            store.MembershipQrCodes.TryGetValue(number, out var image) ? Results.Bytes(image, "image/png") : Results.NotFound());
+
+        // The video hosts, which are not reachable here: each video comes in two qualities.
+        app.MapGet("/vimeo/video/{id}/config", (string id, HttpRequest request) => Qualities(request, "vimeo", id));
+        app.MapGet("/youtube/get_video_info", (string video_id, HttpRequest request) => Qualities(request, "youtube", video_id));
+        app.MapGet("/videos/{host}/{id}/{quality}.mp4", () => Results.Bytes(new byte[16], "video/mp4"));
+    }
+
+    static IResult Suggest(string[] names, string input) =>
+        Results.Json(names.Where(n => n.StartsWith(input ?? string.Empty, StringComparison.OrdinalIgnoreCase)).ToList());
+
+    static IResult Qualities(HttpRequest request, string host, string id) =>
+        Results.Json(new[] { "720p", "360p" }.Select(q => new { quality = q, url = $"{request.Scheme}://{request.Host}/videos/{host}/{id}/{q}.mp4" }));
+}

@@ -1,0 +1,23 @@
+namespace Backend;
+
+/// <summary>
+/// Memberships of places, made when a user checks in.
+/// </summary>
+public static class CheckinEndpoints
+{
+    public static void Map(WebApplication app)
+    {
+        app.MapPost("/api/User/{userId:int}/AddMembership/{placeId:int}", (int userId, int placeId, Store store) =>
+        {
+            if (!store.Users.TryGetValue(userId, out var user))
+                return Results.Json(UserEndpoints.Done(0, "User not found"));
+            lock (user.Memberships)
+            {
+                if (user.Memberships.Contains(placeId))
+                    return Results.Json(UserEndpoints.Done(0, "Already a member of this place"));
+                user.Memberships.Add(placeId);
+            }
+            return Results.Json(UserEndpoints.Done(1, "Membership added"));
+        });
+    }
+}

@@ -1,0 +1,16 @@
+namespace Backend;
+
+/// <summary>
+/// The web portal's pages the app reads: its sign-in address and a place's check-in page.
+/// </summary>
+public static class PortalEndpoints
+{
+    public static void Map(WebApplication app)
+    {
+        // The device is taken as signed in: the sign-in address goes straight on to returnUrl.
+        app.MapGet("/web/login", (string returnUrl) => Results.Redirect(returnUrl));
+        // The check-in page answers with the place's guid as "result", empty for an unknown place.
+        app.MapGet("/web/app/checkin/{guid}", (string guid, Store store) =>
+            Results.Json(new { result = store.CheckInPlaces.ContainsKey(guid) ? guid : "" }));
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Concurrent;
+
+namespace Backend;
+
+public partial class Store
+{
+    /// <summary>Each membership number's QR image, as the server hands it out.</summary>
+    public ConcurrentDictionary<string, byte[]> MembershipQrCodes { get; } = new();
+}

@@ -1,0 +1,15 @@
+using System.Collections.Concurrent;
+
+namespace Backend;
+
+public partial class Store
+{
+    /// <summary>The push tokens the app posted to api/Firebase/Token, in order.</summary>
+    public ConcurrentQueue<PushToken> PushTokens { get; } = new();
+}
+
+public class PushToken
+{
+    public string Token { get; set; }
+    public string OldToken { get; set; }
+}

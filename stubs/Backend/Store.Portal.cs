@@ -1,0 +1,9 @@
+using System.Collections.Concurrent;
+
+namespace Backend;
+
+public partial class Store
+{
+    /// <summary>The guids of the places the portal's check-in page knows.</summary>
+    public ConcurrentDictionary<string, bool> CheckInPlaces { get; } = new();
+}

@@ -1,0 +1,187 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Backend;
+using Mobile.ViewModels.PageModels;
+using Mobile.Views.Tasks.Roots;
+using Mobile.Views.ViewPages.Registration;
+using Rg.Plugins.Popup.Services;
+using Stubs;
+using Tests.Support;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Tests.Registration
+{
+    /// <summary>
+    /// Registration through RegistrationPage1 / RegistrationPage2 and the view model they bind (M10a-M10d).
+    /// </summary>
+    public class RegistrationTests
+    {
+        private static (RegistrationPage1 page, RegistrationPage1ViewModel vm) Open()
+        {
+            var app = new Application();
+            Application.Current = app;
+            var page = new RegistrationPage1();
+            app.MainPage = new NavigationPage(page);
+            return (page, (RegistrationPage1ViewModel)page.BindingContext);
+        }
+
+        private static bool Toasted(string text) => Host.Until(() => PlatformStandIn.Shown.Contains("[toast] " + text));
+
+        [Fact]
+        public void Fields_keep_their_rules()
+        {
+            using var host = new Host();
+            var (_, vm) = Open();
+
+            vm.MobileNumber = "01012345678";
+            vm.Email = "not-an-email";
+            Assert.Equal(("1012345678", ""), (vm.MobileNumber, vm.Email));
+            vm.Email = "ana@example.com";
+            Assert.Equal((Keyboard.Numeric, "Username", 0, 3), (vm.UsernameKeyboard, vm.UsernamePlaceholder, vm.EmailButtonBorderWidth, vm.MobileButtonBorderWidth));
+            vm.IsUseEmail = true;
+            Assert.Equal((null, "ana@example.com"), (vm.MobileNumber, vm.Email));
+            Assert.Equal((Keyboard.Email, "Email", 3, 0), (vm.UsernameKeyboard, vm.UsernamePlaceholder, vm.EmailButtonBorderWidth, vm.MobileButtonBorderWidth));
+            vm.MobileNumber = "1012345678";
+            vm.IsUseEmail = false;
+            Assert.Equal(("1012345678", null), (vm.MobileNumber, vm.Email));
+        }
+
+        [Fact]
+        public void UseEmail_and_UseMobile_show_their_part_and_clear_the_other_mode()
+        {
+            using var host = new Host();
+            var (page, vm) = Open();
+
+            vm.MobileNumber = vm.Username = "1012345678";
+            vm.UseEmailCommand.Execute(null);
+            Assert.Equal((true, false, true, "", ""), (page.bottomBarTabItemLayout.IsVisible, page.buttomAndFormTabsLayout.IsVisible, vm.IsUseEmail, vm.MobileNumber, vm.Username));
+
+            vm.Email = "ana@example.com";
+            vm.UseMobileCommand.Execute(null);
+            Assert.Equal((false, true, false, ""), (page.bottomBarTabItemLayout.IsVisible, page.buttomAndFormTabsLayout.IsVisible, vm.IsUseEmail, vm.Email));
+        }
+
+        [Theory]
+        [InlineData("Male", "1")]
+        [InlineData("Female", "2")]
+        public void NextPage_sets_the_gender_and_pushes_the_second_page_for_a_numeric_age(string gender, string genderEnum)
+        {
+            using var host = new Host();
+            var (_, vm) = Open();
+            vm.MobileNumber = "1012345678";
+            vm.Gender = gender;
+            vm.Age = "30";
+
+            vm.NextPageCommand.Execute(null);
+
+            Assert.Equal(genderEnum, vm.GenderEnum);
+            Assert.True(Host.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is RegistrationPage2));
+        }
+
+        [Fact]
+        public void NextPage_toasts_an_invalid_number_or_a_non_numeric_age()
+        {
+            using var host = new Host();
+            var (_, vm) = Open();
+            vm.MobileNumber = "123";
+            vm.Age = "30";
+            vm.NextPageCommand.Execute(null);
+            Assert.True(Toasted("Invalid Email or Phone"));
+
+            vm.MobileNumber = "1012345678";
+            vm.Age = "thirty";
+            vm.NextPageCommand.Execute(null);
+            Assert.True(Toasted("Warning\nYou Must Enter Your age as Number"));
+            Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
+        }
+
+        private static void Choose(string item)
+        {
+            Assert.True(Host.Until(() => PopupNavigation.Instance.PopupStack.Count == 1));
+            ((StackLayout)PopupNavigation.Instance.PopupStack[0].Content).Children.OfType<ListView>().Single().SelectedItem = item;
+        }
+
+        [Fact]
+        public void Country_and_city_come_from_the_stored_lists_through_the_search_popup()
+        {
+            using var host = new Host();
+            var (_, vm) = Open();
+
+            vm.CountriesPopupCommand.Execute(null);
+            Assert.Empty(PopupNavigation.Instance.PopupStack);
+
+            SecureStorage.SetAsync("countries", "Egypt,United States").Wait();
+            SecureStorage.SetAsync("United_States_cities", "New York,Boston").Wait();
+            vm.CountriesPopupCommand.Execute(null);
+            Choose("United States");
+            vm.CitiesPopupCommand.Execute(null);
+            Choose("New York");
+            Assert.Equal(("United_States", "New_York"), (vm.Country, vm.City));
+            Assert.Empty(PopupNavigation.Instance.PopupStack);
+        }
+
+        private static RegistrationPage1ViewModel Filled()
+        {
+            var (_, vm) = Open();
+            vm.UseEmailCommand.Execute(null);
+            vm.Email = vm.Username = "ana@example.com";
+            vm.FullName = "Ana Cruz";
+            vm.Age = "30";
+            vm.Password = vm.ConfirmPassword = "secret-1";
+            vm.AreButtonsEnabled = true;
+            return vm;
+        }
+
+        [Fact]
+        public void Register_creates_the_user_who_can_then_sign_in_and_opens_the_tasks_page()
+        {
+            using var host = new Host();
+            var vm = Filled();
+            vm.RootPage2.FindByName<Entry>("codeEntry").Text = "4321";
+
+            vm.RegisterCommand.Execute(null);
+
+            Assert.True(Host.Until(() => (Application.Current.MainPage as NavigationPage)?.CurrentPage is TasksPage));
+            Assert.Equal("4321", vm.SmsCode);
+            var user = host.Store.Users.Values.Single();
+            Assert.Equal(("ana@example.com", "secret-1", "Ana", "Cruz"), (user.Email, user.Password, user.FirstName, user.LastName));
+            var login = Task.Run(() => Mobile.UserNetWorkService.LoginAsync("ana@example.com", "secret-1", true, "EmailPassword")).Result;
+            Assert.Equal(user.UserId, login.Data.LocalUserDataModel.UserId);
+        }
+
+        [Fact]
+        public void Register_toasts_the_servers_message_when_it_refuses()
+        {
+            using var host = new Host();
+            host.Store.AddUser(new StoredUser { Email = "ana@example.com", Password = "x" });
+            var vm = Filled();
+
+            vm.RegisterCommand.Execute(null);
+
+            Assert.True(Toasted("Warning\nThis email is already registered"));
+            Assert.IsNotType<TasksPage>(((NavigationPage)Application.Current.MainPage).CurrentPage);
+        }
+
+        [Theory]
+        [InlineData("buttons", true)]
+        [InlineData("name", true)]
+        [InlineData("confirmation", true)]
+        [InlineData("network", false)]
+        public void Register_sends_nothing_without_enabled_buttons_a_field_matching_passwords_or_network(string missing, bool online)
+        {
+            using var host = new Host(online);
+            var vm = Filled();
+            if (missing == "buttons") vm.AreButtonsEnabled = false;
+            if (missing == "name") vm.FullName = "";
+            if (missing == "confirmation") vm.ConfirmPassword = "secret-2";
+
+            vm.RegisterCommand.Execute(null);
+
+            Assert.True(Host.Until(() => !vm.IsBusy));
+            System.Threading.Thread.Sleep(200);
+            Assert.DoesNotContain(host.Store.Requests, r => r.Contains("Register"));
+        }
+    }
+}
