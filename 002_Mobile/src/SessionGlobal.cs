@@ -1,3 +1,4 @@
+using Mobile.DataService;
 using Project.Models.Models;
 using Project.Models.Models.UserModels;
 
@@ -10,9 +11,9 @@ namespace Mobile
     {
         public static User _User { get; set; }
 
-        public static int userId { get; set; }
+        public static int userId => Settings.CurrentUser?.UserId ?? 0;
 
-        public static string access_token { get; set; }
+        public static string access_token => Settings.AccessToken;
 
         public static string device_serial { get; set; }
 

@@ -31,13 +31,23 @@ public static class SignInEndpoints
 
     static object NotFound(string description) => new { StatusCode = 404, ResultDescription = description };
 
-    static object SignedIn(StoredUser user, string loginType) => new
+    /// <summary>
+    /// The local row's Id is the user id (the app asks GetMyLogins by it); its LoginType, also kept in the
+    /// user's logins, is the one logout knows: "email" for a password, else the provider in lower case.
+    /// </summary>
+    static object SignedIn(StoredUser user, string method)
     {
-        StatusCode = 200,
-        ResultDescription = user == null ? "Invalid credentials" : "OK",
-        Data = new
+        var loginType = method == "EmailPassword" ? "email" : method.ToLowerInvariant();
+        if (user != null && !user.LoginTypes.Contains(loginType))
+            user.LoginTypes.Add(loginType);
+        return new
         {
-            LocalUserDataModel = user == null ? null : new { UserLoginId = user.UserId, user.UserId, AccessToken = Guid.NewGuid().ToString("N"), user.MobileNumber, LoginType = loginType }
-        }
-    };
+            StatusCode = 200,
+            ResultDescription = user == null ? "Invalid credentials" : "OK",
+            Data = new
+            {
+                LocalUserDataModel = user == null ? null : new { Id = user.UserId, UserLoginId = user.UserId, user.UserId, AccessToken = Guid.NewGuid().ToString("N"), user.MobileNumber, LoginType = loginType }
+            }
+        };
+    }
 }

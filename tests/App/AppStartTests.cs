@@ -44,6 +44,7 @@ namespace Tests.App
             Assert.NotNull(app.MainPage);
             Assert.True(Host.Until(() => (HomeAccountDetail.HomeWebview.Source as UrlWebViewSource)?.Url == $"{Constants.HomeDashboardURL}?deviceId=device-1"));
             Assert.True(Host.Until(() => host.Store.Requests.Contains($"GET /api/User/{user.UserId}/CheckUserLogin")));
+            Assert.True(Host.Until(() => SessionGlobal.userId == user.UserId && Mobile.App.User != null));
         }
 
         [Fact]

@@ -12,7 +12,6 @@ using Mobile.Views.ViewPages.QRcode;
 using Newtonsoft.Json;
 using Project.Models.Enums_;
 using Project.Models.Models;
-using Project.Models.Models.UserModels;
 using Rg.Plugins.Popup.Services;
 using Stubs;
 using Tests.Support;
@@ -31,8 +30,7 @@ namespace Tests.Checkin
         {
             var app = new Mobile.App();
             Application.Current = app;
-            SessionGlobal.userId = user.UserId;
-            SessionGlobal._User = new User();
+            Mobile.DataService.Settings.CurrentUser = new LocalUserDataModel { UserId = user.UserId };
             var place = new PlaceDto { Id = 7, Name = "Falls", Address = new PlaceAddress { Street = "1 Main St", City = "Springfield", State = "IL", Zip = "62701" } };
             var page = new ConfirmCheckin(place);
             app.MainPage.Navigation.PushModalAsync(page).Wait();

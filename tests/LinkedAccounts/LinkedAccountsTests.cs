@@ -10,7 +10,6 @@ using Mobile.Views.ViewPages.AccountPages;
 using Plugin.FacebookClient;
 using Project.Models.Enums;
 using Project.Models.Models;
-using Project.Models.Models.UserModels;
 using Rg.Plugins.Popup.Services;
 using Stubs;
 using Tests.Support;
@@ -29,10 +28,7 @@ namespace Tests.LinkedAccounts
             PopupNavigation.Instance.PopAllAsync().Wait();
             var user = host.Store.AddUser(new StoredUser { Email = "ana@x.io", EmailSecondary = "ana2@x.io", MobileNumber = "1012345678" });
             user.LinkedAccounts.AddRange(links);
-            SessionGlobal._User = new User();
-            SessionGlobal.userId = user.UserId;
-            LoggedInUserFeature.LoggedUserProfile = new LoggedUserProfileInfo { UPN = new UpnModel { UserCode = user.UserId.ToString() } };
-            LoggedInUserFeature.LoggedUserAccount = new LoggedUserAccountInfo { Password = "pass-1" };
+            Mobile.DataService.Settings.CurrentUser = new LocalUserDataModel { UserId = user.UserId };
             return user;
         }
 
@@ -66,11 +62,11 @@ namespace Tests.LinkedAccounts
 
             Appear(page);
             Assert.True(Host.Until(() => vm.LinkedAccountsItemsCollection?.Count == 2));
-            SessionGlobal.userId = -1;
+            Mobile.DataService.Settings.CurrentUser.UserId = -1;
             Appear(new ManageLinkedAccountsPage { BindingContext = vm });
             Assert.True(Host.Until(() => host.Store.Requests.Count(r => r.Contains("GetUserLinkedAccounts")) == 2));
             Assert.Equal(2, vm.LinkedAccountsItemsCollection.Count);
-            SessionGlobal.userId = host.Store.Users.Keys.Single();
+            Mobile.DataService.Settings.CurrentUser.UserId = host.Store.Users.Keys.Single();
 
             vm = Rows();
             Assert.Equal(new[] { true, false, true, false, false }, new[] { vm.Email, vm.Mobile, vm.Facebook, vm.Google, vm.Apple }.Select(r => r.IsLinked));

@@ -7,6 +7,7 @@ using Mobile.Helpers;
 using Mobile.Pages;
 using Mobile.ViewModels.PageModels;
 using Mobile.Views.ViewPages;
+using Mobile.Views.ViewPages.AccountPages;
 using Plugin.FirebasePushNotification;
 using Plugin.GoogleClient;
 using Project.Models.Models;
@@ -43,7 +44,7 @@ namespace Tests.SettingsScreen
             local.Init().Wait();
             for (int i = 0; i < logins.Length; i++)
                 local.AddNewUser(new LocalUserDataModel { Id = user.UserId + 100 * i, UserId = user.UserId, MobileNumber = "0917", LoginType = logins[i] }).Wait();
-            Mobile.App.User = new AppUser { MobileNumber = "0917", LoginType = logins[0] };
+            Mobile.App.User = new LocalUserDataModel { MobileNumber = "0917", LoginType = logins[0] };
         }
 
         private static bool Shown(string text) => Host.Until(() => PlatformStandIn.Shown.Contains("[alert] " + text));
@@ -62,12 +63,12 @@ namespace Tests.SettingsScreen
             {
                 (vm.GotoProfileCommand, typeof(ProfilePage)), (vm.UploadRequiredDocumentCommand, typeof(UploadRequiredDocuments)),
                 (vm.FacilityPOIsCommand, typeof(FacilityPOIsPage)), (vm.GotoLakbayCommand, typeof(LakbayPage)),
-                (vm.GotoAboutUsCommand, typeof(AboutUsPage)), (vm.GotoContactUsCommand, typeof(ContactUsPage)),
+                (vm.GotoAboutUsCommand, typeof(AboutUsPage)), (vm.GotoContactUsCommand, typeof(ContactUsView)),
                 (vm.GotoTermsCommand, typeof(TermsAndConditionPage)), (vm.GotoPrivacyCommand, typeof(PrivacyPolicyPage)),
                 (vm.GotoDirectoryCommand, typeof(OfficialDirectoryPage)), (vm.GotoTourGuideCommand, typeof(FindAGuidePage)),
                 (vm.GotoDRRMOCommand, typeof(DRRMOPage)), (vm.GotoTravelAdvisoryCommand, typeof(TravelAdvisoryPage)),
                 (vm.GoPlaceHistoryCommand, typeof(VisitPage)), (vm.MyReviewsCommand, typeof(MyPostsListPage)),
-                (vm.ManageLoginMethodsCommand, typeof(ManageLoginMethodsPage)),
+                (vm.ManageLoginMethodsCommand, typeof(ManageLinkedAccountsPage)),
             })
             {
                 command.Execute(null);

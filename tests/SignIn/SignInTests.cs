@@ -54,7 +54,7 @@ namespace Tests.SignIn
 
             Press(page, "Sign in");
 
-            Assert.True(Host.Until(() => SignedIn(1, "EmailPassword") && Settings.AccessToken != null));
+            Assert.True(Host.Until(() => SignedIn(1, "email") && Settings.AccessToken != null));
         }
 
         [Theory]
@@ -92,7 +92,7 @@ namespace Tests.SignIn
                 Press(page, "Sign in with " + provider);
 
                 Assert.Equal(platform == "iOS", Find(page, "Sign in with Apple").IsVisible);
-                Assert.True(Host.Until(() => SignedIn(1, provider)));
+                Assert.True(Host.Until(() => SignedIn(1, provider.ToLowerInvariant())));
                 Assert.Contains("POST /api/SignIn/SocialLogin", host.Store.Requests);
             }
             finally
@@ -136,7 +136,7 @@ namespace Tests.SignIn
             var page = Start(host);
 
             Press(page, "Register");
-            Assert.IsType<RegisterPage>(page.Navigation.NavigationStack.Last());
+            Assert.IsType<Mobile.Views.ViewPages.Registration.RegistrationPage1>(page.Navigation.NavigationStack.Last());
             Press(page, "Forgot password");
             Assert.IsType<ForgotPasswordPage>(page.Navigation.NavigationStack.Last());
             new LoginViewModel().GotoRegisterCommand.Execute(null);

@@ -1,3 +1,4 @@
+using Mobile.DataService;
 using Mobile.Events;
 
 namespace Mobile.Services
@@ -9,13 +10,15 @@ namespace Mobile.Services
     {
         /// <summary>
         /// Checks the stored user's login with the backend and, when it is known there, completes
-        /// the sign-in.
+        /// the sign-in with that user's session (Settings.CurrentUser and AccessToken).
         /// </summary>
         public async void AutoLogin(int userLoginId)
         {
             var result = await new API.User().CheckUserLogin(userLoginId);
             if (result?.Value != null)
             {
+                Settings.CurrentUser = (await new LocalUserDataService().GetItemsAsync(true)).Find(u => u.UserLoginId == userLoginId);
+                Settings.AccessToken = Settings.CurrentUser?.AccessToken;
                 OnLoginLogoutEvent.LoginComplete();
             }
         }

@@ -13,6 +13,7 @@ using Mobile.DataService;
 using Mobile.Models;
 using Mobile.Views.ViewPages;
 using Mobile.Views.ViewPages.LoginPages;
+using Mobile.Views.ViewPages.Registration;
 using Newtonsoft.Json;
 using Plugin.FacebookClient;
 using Plugin.GoogleClient;
@@ -182,6 +183,7 @@ namespace Mobile.ViewModels.PageModels
                         // CurrentUser comes from the stored record whose UserId matches the
                         // response; if none matches, Find gives null.
                         Settings.CurrentUser = localUsers.Find(c => c.UserId == resultLogin.Data.LocalUserDataModel.UserId);
+                        LoggedInUserFeature.LoggedUserAccount.Password = passwordValue;
 
                         // If the shell is already the main page, only its tabs are reset;
                         // otherwise a new shell replaces the current main page.
@@ -694,7 +696,7 @@ namespace Mobile.ViewModels.PageModels
             if (rootPage != null)
             {
 
-                await rootPage.Navigation.PushAsync(new RegisterPage());
+                await rootPage.Navigation.PushAsync(new RegistrationPage1());
             }
         }
 

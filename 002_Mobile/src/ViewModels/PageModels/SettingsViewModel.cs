@@ -9,6 +9,8 @@ using Mobile.DataService;
 using Mobile.Helpers;
 using Mobile.Events;
 using Mobile.Views.ViewPages;
+using Mobile.Views.ViewPages.AccountPages;
+using Mobile.ViewModels.PageModels.LinkedAccounts;
 using Plugin.FirebasePushNotification;
 using AutoMapper;
 using System.Collections.Generic;
@@ -147,7 +149,7 @@ namespace Mobile.ViewModels.PageModels
         async void ManageLoginMethods(object o)
         {
            
-                await App.Navigator.PushAsync<ManageLoginMethodsPage, ManageLoginMethodsViewModel>(vm =>
+                await App.Navigator.PushAsync<ManageLinkedAccountsPage, LinkedAccountsViewModel>(vm =>
                 {
                     
                 });
@@ -283,7 +285,7 @@ namespace Mobile.ViewModels.PageModels
 
             await Task.Delay(10);
 
-            await App.Navigator.PushAsync<ContactUsPage, ContactUsViewModel>();
+            await App.Navigator.PushAsync<ContactUsView, ContactUsViewModel>();
 
             AreButtonsEnabled = true;
             IsBusy = false;

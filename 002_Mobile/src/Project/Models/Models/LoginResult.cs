@@ -35,7 +35,7 @@ namespace Project.Models.Models
     }
 
     /// <summary>
-    /// The signed-in user of the app (App.User).
+    /// The signed-in user of the app (App.User, which is Settings.CurrentUser).
     /// </summary>
     public class AppUser
     {
