@@ -136,7 +136,8 @@ namespace Stubs
 
         /// <summary>
         /// A page in the running app is drawn by the platform: its queued dialogs are sent from
-        /// then on. This follows the app's main page, its descendants and its modal pages.
+        /// then on. This follows the app's main page, its descendants and its modal pages, and
+        /// tells a page when it comes on screen and when it leaves it, as a phone does.
         /// </summary>
         internal static void Watch(Application app)
         {
@@ -149,11 +150,19 @@ namespace Stubs
             app.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Application.MainPage))
-                    Enable(app.MainPage);
+                    Appear(app.MainPage);
             };
             app.DescendantAdded += (sender, e) => Enable(e.Element);
-            app.ModalPushed += (sender, e) => Enable(e.Modal);
-            Enable(app.MainPage);
+            app.ModalPushed += (sender, e) => Appear(e.Modal);
+            app.ModalPopped += (sender, e) => ((IPageController)e.Modal).SendDisappearing();
+            Appear(app.MainPage);
+        }
+
+        static void Appear(Page page)
+        {
+            Enable(page);
+            if (page != null)
+                ((IPageController)page).SendAppearing();
         }
 
         /// <summary>
@@ -164,7 +173,24 @@ namespace Stubs
             if (element == null)
                 return;
             if (element is Page page && !page.IsPlatformEnabled)
+            {
                 page.IsPlatformEnabled = true;
+                if (page is NavigationPage navigation)
+                {
+                    navigation.Pushed += (sender, e) =>
+                    {
+                        var stack = navigation.Navigation.NavigationStack;
+                        if (stack.Count > 1)
+                            ((IPageController)stack[stack.Count - 2]).SendDisappearing();
+                        Appear(e.Page);
+                    };
+                    navigation.Popped += (sender, e) =>
+                    {
+                        ((IPageController)e.Page).SendDisappearing();
+                        Appear(navigation.CurrentPage);
+                    };
+                }
+            }
             foreach (Element child in ((IElementController)element).LogicalChildren.ToList())
                 Enable(child);
         }

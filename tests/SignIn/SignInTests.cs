@@ -158,14 +158,14 @@ namespace Tests.SignIn
             var group = login.FindByName<StackLayout>("GroupView");
             Button Button(int i) => (Button)group.Children[i];
 
+            var background = login.FindByName<BoxView>("HomePageBackGround");
+            ((TapGestureRecognizer)background.GestureRecognizers[0]).SendTapped(background);
+            Assert.False(group.IsVisible);
+
             ((IButtonController)Button(1)).SendClicked();
             Assert.True(Host.Until(() => login.Navigation.NavigationStack.Last().Title == "Terms and Conditions"));
             ((IButtonController)Button(2)).SendClicked();
             Assert.True(Host.Until(() => login.Navigation.NavigationStack.Last().Title == "Privacy Policy"));
-
-            var background = login.FindByName<BoxView>("HomePageBackGround");
-            ((TapGestureRecognizer)background.GestureRecognizers[0]).SendTapped(background);
-            Assert.False(group.IsVisible);
 
             ((IButtonController)Button(0)).SendClicked();
             Assert.True(Host.Until(() => page.Navigation.ModalStack.Count == 0));
