@@ -1,3 +1,4 @@
+// Part of the backend stand-in (the app's server): the Portal endpoints.
 namespace Backend;
 
 /// <summary>

@@ -1,3 +1,4 @@
+// Part of the backend stand-in (the app's server): the in-memory data of the LinkedAccounts endpoints.
 using System.Collections.Concurrent;
 
 namespace Backend;

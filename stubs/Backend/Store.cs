@@ -1,3 +1,4 @@
+// Part of the backend stand-in (the app's server): its in-memory data.
 using System.Collections.Concurrent;
 
 namespace Backend;
