@@ -4,12 +4,10 @@ using Xamarin.Forms;
 namespace Mobile
 {
     /// <summary>
-    /// Alerts shown over the current main page, and the loading state.
+    /// Alerts shown over the current main page, and the platform's loading indicator.
     /// </summary>
     public static class DialogService
     {
-        static string loadingMessage;
-
         public static Task ShowErrorAlertAsync(string message, string title = null)
         {
             return Application.Current.MainPage.DisplayAlert(title, message, "OK");
@@ -31,17 +29,17 @@ namespace Mobile
         }
 
         /// <summary>
-        /// Marks the app as loading with the given message, until HideLoading.
+        /// Shows the platform's loading indicator with the given message, until HideLoading.
         /// </summary>
         public static Task ShowLoading(string message)
         {
-            loadingMessage = message;
+            Stubs.PlatformStandIn.Show("progress", message);
             return Task.CompletedTask;
         }
 
         public static Task HideLoading()
         {
-            loadingMessage = null;
+            Stubs.PlatformStandIn.Show("progress", "hidden");
             return Task.CompletedTask;
         }
     }

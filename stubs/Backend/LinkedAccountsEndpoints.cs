@@ -7,7 +7,7 @@ namespace Backend;
 /// </summary>
 public static class LinkedAccountsEndpoints
 {
-    public record AddAccountRequest(string _HUserCode, string Action, StoredLinkedAccount Value);
+    public record AddAccountRequest(string _HUserCode, StoredLinkedAccount Value);
 
     public record LinkRequest(int UserId, LinkBody linkedAccount);
 

@@ -7,7 +7,7 @@ namespace Backend;
 /// </summary>
 public static class RegistrationEndpoints
 {
-    public record RegisterRequest(string Username, string Password, string Phone, string SmsCode, string FullName, int Age, string RegisteredBy);
+    public record RegisterRequest(string Username, string Password, string FullName, int Age);
 
     public static void Map(WebApplication app)
     {

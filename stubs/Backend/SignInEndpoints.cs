@@ -9,7 +9,7 @@ public static class SignInEndpoints
 {
     public record LoginRequest(string Username, string Password, bool IsEmail, string Method);
 
-    public record SocialLoginRequest(string Email, string Type, string LinkId, string ProfilePicUrl);
+    public record SocialLoginRequest(string Email, string Type);
 
     public static void Map(WebApplication app)
     {

@@ -144,14 +144,14 @@ namespace Tests.Events
         }
 
         [Fact]
-        public void An_error_toast_is_shown_through_the_registered_toast()
+        public void A_toast_is_shown_through_the_registered_toast()
         {
             using var host = new Host();
             NewApp();
 
-            new UserDialogsInstance().ErrorToast("Failed", "Try again");
+            Mobile.App.ShowToastNotification("Saved");
 
-            Assert.Contains("[toast] Failed\nTry again", Stubs.PlatformStandIn.Shown);
+            Assert.Contains("[toast] Saved", Stubs.PlatformStandIn.Shown);
         }
 
         private class RecordingToast : IToast

@@ -105,6 +105,7 @@ namespace Tests.Portal
         [InlineData("{0}/page&a=1&b=2", "{0}/page?a=1&b=2")]
         [InlineData("{0}/page&a=1&b=2&c=3&d=4", "{0}/page?a=1&b=2&c=3")]
         [InlineData("{0}/page&success_msg=Saved&a=1&b=2", "{0}/page?a=1&b=2")]
+        [InlineData("{0}/page&failure_msg=x&a=1", "{0}/page?a=1&")]
         [InlineData("{0}/page&success_msg=Saved&a=1&success_msgtype=ok&b=2&failure_msg=x", "{0}/page?a=1&b=2")]
         public void Other_portal_links_drop_status_messages_and_send_home_and_dashboard_to_the_rest(string query, string expected)
         {

@@ -67,7 +67,7 @@ namespace Tests.Qr
 
             Assert.True(Host.Until(() => host.Store.Requests.Contains($"GET /api/User/{place}/AddUserVisit")));
             Assert.True(Host.Until(() => app.MainPage.Navigation.ModalStack.Count == 0));
-            scanner.Scan();
+            scanner.SendAppearing();
             PumpBriefly();
             Assert.Single(host.Store.Requests, r => r.Contains("AddUserVisit"));
         }

@@ -117,7 +117,8 @@ namespace Mobile.Views
                             // the handler throws.
                             string[] splitURLToRemoveParamEmpty = data.Split('?');
                             string[] splitURLToRemoveParam = splitURLToRemoveParamEmpty[1].Split('&');
-                            // Sized for every parameter, then trimmed to the ones kept.
+                            // Sized for every parameter, then trimmed to the ones kept (at least
+                            // the three slots the rebuild below reads).
                             string[] validUrlToLoad = new string[splitURLToRemoveParam.Length];
                             int j = 0;
                             for (int i = 0; i < splitURLToRemoveParam.Length; i++)
@@ -130,7 +131,7 @@ namespace Mobile.Views
                                     j = j + 1;
                                 }
                             }
-                            Array.Resize(ref validUrlToLoad, j);
+                            Array.Resize(ref validUrlToLoad, Math.Max(j, 3));
                             // Rebuilds at most three parameters after the path, e.g.
                             // "a?x=1&y=2&z=3"; any further ones are dropped.
                             if (validUrlToLoad.Length > 3)

@@ -20,15 +20,12 @@ namespace Xamarin.Essentials
 
     public class ConnectivityChangedEventArgs : EventArgs
     {
-        public ConnectivityChangedEventArgs(NetworkAccess access, IEnumerable<ConnectionProfile> connectionProfiles)
+        public ConnectivityChangedEventArgs(NetworkAccess access)
         {
             NetworkAccess = access;
-            ConnectionProfiles = connectionProfiles;
         }
 
         public NetworkAccess NetworkAccess { get; }
-
-        public IEnumerable<ConnectionProfile> ConnectionProfiles { get; }
     }
 
     public static class Connectivity
@@ -41,13 +38,5 @@ namespace Xamarin.Essentials
             Offline ? new ConnectionProfile[0] : new[] { ConnectionProfile.WiFi };
 
         public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
-
-        /// <summary>
-        /// For a run or a test: after changing MOBILE_NETWORK, tells the listeners the new state.
-        /// </summary>
-        public static void RaiseConnectivityChanged()
-        {
-            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess, ConnectionProfiles));
-        }
     }
 }

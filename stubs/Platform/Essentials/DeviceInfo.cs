@@ -14,8 +14,6 @@ namespace Xamarin.Essentials
             this.name = name;
         }
 
-        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
-
         public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
 
         public static DevicePlatform Create(string platform)

@@ -1,6 +1,6 @@
 // Stand-in for Plugin.FirebasePushNotification (push notifications through Firebase): the token comes
-// from MOBILE_PUSH_TOKEN (empty = no token yet) until a refresh is raised; a run or a test raises the
-// plugin's events through the Raise methods.
+// from MOBILE_PUSH_TOKEN (empty = no token yet) until a run or a test raises a refresh through
+// RaiseTokenRefresh.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -51,14 +51,6 @@ namespace Plugin.FirebasePushNotification
         {
             current.RaiseTokenRefresh(token);
         }
-
-        /// <summary>
-        /// The user opened a notification: NotificationOpened is raised.
-        /// </summary>
-        public static void RaiseNotificationOpened()
-        {
-            current.RaiseNotificationOpened();
-        }
     }
 
     class StandInFirebasePushNotification : IFirebasePushNotification
@@ -91,11 +83,6 @@ namespace Plugin.FirebasePushNotification
         {
             refreshedToken = token;
             OnTokenRefresh?.Invoke(this, new FirebasePushNotificationTokenEventArgs(token));
-        }
-
-        public void RaiseNotificationOpened()
-        {
-            NotificationOpened?.Invoke(this, new FirebasePushNotificationResponseEventArgs());
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for ZXing.Net.Mobile.Forms.ZXingScannerPage (the camera page that scans a QR code): instead
-// of the camera it decodes the image file MOBILE_QR_IMAGE (binary PGM "P5" or PPM "P6") with ZXing.Net,
-// when the page appears or when Scan() is called.
+// of the camera it decodes the image file MOBILE_QR_IMAGE (binary PGM "P5" or PPM "P6") with ZXing.Net
+// each time the page appears.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,14 +26,14 @@ namespace ZXing.Net.Mobile.Forms
         }
 
         /// <summary>
-        /// Reads the QR code in MOBILE_QR_IMAGE and raises OnScanResult with it. Returns null, and
-        /// raises nothing, when no file is set or no code is found.
+        /// Reads the QR code in MOBILE_QR_IMAGE and raises OnScanResult with it; raises nothing when
+        /// no file is set or no code is found.
         /// </summary>
-        public Result Scan()
+        void Scan()
         {
             string path = StandInSettings.Get("MOBILE_QR_IMAGE", string.Empty);
             if (path.Length == 0)
-                return null;
+                return;
 
             byte[] luminance = ReadLuminance(File.ReadAllBytes(path), out int width, out int height);
             var reader = new BarcodeReaderGeneric
@@ -49,7 +49,6 @@ namespace ZXing.Net.Mobile.Forms
             {
                 OnScanResult?.Invoke(result);
             }
-            return result;
         }
 
         /// <summary>

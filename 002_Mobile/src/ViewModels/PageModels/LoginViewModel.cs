@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.PageModels
         bool _areButtonsEnabled;
         bool areButtonsEnabled { set => _areButtonsEnabled = value; }
         public LoginViewModel()
-        {
+        { 
             loginCommand = new Command(Login);
             loginWithFBCommand = new Command(LoginWithFacebook);
             loginWithGoogleCommand = new Command(LoginWithGoogle);

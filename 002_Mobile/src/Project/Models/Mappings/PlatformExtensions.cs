@@ -22,13 +22,11 @@ namespace Project.Models.Mappings
         public static void ShowProgressBar(this string platform, string text)
         {
             _ = DialogService.ShowLoading(text);
-            Stubs.PlatformStandIn.Show("progress", text);
         }
 
         public static void HideProgressBar(this string platform)
         {
             _ = DialogService.HideLoading();
-            Stubs.PlatformStandIn.Show("progress", "hidden");
         }
 
         /// <summary>

@@ -10,12 +10,6 @@ namespace Mobile.Views.Tasks.Roots
         public TasksPage(string appSession)
         {
             Title = "Tasks";
-            AppSession = appSession;
         }
-
-        /// <summary>
-        /// The app session the page was opened with.
-        /// </summary>
-        public string AppSession { get; }
     }
 }

@@ -100,8 +100,8 @@ namespace Mobile.Views.ViewPages.AccountPages
         }
 
         /// <summary>
-        /// With no clubs to choose from, the QR image comes from the service; otherwise only the
-        /// selected club's membership number is passed, with API false.
+        /// When _membershipVisible is false, the QR image comes from the service; otherwise only
+        /// the selected club's membership number is passed, with API false.
         /// </summary>
         private async void Button_ViewQR(Object sender, EventArgs e)
         {
