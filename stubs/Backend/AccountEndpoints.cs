@@ -41,15 +41,18 @@ public static class AccountEndpoints
         app.MapGet("/api/Membership/{number}/QRCode", (string number, Store store) =>
             store.MembershipQrCodes.TryGetValue(number, out var image) ? Results.Bytes(image, "image/png") : Results.NotFound());
 
-        // The video hosts, which are not reachable here: each video comes in two qualities.
-        app.MapGet("/vimeo/video/{id}/config", (string id, HttpRequest request) => Qualities(request, "vimeo", id));
-        app.MapGet("/youtube/get_video_info", (string video_id, HttpRequest request) => Qualities(request, "youtube", video_id));
-        app.MapGet("/videos/{host}/{id}/{quality}.mp4", () => Results.Bytes(new byte[16], "video/mp4"));
+        // The video hosts, which are not reachable here: each video they hold comes in its qualities.
+        app.MapGet("/vimeo/video/{id}/config", (string id, HttpRequest request, Store store) => Qualities(request, store, "vimeo", id));
+        app.MapGet("/youtube/get_video_info", (string video_id, HttpRequest request, Store store) => Qualities(request, store, "youtube", video_id));
+        app.MapGet("/videos/{host}/{id}/{quality}.mp4", (string host, string id, string quality, Store store) =>
+            store.Videos.TryGetValue($"{host}/{id}", out var qualities) && qualities.Contains(quality) ? Results.Ok() : Results.NotFound());
     }
 
     static IResult Suggest(string[] names, string input) =>
         Results.Json(names.Where(n => n.StartsWith(input ?? string.Empty, StringComparison.OrdinalIgnoreCase)).ToList());
 
-    static IResult Qualities(HttpRequest request, string host, string id) =>
-        Results.Json(new[] { "720p", "360p" }.Select(q => new { quality = q, url = $"{request.Scheme}://{request.Host}/videos/{host}/{id}/{q}.mp4" }));
+    static IResult Qualities(HttpRequest request, Store store, string host, string id) =>
+        store.Videos.TryGetValue($"{host}/{id}", out var qualities)
+            ? Results.Json(qualities.Select(q => new { quality = q, url = $"{request.Scheme}://{request.Host}/videos/{host}/{id}/{q}.mp4" }))
+            : Results.NotFound();
 }

@@ -180,6 +180,7 @@ namespace Tests.Account
         public void Upload_page_asks_video_qualities_instead_of_loading_the_link(string link, string asked, string played)
         {
             using var host = new Host();
+            host.Store.Videos["vimeo/123"] = host.Store.Videos["youtube/abc"] = new[] { "720p", "360p" };
             var uploads = (UserUploadPage)Show(() => new UserUploadPage(Mobile.ApplicationSettings.APIEndpointUrl + "/uploads")).RootPage;
             var page = new AddUpdateUserUploadPage(uploads, link);
             PopupNavigation.Instance.PushAsync(page);
