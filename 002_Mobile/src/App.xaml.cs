@@ -60,7 +60,7 @@ namespace Mobile
         public static App CurrentApp => (App)Current;
         public static InAppNavigator Navigator { get; set; }
         public static AppUser User { get => Settings.CurrentUser; set => Settings.CurrentUser = (LocalUserDataModel)value; }
-        public static string SqlitePath => Path.Combine(Environment.GetEnvironmentVariable("MOBILE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "mobile-data"), "mobile.db3");
+        public static string SqlitePath => Path.Combine(FileSystem.AppDataDirectory, "mobile.db3");
         public static IGoogleClientManager GoogleClient => CrossGoogleClient.Current;
         public static UserProfileViewModel UserProfileViewModel { get; set; }
 

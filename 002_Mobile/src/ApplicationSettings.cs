@@ -1,4 +1,5 @@
 using System;
+using RestSharp;
 
 namespace Mobile
 {
@@ -14,5 +15,10 @@ namespace Mobile
         {
             get { return (Environment.GetEnvironmentVariable("MOBILE_API_URL") ?? "https://app.example").TrimEnd('/'); }
         }
+
+        /// <summary>
+        /// A REST client on the backend's base URL, which every call to the server goes through.
+        /// </summary>
+        public static IRestClient Client() => new RestClient(APIEndpointUrl);
     }
 }

@@ -18,7 +18,7 @@ namespace Mobile
             {
                 var request = new RestRequest("api/Account/Register", Method.POST, DataFormat.Json);
                 request.AddJsonBody(new { username, password, phone, smsCode, fullName, age, registeredBy = registeredBy?.ToString() });
-                var response = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+                var response = await ApplicationSettings.Client().ExecuteAsync(request);
                 var value = string.IsNullOrEmpty(response.Content) ? null : response.As<ReturnValue>();
                 return new RegisterResult { IsError = value == null || value.Status <= 0, Message = value?.Message ?? response.ErrorMessage };
             }

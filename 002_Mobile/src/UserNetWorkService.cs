@@ -28,7 +28,7 @@ namespace Mobile
         {
             var request = new RestRequest(resource, Method.POST, DataFormat.Json);
             request.AddJsonBody(body);
-            var response = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            var response = await ApplicationSettings.Client().ExecuteAsync(request);
             return response.IsSuccessful ? response.As<LoginResult>() : new LoginResult { StatusCode = (int)response.StatusCode, ResultDescription = response.ErrorMessage ?? response.StatusDescription };
         }
     }

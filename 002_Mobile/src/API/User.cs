@@ -16,7 +16,7 @@ namespace Mobile.API
     public partial class User
     {
         // A client on the backend base URL setting, read at each call.
-        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+        IRestClient Client() => ApplicationSettings.Client();
 
         /// <summary>
         /// Api login request
@@ -164,7 +164,7 @@ namespace Mobile.API
     public partial class UserLinkedAccounts
     {
         // A client on the backend base URL setting, read at each call.
-        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+        IRestClient Client() => ApplicationSettings.Client();
 
         /// <summary>
         /// Api method to add a user linked account
@@ -272,7 +272,7 @@ namespace Mobile.API
     public partial class UserPlaceVisit
     {
         // A client on the backend base URL setting, read at each call.
-        IRestClient Client() => new RestClient(ApplicationSettings.APIEndpointUrl);
+        IRestClient Client() => ApplicationSettings.Client();
 
         /// <summary>
         /// Api method to add a user place visit

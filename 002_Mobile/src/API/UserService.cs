@@ -14,7 +14,7 @@ namespace Mobile.API
         {
             var request = new RestRequest("api/User/Logout", Method.POST);
             request.AddQueryParameter("deviceUUID", deviceUUID ?? "");
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            var result = await ApplicationSettings.Client().ExecuteAsync(request);
             return result.IsSuccessful && result.As<ReturnValue>().Status > 0;
         }
     }

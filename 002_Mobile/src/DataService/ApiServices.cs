@@ -17,7 +17,7 @@ namespace Mobile.DataService
         {
             var request = new RestRequest($"api/User/{await UserId()}/UpdateUserDetails", Method.POST, DataFormat.Json);
             request.AddJsonBody(parameters);
-            return Answer(await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request));
+            return Answer(await ApplicationSettings.Client().ExecuteAsync(request));
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace Mobile.DataService
             var request = new RestRequest($"api/User/{await UserId()}/UpdateUserPicture", Method.POST) { AlwaysMultipartFormData = true };
             string name = image.ImageSource is FileStream file ? Path.GetFileName(file.Name) : "picture";
             request.AddFile("file", s => image.ImageSource.CopyTo(s), name, image.ImageSource.Length);
-            return Answer(await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request));
+            return Answer(await ApplicationSettings.Client().ExecuteAsync(request));
         }
 
         /// <summary>

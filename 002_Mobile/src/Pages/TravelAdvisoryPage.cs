@@ -36,22 +36,14 @@ namespace Mobile.Pages
         /// <summary>
         /// True while the advisories are being fetched.
         /// </summary>
-        public bool IsRefreshing
-        {
-            get => isRefreshing;
-            set
-            {
-                isRefreshing = value;
-                NotifyPropertyChanged();
-            }
-        }
+        public bool IsRefreshing { get => isRefreshing; set => SetProperty(ref isRefreshing, value); }
 
         /// <summary>
         /// Loads the travel advisories from the backend; none when the call fails.
         /// </summary>
         public async Task FetchTravelAdvisory()
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest("api/TravelAdvisory/GetTravelAdvisories"));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest("api/TravelAdvisory/GetTravelAdvisories"));
             Advisories = (result.IsSuccessful ? result.As<ReturnValue<List<string>>>().Value : null) ?? new List<string>();
         }
     }

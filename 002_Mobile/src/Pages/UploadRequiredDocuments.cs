@@ -36,7 +36,7 @@ namespace Mobile.Pages
         /// </summary>
         public async Task OnGetData()
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest("api/Documents/GetRequiredDocuments"));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest("api/Documents/GetRequiredDocuments"));
             Documents = (result.IsSuccessful ? result.As<ReturnValue<List<string>>>().Value : null) ?? new List<string>();
         }
     }

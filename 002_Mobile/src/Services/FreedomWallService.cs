@@ -16,7 +16,7 @@ namespace Mobile.Services
         /// </summary>
         public static async Task<IEnumerable<LoginRecord>> GetMyLogins(int userId)
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/FreedomWall/{userId}/GetMyLogins"));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/FreedomWall/{userId}/GetMyLogins"));
             return (result.IsSuccessful ? result.As<ReturnValue<List<LoginRecord>>>().Value : null) ?? new List<LoginRecord>();
         }
     }

@@ -15,7 +15,7 @@ namespace Mobile.Services
         /// </summary>
         public static async Task<ResponseModelStatus> GetQRCodeAsync(string membershipNumber)
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/Membership/{membershipNumber}/QRCode"));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/Membership/{membershipNumber}/QRCode"));
             return new ResponseModelStatus { Status = result.IsSuccessful ? RequestStatus.OK : RequestStatus.Failed, Message = result.RawBytes };
         }
     }

@@ -29,7 +29,7 @@ namespace ServicesLayer
 
         static async Task LookUp(string list, string input, Action<string> callback)
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/Public/{list}").AddQueryParameter("input", input ?? string.Empty));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/Public/{list}").AddQueryParameter("input", input ?? string.Empty));
             callback((result.IsSuccessful ? result.As<List<string>>() : null)?.FirstOrDefault() ?? "Nothing Inputted");
         }
     }

@@ -23,7 +23,7 @@ namespace Mobile.Views.ViewPages
 
         async void Load()
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/User/{guid}/GetLinkedAccount"));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/User/{guid}/GetLinkedAccount"));
             account = result.IsSuccessful ? result.As<ReturnValue<UserLinkedAccountDto>>().Value : null;
         }
 

@@ -19,7 +19,7 @@ namespace Project.ApiClient.Endpoints
             var request = new RestRequest("api/Firebase/Token", Method.POST, DataFormat.Json);
             request.AddJsonBody(model);
 
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            var result = await ApplicationSettings.Client().ExecuteAsync(request);
             if (result.IsSuccessful)
                 return result.As<object>();
             return null;

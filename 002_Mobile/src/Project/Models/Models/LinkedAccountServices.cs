@@ -26,7 +26,7 @@ namespace Project.Models.Models
     {
         public async Task<UserValidateResult> GetUserValidate(UserValidateModel model)
         {
-            var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest($"api/LinkedAccounts/{model._HLoginUserCode}/ValidateUser"));
+            var response = await Mobile.ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/LinkedAccounts/{model._HLoginUserCode}/ValidateUser"));
             var value = response.As<ReturnValue<ValidatedUser>>();
             return new UserValidateResult { IsSuccess = value?.StatusCode == 200, Message = value?.ResultDescription ?? response.ErrorMessage, Result = value?.Value };
         }
@@ -53,7 +53,7 @@ namespace Project.Models.Models
         {
             var restRequest = new RestRequest("api/LinkedAccounts/AddLinkedAccount", Method.POST, DataFormat.Json);
             restRequest.AddJsonBody(request);
-            var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(restRequest);
+            var response = await Mobile.ApplicationSettings.Client().ExecuteAsync(restRequest);
             var value = response.As<ReturnValue<AddLinkedAccountResponse>>();
             var result = value?.Value ?? new AddLinkedAccountResponse();
             result.IsSuccess = value?.StatusCode == 200;

@@ -32,7 +32,7 @@ namespace Project.Models.Models
             {
                 var request = new RestRequest(resource, Method.POST, DataFormat.Json);
                 request.AddJsonBody(body);
-                var response = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+                var response = await Mobile.ApplicationSettings.Client().ExecuteAsync(request);
                 var value = string.IsNullOrEmpty(response.Content) ? null : response.As<ReturnValue<string>>();
                 return value == null
                     ? new ProcessResult { Title = "Error", Message = response.ErrorMessage ?? response.StatusDescription }

@@ -15,7 +15,7 @@ namespace Project.Models.Models
         public async Task<ProcessResult> AddMembership(int placeId)
         {
             var request = new RestRequest($"api/User/{Mobile.SessionGlobal.userId}/AddMembership/{placeId}", Method.POST);
-            var result = await new RestClient(Mobile.ApplicationSettings.APIEndpointUrl).ExecuteAsync(request);
+            var result = await Mobile.ApplicationSettings.Client().ExecuteAsync(request);
             var value = result.IsSuccessful ? result.As<ReturnValue>() : null;
             return new ProcessResult { IsSuccess = value?.Status > 0, Message = value?.Message ?? result.ErrorMessage };
         }

@@ -105,7 +105,7 @@ namespace Mobile.Views.ViewPages.AccountPages
         /// </summary>
         async void AskQuality(string resource)
         {
-            var result = await new RestClient(ApplicationSettings.APIEndpointUrl).ExecuteAsync(new RestRequest(resource));
+            var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest(resource));
             var files = result.IsSuccessful ? JArray.Parse(result.Content) : new JArray();
             Device.BeginInvokeOnMainThread(async () =>
             {
