@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using Stubs;
 using Syncfusion.XForms.Border;
 using Syncfusion.XForms.Cards;
+using Tests.Support;
 using Xamarin.Forms;
 using Xunit;
 
@@ -28,16 +28,6 @@ namespace Tests.Cards
         }
 
         // Runs main-thread work and animation frames until done() holds (at most 2 s).
-        static void RunUntil(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done() && clock.ElapsedMilliseconds < 2000)
-            {
-                PlatformStandIn.RunPending();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
         static IPanGestureController Pan(SfCardView card)
         {
             return card.GestureRecognizers.OfType<PanGestureRecognizer>().Single();
@@ -156,7 +146,7 @@ namespace Tests.Cards
             Assert.Equal(distance, card.TranslationX);
             Assert.True(card.Opacity < 1);
             Pan(card).SendPanCompleted(card, 1);
-            RunUntil(() => !card.IsVisible);
+            Host.Until(() => !card.IsVisible);
 
             Assert.Equal(direction, dismissing);
             Assert.Equal(direction, dismissed);
@@ -179,7 +169,7 @@ namespace Tests.Cards
             Pan(card).SendPan(card, distance, 0, 1);
             Assert.Equal(1, card.Opacity);
             Pan(card).SendPanCompleted(card, 1);
-            RunUntil(() => card.TranslationX == 0);
+            Host.Until(() => card.TranslationX == 0);
 
             Assert.Equal(0, card.TranslationX);
             Assert.False(card.IsDismissed);

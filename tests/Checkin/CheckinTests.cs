@@ -49,7 +49,7 @@ namespace Tests.Checkin
             Assert.Equal("1 Main St, Springfield, IL 62701", model.Address);
             model.CheckinCommand.Execute(null);
 
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[progress] hidden")));
+            Assert.True(Host.Saw("[progress] hidden"));
             Assert.Equal(new[] { 7 }, user.Memberships);
             Assert.Empty(app.MainPage.Navigation.ModalStack);
             Assert.Equal(new[]
@@ -70,7 +70,7 @@ namespace Tests.Checkin
 
             ((ConfirmModel)page.BindingContext).CheckinCommand.Execute(null);
 
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[progress] hidden")));
+            Assert.True(Host.Saw("[progress] hidden"));
             Assert.Same(page, app.MainPage.Navigation.ModalStack.Single());
             Assert.DoesNotContain(PlatformStandIn.Shown, s => s.StartsWith("[toast]"));
         }

@@ -167,7 +167,7 @@ namespace Tests.LinkedAccounts
 
             new AddLinkedAccountViewModel { LinkedAccountModel = row }.SaveCommand.Execute(null);
 
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[alert] " + alert)));
+            Assert.True(Host.Saw("[alert] " + alert));
             Assert.Equal(value == "b@x.io" ? "" : value, row.LinkValue);
         }
 
@@ -193,7 +193,7 @@ namespace Tests.LinkedAccounts
             code.VerifyCommand.Execute(popup);
 
             Assert.True(Host.Until(() => !vm.Email.ShowVerifyButton && Nav.ModalStack.Count == 0));
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[toast] Account verified!")));
+            Assert.True(Host.Saw("[toast] Account verified!"));
             Assert.True(user.LinkedAccounts.Single().IsVerified);
             Assert.Same(vm.Email.dto, vm._LinkedAccounts.EmailAccounts.Single());
             foreach (var sent in new[] { true, false })

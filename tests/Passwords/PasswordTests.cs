@@ -40,8 +40,6 @@ namespace Tests.Passwords
 
         private static Page Top => Application.Current.MainPage.Navigation.NavigationStack.Last();
 
-        private static bool Alerted(string text) => Host.Until(() => PlatformStandIn.Shown.Contains("[alert] " + text));
-
         private static ChangePasswordViewModel ChangePassword(bool askOld, string oldPassword, string newPassword, string confirm)
         {
             var page = Open(new ChangePasswordPage(askOld));
@@ -74,7 +72,7 @@ namespace Tests.Passwords
             var user = SignedIn(host, "cached-other");
 
             ChangePassword(true, "oldpass-1", "newpass-1", "newpass-1");
-            Assert.True(Alerted("Wrong Password: The old password does not match your account"));
+            Assert.True(Host.Saw("[alert] Wrong Password: The old password does not match your account"));
             Assert.Equal("oldpass-1", user.Password);
 
             host.Store.PasswordResets[user.UserId] = "123456";
@@ -95,7 +93,7 @@ namespace Tests.Passwords
 
             ChangePassword(true, oldPassword, newPassword, confirm);
 
-            Assert.True(Alerted("Can't Update Password: " + message));
+            Assert.True(Host.Saw("[alert] Can't Update Password: " + message));
             Assert.DoesNotContain(host.Store.Requests, r => r.Contains("UpdatePassword"));
         }
 
@@ -165,7 +163,7 @@ namespace Tests.Passwords
 
             vm.ForgotPasswordCommand.Execute(null);
 
-            Assert.True(Alerted("Error while trying to recover your password!: No account matches nobody@example.com"));
+            Assert.True(Host.Saw("[alert] Error while trying to recover your password!: No account matches nobody@example.com"));
             Assert.Equal("typed", vm.Username);
             Assert.IsType<ForgotPasswordPage>(Top);
         }

@@ -128,7 +128,7 @@ namespace Tests.Portal
             var (back, followUp) = Route(data);
 
             Assert.True(back && followUp);
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[open] app store")));
+            Assert.True(Host.Saw("[open] app store"));
             Assert.Contains(PlatformStandIn.Shown, l => l.StartsWith(alert));
         }
 

@@ -27,8 +27,6 @@ namespace Tests.Registration
             return (page, (RegistrationPage1ViewModel)page.BindingContext);
         }
 
-        private static bool Toasted(string text) => Host.Until(() => PlatformStandIn.Shown.Contains("[toast] " + text));
-
         [Fact]
         public void Fields_keep_their_rules()
         {
@@ -88,12 +86,12 @@ namespace Tests.Registration
             vm.MobileNumber = "123";
             vm.Age = "30";
             vm.NextPageCommand.Execute(null);
-            Assert.True(Toasted("Invalid Email or Phone"));
+            Assert.True(Host.Saw("[toast] Invalid Email or Phone"));
 
             vm.MobileNumber = "1012345678";
             vm.Age = "thirty";
             vm.NextPageCommand.Execute(null);
-            Assert.True(Toasted("Warning\nYou Must Enter Your age as Number"));
+            Assert.True(Host.Saw("[toast] Warning\nYou Must Enter Your age as Number"));
             Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
         }
 
@@ -160,7 +158,7 @@ namespace Tests.Registration
 
             vm.RegisterCommand.Execute(null);
 
-            Assert.True(Toasted("Warning\nThis email is already registered"));
+            Assert.True(Host.Saw("[toast] Warning\nThis email is already registered"));
             Assert.IsNotType<TasksPage>(((NavigationPage)Application.Current.MainPage).CurrentPage);
         }
 

@@ -47,8 +47,6 @@ namespace Tests.SettingsScreen
             Mobile.App.User = new LocalUserDataModel { MobileNumber = "0917", LoginType = logins[0] };
         }
 
-        private static bool Shown(string text) => Host.Until(() => PlatformStandIn.Shown.Contains("[alert] " + text));
-
         [Fact]
         public void Each_command_opens_its_page_with_its_data()
         {
@@ -151,7 +149,7 @@ namespace Tests.SettingsScreen
             using var host = new Host();
             Open().LogoutCommand.Execute(null);
 
-            Assert.True(Shown("Error #776: Cannot logout user, no user is logged in."));
+            Assert.True(Host.Saw("[alert] Error #776: Cannot logout user, no user is logged in."));
             Assert.Empty(host.Store.Requests);
         }
 
@@ -164,7 +162,7 @@ namespace Tests.SettingsScreen
 
             vm.LogoutCommand.Execute(null);
 
-            Assert.True(Shown("Error #775: Cannot logout user"));
+            Assert.True(Host.Saw("[alert] Error #775: Cannot logout user"));
             Assert.NotNull(Mobile.App.User);
             Assert.Empty(host.Store.LoggedOutDevices);
         }
@@ -178,7 +176,7 @@ namespace Tests.SettingsScreen
 
             vm.LogoutCommand.Execute(null);
 
-            Assert.True(Shown("Error #774: Cannot perform action, no internet connection."));
+            Assert.True(Host.Saw("[alert] Error #774: Cannot perform action, no internet connection."));
             Assert.Empty(new UserDataService(Mobile.App.SqlitePath).GetUsers().Result);
             Assert.Empty(host.Store.LoggedOutDevices);
             Assert.NotNull(Mobile.App.User);

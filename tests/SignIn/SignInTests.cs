@@ -72,7 +72,7 @@ namespace Tests.SignIn
 
             Press(page, "Sign in");
 
-            Assert.True(Host.Until(() => PlatformStandIn.Shown.Contains("[toast] " + toast)));
+            Assert.True(Host.Saw("[toast] " + toast));
             Assert.Equal(username != "" && password != "", host.Store.Requests.Contains("POST /api/SignIn/Login"));
             Assert.IsNotType<AppShell>(Application.Current.MainPage);
         }

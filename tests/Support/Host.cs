@@ -54,6 +54,11 @@ namespace Tests.Support
             return condition();
         }
 
+        /// <summary>
+        /// Whether the user is shown this line ("[alert] …", "[toast] …") within five seconds.
+        /// </summary>
+        public static bool Saw(string line) => Until(() => PlatformStandIn.Shown.Contains(line));
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();
