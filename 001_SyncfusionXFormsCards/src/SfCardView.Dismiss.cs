@@ -28,6 +28,12 @@ namespace Syncfusion.XForms.Cards
             switch (e.StatusType)
             {
                 case GestureStatus.Started:
+                    // A card grabbed while it springs back is put at its rest position first.
+                    if (this.AbortAnimation(nameof(IAnimate)))
+                    {
+                        ResetCardToActualPosition(0);
+                    }
+
                     PrevTranslationX = CurrentTranslationX = TranslationX;
                     PrevOpacity = Opacity;
                     CurrentScale = Scale;

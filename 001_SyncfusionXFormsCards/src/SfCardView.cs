@@ -195,6 +195,9 @@ namespace Syncfusion.XForms.Cards
             // these values to the base border.
             this.CornerRadius = new Thickness(1);
             this.BackgroundColor = Color.White;
+            // Border width and colour keep the defaults, whose handlers never run, so they are passed on here.
+            base.BorderWidth = SfCardViewThemehelper.GetBorderWidth();
+            base.BorderColor = SfCardViewThemehelper.GetBorderColor();
             AddSwipeGesture();
         }
 

@@ -99,7 +99,8 @@ namespace Stubs
     }
 
     /// <summary>
-    /// Sends animation signals about sixty times a second while Xamarin.Forms has animations running.
+    /// Sends animation signals about sixty times a second, through the main-thread queue, while
+    /// Xamarin.Forms has animations running.
     /// </summary>
     class StandInTicker : Ticker
     {
@@ -112,14 +113,17 @@ namespace Stubs
             {
                 if (Interlocked.Exchange(ref busy, 1) == 1)
                     return;
-                try
+                PlatformStandIn.Enqueue(() =>
                 {
-                    SendSignals();
-                }
-                finally
-                {
-                    busy = 0;
-                }
+                    try
+                    {
+                        SendSignals();
+                    }
+                    finally
+                    {
+                        busy = 0;
+                    }
+                });
             }, null, 0, 16);
         }
 

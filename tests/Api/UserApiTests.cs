@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Api
 {
     /// <summary>
-    /// API/User.cs against the backend stand-in (job M4).
+    /// API/User.cs against the backend stand-in.
     /// </summary>
     public class UserApiTests
     {

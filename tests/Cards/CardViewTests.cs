@@ -27,14 +27,14 @@ namespace Tests.Cards
             return ((StackLayout)((ContentView)card).Content).Children.OfType<BoxView>().Single();
         }
 
-        // Runs main-thread work and animation frames until done() holds (at most 2 s).
+        // The card's pan recognizer, driven as the platform drives it.
         static IPanGestureController Pan(SfCardView card)
         {
             return card.GestureRecognizers.OfType<PanGestureRecognizer>().Single();
         }
 
         [Fact]
-        public void C1_DefaultCardShowsALeftStripBesideTheContent()
+        public void DefaultCardShowsALeftStripBesideTheContent()
         {
             var card = NewCard();
             card.Content = new Label { Text = "A" };
@@ -50,7 +50,7 @@ namespace Tests.Cards
         [InlineData(IndicatorPosition.Right, false, 292, 0, 8, 200)]
         [InlineData(IndicatorPosition.Bottom, true, 0, 192, 300, 8)]
         [InlineData(IndicatorPosition.Bottom, false, 0, 192, 300, 8)]
-        public void C1_StripSitsOnItsSideWhateverTheOrder(IndicatorPosition position, bool contentFirst, double x, double y, double width, double height)
+        public void StripSitsOnItsSideWhateverTheOrder(IndicatorPosition position, bool contentFirst, double x, double y, double width, double height)
         {
             var card = NewCard();
             var label = new Label { Text = "A" };
@@ -77,12 +77,14 @@ namespace Tests.Cards
         }
 
         [Fact]
-        public void C2_BorderLookReachesTheBorder()
+        public void BorderLookReachesTheBorder()
         {
             var card = NewCard();
             var border = (SfBorder)card;
             Assert.Equal(Color.White, border.BackgroundColor);
             Assert.Equal(new Thickness(1), border.CornerRadius);
+            Assert.Equal(1, border.BorderWidth);
+            Assert.Equal(Color.Black, border.BorderColor);
 
             card.BackgroundColor = Color.Yellow;
             card.BorderWidth = 3;
@@ -99,7 +101,7 @@ namespace Tests.Cards
         }
 
         [Fact]
-        public void C3_DismissedLoneCardIsHiddenOnceOnly()
+        public void DismissedLoneCardIsHiddenOnceOnly()
         {
             var card = NewCard();
             int dismissed = 0;
@@ -114,7 +116,7 @@ namespace Tests.Cards
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void C3_DismissInALayoutRemovesTheTopCardUnlessCancelled(bool cancel)
+        public void DismissInALayoutRemovesTheTopCardUnlessCancelled(bool cancel)
         {
             var layout = new SfCardLayout();
             var under = NewCard();
@@ -132,7 +134,7 @@ namespace Tests.Cards
         [Theory]
         [InlineData(200, DismissDirection.Right)]
         [InlineData(-200, DismissDirection.Left)]
-        public void C3_LongSwipeDismissesInItsDirection(double distance, DismissDirection direction)
+        public void LongSwipeDismissesInItsDirection(double distance, DismissDirection direction)
         {
             var card = NewCard();
             card.SwipeToDismiss = true;
@@ -157,7 +159,7 @@ namespace Tests.Cards
         [Theory]
         [InlineData(100, false)]
         [InlineData(200, true)]
-        public void C3_ShortOrCancelledSwipePutsTheCardBack(double distance, bool cancel)
+        public void ShortOrCancelledSwipePutsTheCardBack(double distance, bool cancel)
         {
             var card = NewCard();
             card.SwipeToDismiss = true;
@@ -176,8 +178,30 @@ namespace Tests.Cards
             Assert.True(card.IsVisible);
         }
 
+        [Theory]
+        [InlineData(50, 0)]
+        [InlineData(200, 300)]
+        public void RegrabbedCardEndsAtRestOrSlidesOff(double distance, double end)
+        {
+            var card = NewCard();
+            card.SwipeToDismiss = true;
+            LayOut(card);
+            Pan(card).SendPanStarted(card, 1);
+            Pan(card).SendPan(card, 100, 0, 1);
+            Pan(card).SendPanCompleted(card, 1);
+            Host.Until(() => card.TranslationX < 60);
+
+            Pan(card).SendPanStarted(card, 1);
+            Pan(card).SendPan(card, distance, 0, 1);
+            Pan(card).SendPanCompleted(card, 1);
+            Assert.True(card.IsVisible);
+            Host.Until(() => card.Opacity == (end == 0 ? 1 : 0));
+            Assert.Equal(end, card.TranslationX);
+            Assert.Equal(end == 0, card.IsVisible);
+        }
+
         [Fact]
-        public void C3_PanIsIgnoredWithoutSwipeToDismiss()
+        public void PanIsIgnoredWithoutSwipeToDismiss()
         {
             var card = NewCard();
             LayOut(card);
@@ -187,7 +211,7 @@ namespace Tests.Cards
         }
 
         [Fact]
-        public void C4_StylesLoad()
+        public void StylesLoad()
         {
             PlatformStandIn.Install();
             Assert.IsAssignableFrom<ResourceDictionary>(new SfCardViewStyles());

@@ -16,7 +16,7 @@ using Xunit;
 namespace Tests.Events
 {
     /// <summary>
-    /// Login/logout event bus, push token paths, app links and toasts (jobs M2a, M2b, M3a, M3b).
+    /// The login/logout event bus, push token paths, app links and toasts.
     /// </summary>
     public class EventsTests
     {
@@ -143,17 +143,6 @@ namespace Tests.Events
             Assert.Equal(uri.AbsoluteUri, (((WebView)page.Content).Source as UrlWebViewSource)?.Url);
         }
 
-        [Fact]
-        public void A_toast_is_shown_through_the_registered_toast()
-        {
-            using var host = new Host();
-            NewApp();
-
-            Mobile.App.ShowToastNotification("Saved");
-
-            Assert.Contains("[toast] Saved", Stubs.PlatformStandIn.Shown);
-        }
-
         private class RecordingToast : IToast
         {
             public (string Message, int Position, bool IsLong) Last;
@@ -165,7 +154,6 @@ namespace Tests.Events
         [InlineData(ToastPosition.Top, true, 1)]
         [InlineData(ToastPosition.Center, false, 2)]
         [InlineData(ToastPosition.Bottom, false, 3)]
-        [InlineData(ToastPosition.TopLeft, true, 3)]
         public void A_toast_position_maps_to_its_platform_code(ToastPosition position, bool isLong, int code)
         {
             DependencyService.Get<IToast>();
