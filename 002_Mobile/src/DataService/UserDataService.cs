@@ -42,7 +42,7 @@ namespace Mobile.DataService
         public async Task<LocalUser> GetUser(string mobileNumber, string loginType)
         {
             await Init();
-            return await _database.FindWithQueryAsync<LocalUser>("SELECT * FROM LocalUserDataModel WHERE MobileNumber = ? AND LoginType = ?", mobileNumber, loginType);
+            return await _database.FindWithQueryAsync<LocalUser>("SELECT * FROM LocalUserDataModel WHERE MobileNumber IS ? AND LoginType = ?", mobileNumber, loginType);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@
 using System;
 using System.Threading.Tasks;
 using Mobile.DataService;
+using Mobile.Events;
 using Mobile.Models;
 using Mobile.Views.ViewPages;
 using Mobile.Views.ViewPages.LoginPages;
@@ -183,6 +184,7 @@ namespace Mobile.ViewModels.PageModels
                         // CurrentUser comes from the stored record whose UserId matches the
                         // response; if none matches, Find gives null.
                         Settings.CurrentUser = localUsers.Find(c => c.UserId == resultLogin.Data.LocalUserDataModel.UserId);
+                        OnLoginLogoutEvent.LoginComplete();
                         LoggedInUserFeature.LoggedUserAccount.Password = passwordValue;
 
                         // If the shell is already the main page, only its tabs are reset;
@@ -641,6 +643,7 @@ namespace Mobile.ViewModels.PageModels
 
                         var localUsers = await localDataService.GetUsers();
                         Settings.CurrentUser = localUsers.Find(c => c.UserId == resultLogin.Data.LocalUserDataModel.UserId);
+                        OnLoginLogoutEvent.LoginComplete();
 
                         if (MainPage.Current is AppShell)
                         {

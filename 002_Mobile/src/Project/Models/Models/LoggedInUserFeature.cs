@@ -1,5 +1,3 @@
-using System;
-
 namespace Project.Models.Models
 {
     /// <summary>
@@ -9,13 +7,5 @@ namespace Project.Models.Models
     {
         public static LoggedUserProfileInfo LoggedUserProfile { get; set; }
         public static LoggedUserAccountInfo LoggedUserAccount { get; set; }
-
-        /// <summary>
-        /// The id the signed-in user is referred to by (UPN, e-mail, number, scanner code or linked id).
-        /// </summary>
-        public static string GetReferenceID()
-        {
-            return LoggedUserProfile?.ReferenceID ?? String.Empty;
-        }
     }
 }

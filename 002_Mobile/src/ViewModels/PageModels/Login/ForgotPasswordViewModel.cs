@@ -114,7 +114,7 @@ namespace Mobile.ViewModels.PageModels.Login
 
         private async void ForgotPassword(object sender)
         {
-            var refId = LoggedInUserFeature.GetReferenceID();
+            var refId = Username;
             var scanner = Regex.IsMatch(refId, UPNFeature.SCANNER_REGEX_PATTERN);
             var loginEmail = Regex.IsMatch(refId, RegexActions.EMAIL);
             var loginNumber = Regex.IsMatch(refId, RegexActions.NUMERIC);
