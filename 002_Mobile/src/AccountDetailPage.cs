@@ -1,5 +1,6 @@
 using System.Collections;
 using Mobile.Controls;
+using Mobile.DataService;
 using Mobile.ViewModels.PageModels;
 using Xamarin.Forms;
 
@@ -48,6 +49,8 @@ namespace Mobile
                 layout.Children.Add(button);
             }
             Content = new ScrollView { Content = layout };
+            // The signed-in user's details load when the page comes on screen.
+            Appearing += async (s, e) => model.SetData((await ApiServices.GetUserDetailsAPI())?.Value);
         }
     }
 }

@@ -1,4 +1,7 @@
 // Part of the backend stand-in (the app's server): the Account endpoints.
+using ZXing;
+using ZXing.Common;
+
 namespace Backend;
 
 /// <summary>
@@ -38,8 +41,13 @@ public static class AccountEndpoints
                 ? Results.Json(UserEndpoints.Ok(account))
                 : Results.Json(UserEndpoints.Failed<object>("Linked account not found")));
 
-        app.MapGet("/api/Membership/{number}/QRCode", (string number, Store store) =>
-            store.MembershipQrCodes.TryGetValue(number, out var image) ? Results.Bytes(image, "image/png") : Results.NotFound());
+        // The number as a QR image, a 32-bit BMP with its rows top down.
+        app.MapGet("/api/Membership/{number}/QRCode", (string number) =>
+        {
+            var pixels = new BarcodeWriterPixelData { Format = BarcodeFormat.QR_CODE, Options = new EncodingOptions { Width = 300, Height = 300, Margin = 1 } }.Write(number);
+            var header = new[] { 54 + pixels.Pixels.Length, 0, 54, 40, pixels.Width, -pixels.Height, 32 << 16 | 1, 0, pixels.Pixels.Length, 0, 0, 0, 0 };
+            return Results.Bytes("BM"u8.ToArray().Concat(header.SelectMany(BitConverter.GetBytes)).Concat(pixels.Pixels).ToArray(), "image/bmp");
+        });
 
         // The video hosts, which are not reachable here: each video they hold comes in its qualities.
         app.MapGet("/vimeo/video/{id}/config", (string id, HttpRequest request, Store store) => Qualities(request, store, "vimeo", id));

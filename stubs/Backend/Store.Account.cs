@@ -5,9 +5,6 @@ namespace Backend;
 
 public partial class Store
 {
-    /// <summary>Each membership number's QR image, as the server hands it out.</summary>
-    public ConcurrentDictionary<string, byte[]> MembershipQrCodes { get; } = new();
-
     /// <summary>The video hosts' videos, as "host/id", with the qualities each comes in.</summary>
     public ConcurrentDictionary<string, string[]> Videos { get; } = new();
 }

@@ -1,4 +1,6 @@
 // Part of the backend stand-in (the app's server): the User endpoints.
+using Microsoft.AspNetCore.StaticFiles;
+
 namespace Backend;
 
 /// <summary>
@@ -42,6 +44,12 @@ public static class UserEndpoints
             user.PicturePath = $"/uploads/{userId}/{Guid.NewGuid():N}{Path.GetExtension(file.FileName)}";
             return Results.Json(Done(1, user.PicturePath));
         });
+
+        // A user's uploaded picture, at the path its upload answered with.
+        app.MapGet("/uploads/{userId:int}/{name}", (int userId, string name, HttpRequest request, Store store) =>
+            store.Users.TryGetValue(userId, out var user) && user.PicturePath == request.Path.Value
+                ? Results.Bytes(user.Picture, new FileExtensionContentTypeProvider().TryGetContentType(name, out var type) ? type : "application/octet-stream")
+                : Results.NotFound());
 
         app.MapPost("/api/User/AddLinkedAccount", (StoredLinkedAccount body, Store store) =>
         {

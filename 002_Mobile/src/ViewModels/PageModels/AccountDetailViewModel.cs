@@ -262,11 +262,10 @@ namespace Mobile.ViewModels.PageModels
 
         Command qrCodeCommand;
         public Command QRCodeCommand => qrCodeCommand ?? (qrCodeCommand = new Command(ToQrPage));
-        async void ToQrPage(object selectedItem)
+        void ToQrPage(object selectedItem)
         {
-            QrScanningPage qrcodeScanningPage = new QrScanningPage();
             // Navigate to our QR scanning page
-            await rootPage.Navigation.PushAsync(qrcodeScanningPage);
+            Views.BaseViewPages.ShowQrScanner(this, EventArgs.Empty);
         }
         /// <summary>
         /// Names of the Gender values in declaration order, rebuilt on every read.
@@ -338,9 +337,7 @@ namespace Mobile.ViewModels.PageModels
                         if (returnValue.Status > 0)
                         {
                             ReturnValue<UserModel> details = await ApiServices.GetUserDetailsAPI();
-                            // The new path is written to the field directly, not through the
-                            // property setter.
-                            _ProfilePicturePath = details.Value.ProfilePicturePath;
+                            ProfilePicturePath = details.Value.ProfilePicturePath;
 
                             Device.BeginInvokeOnMainThread(async () =>
                             {
