@@ -37,7 +37,9 @@ public static class LinkedAccountsEndpoints
                     return Answer(409, "Account Exists", "You've already have this account linked");
                 user.LinkedAccounts.Add(new StoredLinkedAccount { UserId = user.UserId, site = a.AccountType, AccountType = a.AccountType, account_id = a.LinkValue, LinkNameOrEmail = a.LinkValue, LinkValue = a.LinkValue, IsVerified = false, Status = a.Status, ApprovalStatus = a.ApprovalStatus });
             }
-            store.LinkCodes[user.UserId + "/" + a.LinkValue] = Random.Shared.Next(100000, 1000000).ToString();
+            // Sent as a mail or SMS service would deliver it: written with its recipient to standard output.
+            var code = store.LinkCodes[user.UserId + "/" + a.LinkValue] = Random.Shared.Next(100000, 1000000).ToString();
+            Console.WriteLine("Verification code " + code + " sent to " + a.LinkValue);
             return Answer(200, "Account Added", "A verification code was sent to " + a.LinkValue);
         });
 

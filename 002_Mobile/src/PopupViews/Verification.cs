@@ -14,6 +14,17 @@ namespace Mobile.PopupViews
         {
             Title = "Verification";
             BindingContext = viewModel;
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, "Label");
+            var text = new Label();
+            text.SetBinding(Label.TextProperty, "DisplayText");
+            var error = new Label();
+            error.SetBinding(Label.TextProperty, "ErrorMessage");
+            var code = new Entry { Keyboard = Keyboard.Numeric };
+            code.SetBinding(Entry.TextProperty, "Value", BindingMode.OneWayToSource);
+            var verify = new Button { Text = "Verify", CommandParameter = this };
+            verify.SetBinding(Button.CommandProperty, "VerifyCommand");
+            Content = new StackLayout { Padding = 20, Children = { label, text, code, error, verify } };
         }
 
         /// <summary>

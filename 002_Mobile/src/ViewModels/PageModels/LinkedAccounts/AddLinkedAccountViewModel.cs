@@ -1,6 +1,6 @@
 using Mobile.Bases;
-using Mobile.Pages.LinkedAccounts;
 using Mobile.Pages.QRs;
+using Mobile.Views.ViewPages.AccountPages;
 using Project.Models.Enums;
 using Project.Models.Misc;
 using Project.Models.Models;
@@ -126,8 +126,8 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                     if (returnValue.IsSuccess)
                     {
                         var mainPage = new MaintenancePage { Title = returnValue.Message, BindingContext = returnValue };
-                        var linkedAccountsPage = new LinkedAccountsPage();
-                        var childBindingContext = linkedAccountsPage.LinkedAccounts.BindingContext;
+                        var linkedAccountsPage = new ManageLinkedAccountsPage();
+                        var childBindingContext = linkedAccountsPage.BindingContext;
 
                         if (App.Current.MainPage.Navigation.NavigationStack.Count >= 2 && PopupNavigation.Instance.PopupStack.Count > 0)
                         {

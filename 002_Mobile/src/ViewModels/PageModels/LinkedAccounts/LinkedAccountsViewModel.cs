@@ -1,5 +1,4 @@
 using Mobile.Bases;
-using Mobile.Pages.LinkedAccounts;
 using Mobile.Views.ViewPages.AccountPages;
 using Plugin.FacebookClient;
 using Plugin.FacebookClient.Shared;

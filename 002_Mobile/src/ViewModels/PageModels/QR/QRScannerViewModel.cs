@@ -1,4 +1,3 @@
-using Mobile.Pages.LinkedAccounts;
 using Mobile.Pages.QRs;
 using Rg.Plugins.Popup.Services;
 using System;

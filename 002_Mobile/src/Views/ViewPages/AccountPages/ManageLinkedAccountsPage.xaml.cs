@@ -42,6 +42,7 @@ namespace Mobile.Views.ViewPages.AccountPages
             // BindingContext has to be a LinkedAccountsViewModel here, because the cast fails when
             // it is null or of another type.
             LinkedAccountsViewModel model = (LinkedAccountsViewModel)BindingContext;
+            await model.RefreshAccounts();
             ResponseModelStatus linkedAccountsResponse =  await Services.DataService.RefreshLinkedAccountsAsync();
 
             if (linkedAccountsResponse.Status == RequestStatus.OK)
