@@ -2,7 +2,7 @@
 namespace Backend;
 
 /// <summary>
-/// The web portal's pages the app reads: its sign-in address and a place's check-in page.
+/// The web portal's pages the app reads: its sign-in address, a place's check-in page and the search pages.
 /// </summary>
 public static class PortalEndpoints
 {
@@ -13,5 +13,10 @@ public static class PortalEndpoints
         // The check-in page answers with the place's guid as "result", empty for an unknown place.
         app.MapGet("/web/app/checkin/{guid}", (string guid, Store store) =>
             Results.Json(new { result = store.CheckInPlaces.ContainsKey(guid) ? guid : "" }));
+        // A search page (Explore, Categories, PlaceSearch) lists what it holds that contains the text q.
+        app.MapGet("/web/app/Main/{page}", (string page, string q, Store store) =>
+            Results.Content("<html><body><ul>" + string.Concat(store.PortalListings.GetValueOrDefault(page, new List<string>())
+                .Where(name => name.Contains(q ?? "", StringComparison.OrdinalIgnoreCase))
+                .Select(name => $"<li>{System.Net.WebUtility.HtmlEncode(name)}</li>")) + "</ul></body></html>", "text/html"));
     }
 }

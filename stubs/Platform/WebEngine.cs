@@ -70,6 +70,8 @@ namespace Stubs
                 try
                 {
                     var response = await http.GetAsync(url);
+                    // After a redirect the view is on the address it ended at.
+                    url = response.RequestMessage.RequestUri.OriginalString;
                     content = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode)
                         result = WebNavigationResult.Failure;
@@ -80,6 +82,7 @@ namespace Stubs
                 }
                 Device.BeginInvokeOnMainThread(() =>
                 {
+                    source = new UrlWebViewSource { Url = url };
                     page.Url = url;
                     page.Content = content;
                     page.SettingSource = true;

@@ -17,6 +17,11 @@ namespace Mobile.CustomRenderers
         public Action<object> onQrCodeTapScanped { get; set; }
 
         /// <summary>
+        /// The portal's search page this view shows (see Client.GetSearchPageUrl); none for other pages.
+        /// </summary>
+        public string SearchPage { get; set; }
+
+        /// <summary>
         /// Hides the top section of the page shown.
         /// </summary>
         public Task HideTop()
@@ -29,9 +34,15 @@ namespace Mobile.CustomRenderers
             Reload();
         }
 
+        /// <summary>
+        /// Loads SearchPage for the current search text; without one, reloads the page shown.
+        /// </summary>
         public Task RefreshViewMain()
         {
-            Reload();
+            if (SearchPage == null)
+                Reload();
+            else
+                Source = Services.Client.Client.GetSearchPageUrl(SearchPage);
             return Task.CompletedTask;
         }
 

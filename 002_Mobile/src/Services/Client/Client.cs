@@ -53,7 +53,15 @@ namespace Mobile.Services.Client
         /// </summary>
         public static string GetWebLoginUrl(string url)
         {
-            return $"{BaseUrl}/web/login?returnUrl={url}";
+            return $"{BaseUrl}/web/login?returnUrl={Uri.EscapeDataString(url)}";
+        }
+
+        /// <summary>
+        /// The portal's search page of that name (Explore, Categories, PlaceSearch) for searchText, through the sign-in address.
+        /// </summary>
+        public static string GetSearchPageUrl(string page)
+        {
+            return GetWebLoginUrl($"{BaseUrl}{WebsiteUrl}{AppDir}/Main/{page}?q={Uri.EscapeDataString(searchText ?? "")}");
         }
 
         /// <summary>

@@ -27,10 +27,9 @@ namespace Mobile.Views.ViewPages
             InitializeComponent();
 
             LoadCSS loadCSS = Services.Client.Client.GetLoadCss();
-            // The guid replaces the "{Guid}" placeholder in the check-in path. After the URL is
-            // built, every '&' and '#' is escaped. This keeps them from splitting or truncating
-            // the URL when it is wrapped by the login URL on the next line.
-            string url = $"{Services.Client.Client.BaseUrl}{Services.Client.Client.WebsiteUrl}{Services.Client.Client.AppDir}{Services.Client.Client.CheckInApi.Replace("{Guid}", guid)}{Services.Client.Client.GetPostsUrlAppend(loadCSS.Imei)}".Replace("&", "%26").Replace("#", "%23");
+            // The guid replaces the "{Guid}" placeholder in the check-in path; the login URL on the
+            // next line escapes the whole URL.
+            string url = $"{Services.Client.Client.BaseUrl}{Services.Client.Client.WebsiteUrl}{Services.Client.Client.AppDir}{Services.Client.Client.CheckInApi.Replace("{Guid}", guid)}{Services.Client.Client.GetPostsUrlAppend(loadCSS.Imei)}";
             Url = Services.Client.Client.GetWebLoginUrl(url);
             StackLayoutTitle.IsVisible = false;
         }

@@ -19,6 +19,7 @@ namespace Mobile.Views.ViewPages
         public _View_Categories()
         {
             InitializeComponent();
+            RefreshMainView();
         }
 
         private void OnLoginHandler(object sender, EventArgs s)

@@ -19,6 +19,7 @@ namespace Mobile.Views.ViewPages
         public _View_Destination()
         {
             InitializeComponent();
+            RefreshMainView();
         }
 
         private void OnLoginHandler(object sender, EventArgs s)

@@ -18,6 +18,7 @@ namespace Mobile.Views.ViewPages
         public _View_Explore()
         {
             InitializeComponent();
+            RefreshMainView();
             // Both the flag and the callback are set here so a QR tap inside the page reaches the
             // shared scan handler.
             _customWebView.IsScanQr = true;

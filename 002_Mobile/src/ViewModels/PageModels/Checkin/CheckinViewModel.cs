@@ -1,12 +1,13 @@
 /*
  * Backs the check-in page for one place. Setting `Place` refreshes the name and address.
  * `CheckinCommand` shows progress, adds a membership for the place's id to the session user,
- * closes the modal on success and always hides progress. `Place` must be set before any property
+ * closes its popup on success and always hides progress. `Place` must be set before any property
  * or the command is used.
  */
 using Project.Models.Mappings;
 using Project.Models.Models;
 using Project.Models.Models.UserModels;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -47,11 +48,11 @@ namespace Mobile.ViewModels.PageModels.Checkin
             
             if(response.IsSuccess)
             {
-                await StartPages.PopModalAsync();
+                await PopupNavigation.Instance.PopAsync();
                 Device.RuntimePlatform.ShowSnackBar($"Heliborne membership has been activated for place-id {placeDto.Id} under user-id {SessionGlobal.userId}");
             }
             // Reached on both outcomes; a failed membership request only hides progress and leaves
-            // the page open.
+            // the popup open.
             Device.RuntimePlatform.HideProgressBar();
         }
     }
