@@ -17,6 +17,16 @@ namespace Mobile
         }
 
         /// <summary>
+        /// The number that the settings screen's Call dials.
+        /// </summary>
+        public static string ContactNumber => Environment.GetEnvironmentVariable("MOBILE_CONTACT_NUMBER") ?? string.Empty;
+
+        /// <summary>
+        /// The address that the settings screen's E-mail writes to.
+        /// </summary>
+        public static string ContactEmail => Environment.GetEnvironmentVariable("MOBILE_CONTACT_EMAIL") ?? string.Empty;
+
+        /// <summary>
         /// A REST client on the backend's base URL, which every call to the server goes through.
         /// </summary>
         public static IRestClient Client() => new RestClient(APIEndpointUrl);

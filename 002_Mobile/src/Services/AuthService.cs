@@ -1,5 +1,6 @@
 using Mobile.DataService;
 using Mobile.Events;
+using Xamarin.Forms;
 
 namespace Mobile.Services
 {
@@ -10,7 +11,8 @@ namespace Mobile.Services
     {
         /// <summary>
         /// Checks the stored user's login with the backend and, when it is known there, completes
-        /// the sign-in with that user's session (Settings.CurrentUser and AccessToken).
+        /// the sign-in with that user's session (Settings.CurrentUser and AccessToken) and shows the
+        /// signed-in shell, as a password sign-in does.
         /// </summary>
         public async void AutoLogin(int userLoginId)
         {
@@ -20,6 +22,13 @@ namespace Mobile.Services
                 Settings.CurrentUser = (await new LocalUserDataService().GetItemsAsync(true)).Find(u => u.UserLoginId == userLoginId);
                 Settings.AccessToken = Settings.CurrentUser?.AccessToken;
                 OnLoginLogoutEvent.LoginComplete();
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    if (MainPage.Current is AppShell)
+                        ((AppShell)MainPage.Current).SetTabView();
+                    else
+                        MainPage.Current = new AppShell().InitView();
+                });
             }
         }
     }

@@ -42,7 +42,7 @@ namespace Mobile.Services
 
         /// <summary>
         /// Creates the page and its view model, binds them, awaits initialize on the view model and
-        /// pushes the page.
+        /// pushes the page on the main page the user sees: this navigator, or the shell that replaced it.
         /// </summary>
         public async Task PushAsync<TPage, TViewModel>(Func<TViewModel, Task> initialize)
             where TPage : Page, new()
@@ -55,7 +55,7 @@ namespace Mobile.Services
             if (initialize != null)
                 await initialize(viewModel);
 
-            await PushAsync(page);
+            await Application.Current.MainPage.Navigation.PushAsync(page);
         }
     }
 }

@@ -1,32 +1,31 @@
-using Xamarin.Forms;
+using Syncfusion.XForms.TabView;
 
 namespace Mobile.Views
 {
     /// <summary>
-    /// The app's tab bar.
+    /// The app's tab bar: the tab view of the signed-in shell.
     /// </summary>
-    public class TabStrip : TabbedPage
+    public class TabStrip : SfTabView
     {
         private static TabStrip instance;
-        private int selectedIndex;
+
+        public TabStrip()
+        {
+            instance = this;
+        }
 
         /// <summary>
-        /// The one tab bar of the app, created on first use.
+        /// The tab bar last shown by the shell, or a new one before the shell exists.
         /// </summary>
-        public static TabStrip Instance => instance ?? (instance = new TabStrip());
+        public static TabStrip Instance => instance ?? new TabStrip();
 
         /// <summary>
-        /// The index of the selected tab; setting it shows that tab when the bar has it.
+        /// The index of the selected tab; setting it shows that tab.
         /// </summary>
         public int selectionIndex
         {
-            get => selectedIndex;
-            set
-            {
-                selectedIndex = value;
-                if (value >= 0 && value < Children.Count)
-                    CurrentPage = Children[value];
-            }
+            get => SelectedIndex;
+            set => SelectedIndex = value;
         }
     }
 }

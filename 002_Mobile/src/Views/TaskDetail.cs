@@ -3,14 +3,14 @@ using Xamarin.Forms;
 namespace Mobile.Views
 {
     /// <summary>
-    /// Shows one task of the web portal in a web view.
+    /// Shows one task of the web portal in a web view, in the shell's tasks tab.
     /// </summary>
-    public class TaskDetail : ContentPage
+    public class TaskDetail : ContentView
     {
         private static TaskDetail instance;
 
         /// <summary>
-        /// The one task page of the app, created on first use.
+        /// The one task view of the app, created on first use.
         /// </summary>
         public static TaskDetail Instance => instance ?? (instance = new TaskDetail());
 
@@ -20,11 +20,10 @@ namespace Mobile.Views
         }
 
         /// <summary>
-        /// Shows the task at url under title.
+        /// Shows the task at url; the tab keeps its own title.
         /// </summary>
         public void LoadURL(string url, string title)
         {
-            Title = title;
             ((WebView)Content).Source = url;
         }
     }

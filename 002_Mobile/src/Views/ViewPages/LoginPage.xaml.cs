@@ -14,10 +14,11 @@ namespace Mobile.Views.ViewPages
         }
 
         /// <summary>
-        /// Opened after a password change with its result; the page itself is the same.
+        /// Opened after a password change with its result; the page itself is the same, with its view model.
         /// </summary>
         public LoginPage(ProcessResult result) : this()
         {
+            BindingContext = new Mobile.ViewModels.PageModels.LoginViewModel();
         }
 
         /// <summary>

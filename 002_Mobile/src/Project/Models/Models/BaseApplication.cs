@@ -12,7 +12,7 @@ namespace Project.Models.Models
         /// </summary>
         public void SetLoginPage()
         {
-            Application.Current.MainPage = new Xamarin.Forms.NavigationPage(new Mobile.Views.ViewPages.LoginPage());
+            Application.Current.MainPage = new Xamarin.Forms.NavigationPage(new Mobile.Views.ViewPages.LoginPage { BindingContext = new Mobile.ViewModels.PageModels.LoginViewModel() });
         }
     }
 }

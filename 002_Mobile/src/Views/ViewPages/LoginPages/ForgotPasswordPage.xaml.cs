@@ -19,12 +19,11 @@ namespace Mobile.Views.ViewPages.LoginPages
             BindingContext = new ViewModels.PageModels.Login.ForgotPasswordViewModel();
         }
         /// <summary>
-        /// Closes the modal, so this page must have been pushed with PushModalAsync rather than
-        /// onto a navigation stack.
+        /// Goes back the way the page was opened: it is pushed on the login page's stack.
         /// </summary>
         private async void Button_Close(Object sender, EventArgs e)
         {
-            await Navigation.PopModalAsync();
+            await Navigation.PopAsync();
         }
     }
 }
