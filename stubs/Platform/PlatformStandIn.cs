@@ -97,11 +97,11 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Where the app's toast service ends up.
+        /// Where the app's toast service ends up: the message, its position code and its length.
         /// </summary>
         public static void Toast(string message, int position, bool isLong)
         {
-            Show("toast", message);
+            Show("toast", message + " (position " + position + (isLong ? ", long)" : ", short)"));
         }
 
         internal static void Enqueue(Action action)
@@ -149,8 +149,12 @@ namespace Stubs
             }
             app.PropertyChanged += (sender, e) =>
             {
-                if (e.PropertyName == nameof(Application.MainPage))
-                    Appear(app.MainPage);
+                if (e.PropertyName != nameof(Application.MainPage) || app.MainPage == null)
+                    return;
+                // A new main page drops the modal pages shown over the old one.
+                while (app.MainPage.Navigation.ModalStack.Count > 0)
+                    app.MainPage.Navigation.PopModalAsync(false);
+                Appear(app.MainPage);
             };
             app.DescendantAdded += (sender, e) => Enable(e.Element);
             app.ModalPushed += (sender, e) => Appear(e.Modal);
@@ -166,16 +170,16 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Marks a page and the pages under it as shown by the platform.
+        /// Marks a page and the pages and views under it as shown by the platform, as a renderer does.
         /// </summary>
         internal static void Enable(Element element)
         {
             if (element == null)
                 return;
-            if (element is Page page && !page.IsPlatformEnabled)
+            if (element is VisualElement visual && !visual.IsPlatformEnabled)
             {
-                page.IsPlatformEnabled = true;
-                if (page is NavigationPage navigation)
+                visual.IsPlatformEnabled = true;
+                if (visual is NavigationPage navigation)
                 {
                     navigation.Pushed += (sender, e) =>
                     {

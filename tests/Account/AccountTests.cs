@@ -16,7 +16,7 @@ using NavigationPage = Xamarin.Forms.NavigationPage;
 
 namespace Tests.Account
 {
-    /// <summary>Account details (M9a), linked account (M9b), user details (M9c) and upload pages (M9d).</summary>
+    /// <summary>Account details, linked account, user details and upload pages.</summary>
     public class AccountTests
     {
         static NavigationPage Show(Func<Page> page)
@@ -29,14 +29,18 @@ namespace Tests.Account
             return nav;
         }
 
-        /// <summary>The account page of a user signed in on this device (kept in the local store).</summary>
+        /// <summary>The account page of a user signed in on this device (kept in the local store), opened by Settings' Profile.</summary>
         static AccountDetailViewModel AccountPage(Host host, bool knownUser = true)
         {
-            int id = knownUser ? host.Store.AddUser(new StoredUser()).UserId : 99;
+            int id = knownUser ? host.Store.AddUser(new StoredUser { FirstName = "Ana", LastName = "Cruz", TouristId = "T1", Age = 30 }).UserId : 99;
             var local = new UserDataService();
             local.Init().Wait();
             local.AddNewUser(new LocalUserDataModel { UserLoginId = id, UserId = id }).Wait();
-            return (AccountDetailViewModel)Show(() => new Mobile.AccountDetailPage()).RootPage.BindingContext;
+            Application.Current = new Mobile.App();
+            PopupNavigation.Instance.Clear();
+            ((SettingsViewModel)new SettingsPage().Content.BindingContext).GotoProfileCommand.Execute(null);
+            Assert.True(Host.Until(() => Mobile.App.Navigator.CurrentPage.BindingContext is AccountDetailViewModel m && (m.FullName != null || !knownUser)));
+            return (AccountDetailViewModel)Mobile.App.Navigator.CurrentPage.BindingContext;
         }
 
         static bool Saw(string line) => PlatformStandIn.Shown.Any(s => s.StartsWith(line));
@@ -44,22 +48,32 @@ namespace Tests.Account
         static void Click(View button) => ((IButtonController)button).SendClicked();
 
         [Fact]
-        public void Account_page_shows_the_user_and_saves_the_edited_details()
+        public void Account_page_loads_the_user_saves_the_edited_details_and_shows_an_uploaded_picture()
         {
             using var host = new Host();
+            Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", Photo());
             var model = AccountPage(host);
-            model.SetData(new UserModel { FirstName = "Ana", LastName = "Cruz", TouristId = "T1", ProfilePicturePath = "/pics/a.jpg", Mobile = "0917" });
-
-            Assert.Equal("Ana Cruz", model.FullName);
             Assert.Equal("Tourist ID# T1", model.DisplayTouristId);
-            Assert.EndsWith("/pics/a.jpg", ((UriImageSource)model.ProfilePictureSource).Uri.ToString());
 
             model.Country = "Japan";
             model.SaveCommand.Execute(null);
             Assert.False(model.AreButtonsEnabled);
             Assert.True(Host.Until(() => model.AreButtonsEnabled));
             var saved = host.Store.Users.Values.Single();
-            Assert.Equal(("Ana", "Cruz", "0917", "Japan"), (saved.FirstName, saved.LastName, saved.MobileNumber, saved.Country));
+            Assert.Equal(("Ana", "Cruz", 30, "Japan"), (saved.FirstName, saved.LastName, saved.Age, saved.Country));
+
+            model.UploadImageCommand.Execute(null);
+            var picture = (Image)((StackLayout)((ScrollView)((ContentPage)Mobile.App.Navigator.CurrentPage).Content).Content).Children[0];
+            Assert.True(Host.Until(() => ((UriImageSource)picture.Source).Uri.AbsolutePath == saved.PicturePath));
+            Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", null);
+            Assert.Equal(new byte[] { 1, 2, 3 }, new System.Net.Http.HttpClient().GetByteArrayAsync(((UriImageSource)picture.Source).Uri).Result);
+        }
+
+        static string Photo()
+        {
+            var photo = Path.GetTempFileName();
+            File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
+            return photo;
         }
 
         [Theory]
@@ -69,9 +83,7 @@ namespace Tests.Account
         public void Upload_picture_tells_the_outcome(bool online, bool knownUser, string shown)
         {
             using var host = new Host(online);
-            var photo = Path.GetTempFileName();
-            File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
-            Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", photo);
+            Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", Photo());
             var model = AccountPage(host, knownUser);
 
             model.UploadImageCommand.Execute(null);
@@ -79,8 +91,6 @@ namespace Tests.Account
             Assert.True(Host.Until(() => Saw(shown)));
             Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", null);
             Assert.Empty(PopupNavigation.Instance.PopupStack);
-            if (online && knownUser)
-                Assert.Contains(host.Store.Users.Values.Single().PicturePath, ((UriImageSource)model.ProfilePictureSource).Uri.ToString());
         }
 
         [Fact]
@@ -88,7 +98,7 @@ namespace Tests.Account
         {
             using var host = new Host();
             var model = AccountPage(host);
-            var page = (Mobile.AccountDetailPage)((NavigationPage)Application.Current.MainPage).RootPage;
+            var page = (Mobile.AccountDetailPage)Mobile.App.Navigator.CurrentPage;
 
             model.CountriesPopupCommand.Execute(null);
             Assert.True(Host.Until(() => PopupNavigation.Instance.PopupStack.Count == 1));
@@ -106,7 +116,7 @@ namespace Tests.Account
             Assert.True(Host.Until(() => PopupNavigation.Instance.PopupStack.Count == 0));
 
             model.QRCodeCommand.Execute(null);
-            Assert.True(Host.Until(() => page.Navigation.NavigationStack.Last() is Mobile.QrScanningPage));
+            Assert.True(Host.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is ZXing.Net.Mobile.Forms.ZXingScannerPage));
         }
 
         [Fact]
@@ -117,7 +127,7 @@ namespace Tests.Account
 
             model.LogoutCommand.Execute(null);
 
-            Assert.True(Host.Until(() => (Application.Current.MainPage as NavigationPage)?.CurrentPage is LoginPage));
+            Assert.True(Host.Until(() => (Application.Current.MainPage as NavigationPage)?.CurrentPage is LoginPage { BindingContext: Mobile.ViewModels.PageModels.LoginViewModel }));
             Assert.Empty(UserData.Instance.GetAllUserData.Result);
         }
 
@@ -164,13 +174,13 @@ namespace Tests.Account
             ((IEntryController)page.FindByName<Entry>("FullName")).SendCompleted();
             Assert.True(focused);
 
-            host.Store.MembershipQrCodes["M-100"] = new byte[] { 1, 2, 3 };
             page.FindByName<MembershipNumberView>("MembershipNumber").Text = "M-100";
             Click(((StackLayout)page.Content).Children.OfType<Button>().Last());
 
             Assert.True(Host.Until(() => nav.CurrentPage is QR));
             var shown = ((StackLayout)((QR)nav.CurrentPage).Content).Children;
-            Assert.True(shown[0].IsVisible && ((Image)shown[0]).Source is StreamImageSource);
+            Assert.True(shown[0].IsVisible);
+            Assert.Equal("M-100", Tests.Qr.QrTests.Read(((Image)shown[0]).Source));
             Assert.Equal("M-100", ((Label)shown[1]).Text);
         }
 

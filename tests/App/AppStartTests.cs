@@ -2,6 +2,8 @@ using System.Linq;
 using Backend;
 using Mobile;
 using Mobile.DataService;
+using Mobile.ViewModels.PageModels;
+using Mobile.Views;
 using Mobile.Views.ViewPages;
 using Project.Models.Models;
 using Tests.Support;
@@ -11,7 +13,7 @@ using Xunit;
 namespace Tests.App
 {
     /// <summary>
-    /// App starting as the Start example starts it (job M1).
+    /// App starting as the Start example starts it.
     /// </summary>
     public class AppStartTests
     {
@@ -44,7 +46,34 @@ namespace Tests.App
             Assert.NotNull(app.MainPage);
             Assert.True(Host.Until(() => (HomeAccountDetail.HomeWebview.Source as UrlWebViewSource)?.Url == $"{Constants.HomeDashboardURL}?deviceId=device-1"));
             Assert.True(Host.Until(() => host.Store.Requests.Contains($"GET /api/User/{user.UserId}/CheckUserLogin")));
-            Assert.True(Host.Until(() => SessionGlobal.userId == user.UserId && Mobile.App.User != null));
+            Assert.True(Host.Until(() => SessionGlobal.userId == user.UserId && Mobile.App.User != null && app.MainPage is AppShell));
+        }
+
+        [Fact]
+        public void A_signed_in_user_reaches_every_tab_and_opens_a_settings_item_on_screen()
+        {
+            using var host = new Host();
+            host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "pw" });
+            var app = Start();
+            var login = (LoginViewModel)((Xamarin.Forms.NavigationPage)app.MainPage).RootPage.BindingContext;
+            login.Username = "ana@x.org";
+            login.Password = "pw";
+            login.IsEmail = true;
+
+            login.LoginCommand.Execute(null);
+
+            Assert.True(Host.Until(() => app.MainPage is AppShell));
+            var tabs = TabStrip.Instance;
+            Assert.Same(tabs, ((ContentPage)((AppShell)app.MainPage).CurrentPage).Content);
+            for (int i = 0; i < tabs.Items.Count; i++)
+            {
+                tabs.RaiseTabItemTapped(i);
+                Assert.Same(tabs.Items[i].Content, tabs.Content);
+            }
+            var settings = ((ScrollView)((_View_Settings)tabs.Content).Content).Content;
+            var aboutUs = ((StackLayout)settings).Children.OfType<Button>().Single(b => b.Text == "About Us");
+            ((IButtonController)aboutUs).SendClicked();
+            Assert.True(Host.Until(() => ((AppShell)app.MainPage).CurrentPage is Mobile.Pages.AboutUsPage));
         }
 
         [Fact]

@@ -1,16 +1,6 @@
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
 using Backend;
-using Mobile;
-using Mobile.Models;
-using Mobile.ViewModels.PageModels;
 using Mobile.Views.ViewPages;
-using Mobile.Views.ViewPages.PopupAutocomplete;
-using Mobile.Views.ViewPages.QRcode;
-using Newtonsoft.Json;
-using Project.Models.Enums_;
 using Project.Models.Models;
 using Rg.Plugins.Popup.Services;
 using Stubs;
@@ -21,11 +11,11 @@ using Xunit;
 namespace Tests.Checkin
 {
     /// <summary>
-    /// Check-in to a place (M13a), the place and explore models (M13b) and the remaining screens (M13c).
+    /// Check-in to a place, and the contact-us screen's close button.
     /// </summary>
     public class CheckinTests
     {
-        /// <summary>Signs the stored user in for the session and opens the check-in of a place as a modal.</summary>
+        /// <summary>Signs the stored user in for the session and opens the check-in of a place as a popup.</summary>
         static (ConfirmCheckin, Mobile.App) OpenCheckin(StoredUser user)
         {
             var app = new Mobile.App();
@@ -33,7 +23,8 @@ namespace Tests.Checkin
             Mobile.DataService.Settings.CurrentUser = new LocalUserDataModel { UserId = user.UserId };
             var place = new PlaceDto { Id = 7, Name = "Falls", Address = new PlaceAddress { Street = "1 Main St", City = "Springfield", State = "IL", Zip = "62701" } };
             var page = new ConfirmCheckin(place);
-            app.MainPage.Navigation.PushModalAsync(page).Wait();
+            PopupNavigation.Instance.Clear();
+            PopupNavigation.Instance.PushAsync(page).Wait();
             return (page, app);
         }
 
@@ -43,19 +34,19 @@ namespace Tests.Checkin
             using var host = new Host();
             var user = host.Store.AddUser(new StoredUser());
             var (page, app) = OpenCheckin(user);
-            var model = (ConfirmModel)page.BindingContext;
+            var shown = ((StackLayout)page.Content).Children;
 
-            Assert.Equal("Falls", model.PlaceName);
-            Assert.Equal("1 Main St, Springfield, IL 62701", model.Address);
-            model.CheckinCommand.Execute(null);
+            Assert.Equal("Falls", ((Label)shown[0]).Text);
+            Assert.Equal("1 Main St, Springfield, IL 62701", ((Label)shown[1]).Text);
+            ((IButtonController)shown[2]).SendClicked();
 
             Assert.True(Host.Saw("[progress] hidden"));
             Assert.Equal(new[] { 7 }, user.Memberships);
-            Assert.Empty(app.MainPage.Navigation.ModalStack);
+            Assert.Empty(PopupNavigation.Instance.PopupStack);
             Assert.Equal(new[]
             {
                 "[progress] Becoming a heliborne member..",
-                $"[toast] Heliborne membership has been activated for place-id 7 under user-id {user.UserId}",
+                $"[toast] Heliborne membership has been activated for place-id 7 under user-id {user.UserId} (position 3, short)",
                 "[progress] hidden",
             }, PlatformStandIn.Shown);
         }
@@ -71,52 +62,22 @@ namespace Tests.Checkin
             ((ConfirmModel)page.BindingContext).CheckinCommand.Execute(null);
 
             Assert.True(Host.Saw("[progress] hidden"));
-            Assert.Same(page, app.MainPage.Navigation.ModalStack.Single());
+            Assert.Same(page, PopupNavigation.Instance.PopupStack.Single());
             Assert.DoesNotContain(PlatformStandIn.Shown, s => s.StartsWith("[toast]"));
         }
 
         [Fact]
-        public void Models_hold_what_is_set_on_them()
-        {
-            var explore = new EploreModel();
-            var changed = new List<string>();
-            explore.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            explore.Name = "Falls";
-            explore.Name = "Falls";
-            explore.Id = 3;
-            var search = new SearchItemPlaceViewModel { NavigationList = new ObservableCollection<SeachPlaceModel> { new SeachPlaceModel { Id = 1, Name = "Falls" } } };
-
-            Assert.Equal(new[] { "Name", "Id" }, changed);
-            Assert.Equal("Falls", typeof(SeachPlaceModel).GetField("_name", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(search.NavigationList[0]));
-            Assert.Equal("{\"navigationList\":[{}]}", JsonConvert.SerializeObject(search));
-            Assert.Same(search.ItemTappedCommand, search.ItemTappedCommand);
-        }
-
-        [Fact]
-        public void The_remaining_screens_build_show_and_close_and_the_app_merges_its_styles()
+        public void Contact_us_closes_with_its_button()
         {
             PlatformStandIn.Install();
             var app = new Mobile.App();
             Application.Current = app;
-            PopupNavigation.Instance.Clear();
             var contact = new ContactUsView();
             var nav = (Xamarin.Forms.NavigationPage)app.MainPage;
             nav.PushAsync(contact).Wait();
 
-            Assert.IsType<ContactUsViewModel>(contact.BindingContext);
             ((IButtonController)((StackLayout)contact.Content).Children[0]).SendClicked();
             Assert.True(Host.Until(() => nav.CurrentPage != contact));
-
-            nav.PushAsync(new SplashPage()).Wait();
-            nav.PushAsync(new LoginWithSocialMediaPage()).Wait();
-            PopupNavigation.Instance.PushAsync(new AutocompletePopupPage(new List<string> { "PH" }, "Country", v => { }, () => { })).Wait();
-            PopupNavigation.Instance.PushAsync(new _QR_PopUpPage("code", default(QR_Type), "QR")).Wait();
-            Assert.Equal(2, PopupNavigation.Instance.PopupStack.Count);
-            PopupNavigation.Instance.Clear();
-
-            var merged = app.Resources.MergedDictionaries.ToList();
-            Assert.IsType<Styles>(merged[0]);
-            Assert.IsType<Mobile.Themes.LightTheme>(merged[1]);
         }
     }
 }

@@ -3,8 +3,8 @@ using System.Linq;
 using Backend;
 using Mobile;
 using Mobile.Enums;
-using Mobile.Pages.LinkedAccounts;
 using Mobile.PopupViews;
+using Mobile.Services;
 using Mobile.ViewModels.PageModels.LinkedAccounts;
 using Mobile.Views.ViewPages.AccountPages;
 using Plugin.FacebookClient;
@@ -19,12 +19,12 @@ using Xunit;
 
 namespace Tests.LinkedAccounts
 {
-    /// <summary>The list (M12a), its rows (M12b), adding (M12c) and verifying (M12d).</summary>
+    /// <summary>The linked accounts: the list, its rows, adding and verifying.</summary>
     public class LinkedAccountsTests
     {
         private static StoredUser SignedIn(Host host, params StoredLinkedAccount[] links)
         {
-            Application.Current = new Application { MainPage = new NavigationPage(new ContentPage()) };
+            Application.Current = new Application { MainPage = Mobile.App.Navigator = new InAppNavigator(new ContentPage(), null) };
             PopupNavigation.Instance.PopAllAsync().Wait();
             var user = host.Store.AddUser(new StoredUser { Email = "ana@x.io", EmailSecondary = "ana2@x.io", MobileNumber = "1012345678" });
             user.LinkedAccounts.AddRange(links);
@@ -52,6 +52,8 @@ namespace Tests.LinkedAccounts
 
         private static INavigation Nav => Application.Current.MainPage.Navigation;
 
+        private static void Press(Page page, string text) => ((IButtonController)page.Descendants().OfType<Button>().First(b => b.Text == text && b.IsVisible)).SendClicked();
+
         [Fact]
         public void List_has_a_row_per_kind_refreshes_on_appearing_and_keeps_the_old_list_on_failure()
         {
@@ -64,7 +66,7 @@ namespace Tests.LinkedAccounts
             Assert.True(Host.Until(() => vm.LinkedAccountsItemsCollection?.Count == 2));
             Mobile.DataService.Settings.CurrentUser.UserId = -1;
             Appear(new ManageLinkedAccountsPage { BindingContext = vm });
-            Assert.True(Host.Until(() => host.Store.Requests.Count(r => r.Contains("GetUserLinkedAccounts")) == 2));
+            Assert.True(Host.Until(() => host.Store.Requests.Count(r => r.Contains("GetUserLinkedAccounts")) == 4));
             Assert.Equal(2, vm.LinkedAccountsItemsCollection.Count);
             Mobile.DataService.Settings.CurrentUser.UserId = host.Store.Users.Keys.Single();
 
@@ -133,23 +135,6 @@ namespace Tests.LinkedAccounts
             Assert.True(Host.Until(() => vm._LinkedAccounts.EmailAccounts.Count == 0));
         }
 
-        [Fact]
-        public void Adding_an_email_shows_the_message_and_returns_to_the_refreshed_list()
-        {
-            using var host = new Host();
-            var user = SignedIn(host);
-            Nav.PushAsync(new ContentPage()).Wait();
-            var add = new AddLinkedAccountViewModel { LinkedAccountModel = new LinkedAccountModel { Type = UserLinkedAccountTypeEnums.EMAIL, LinkValue = "new@x.io" } };
-
-            add.SaveCommand.Execute(null);
-
-            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is LinkedAccountsPage));
-            var page = (LinkedAccountsPage)Nav.NavigationStack.Last();
-            Assert.Equal("new@x.io", ((LinkedAccountsViewModel)page.LinkedAccounts.BindingContext).Email.Text);
-            Assert.Equal("A verification code was sent to new@x.io", PopupNavigation.Instance.PopupStack.Last().Title);
-            Assert.True(host.Store.LinkCodes.ContainsKey(user.UserId + "/new@x.io"));
-        }
-
         [Theory]
         [InlineData("EMAIL", " ", "Incorrect Format: EMAIL connot be empty or incorrect")]
         [InlineData("Phone", "10-12", "Incorrect Format: Phone connot be empty or incorrect")]
@@ -172,30 +157,36 @@ namespace Tests.LinkedAccounts
         }
 
         [Fact]
-        public void Verifying_sends_the_code_and_closes_the_popup_with_the_verified_account()
+        public void From_settings_an_email_is_added_and_verified_by_the_code_sent_to_it()
         {
             using var host = new Host();
-            var user = SignedIn(host, Link("EMAIL", "b@x.io", false));
-            host.Store.LinkCodes[user.UserId + "/b@x.io"] = "123456";
-            var vm = Rows();
+            var user = SignedIn(host);
+            Mobile.App.Navigator.PushAsync<ManageLinkedAccountsPage, LinkedAccountsViewModel>();
+            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ManageLinkedAccountsPage));
+            var page = Nav.NavigationStack.Last();
+            page.Descendants().OfType<Entry>().First().Text = "new@x.io";
+            Press(page, "Add");
 
-            vm.Email.ToVerifyPageCommand.Execute(null);
+            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ManageLinkedAccountsPage p && p != page && ((LinkedAccountsViewModel)p.BindingContext).LinkedAccountsItemsCollection != null));
+            Assert.Equal("A verification code was sent to new@x.io", PopupNavigation.Instance.PopupStack.Last().Title);
+            Press(page = Nav.NavigationStack.Last(), "Verify");
             Assert.True(Host.Until(() => Nav.ModalStack.LastOrDefault() is Verification));
-            var popup = (Verification)Nav.ModalStack.Last();
-            var code = (VerificationCodeViewModel)popup.BindingContext;
-            Assert.Equal("Email Verfification", code.Label);
-            Assert.Contains("sent to your Email address", code.DisplayText);
+            var popup = Nav.ModalStack.Last();
+            var entry = popup.Descendants().OfType<Entry>().Single();
+            Assert.Contains("Email Verfification", popup.Descendants().OfType<Label>().Select(l => l.Text));
 
-            code.Value = "000000";
-            code.VerifyCommand.Execute(popup);
-            Assert.True(Host.Until(() => code.ErrorMessage == "Incorrect verification code"));
-            code.Value = "123456";
-            code.VerifyCommand.Execute(popup);
+            entry.Text = "000000";
+            Press(popup, "Verify");
+            Assert.True(Host.Until(() => popup.Descendants().OfType<Label>().Any(l => l.Text == "Incorrect verification code")));
+            entry.Text = host.Store.LinkCodes[user.UserId + "/new@x.io"];
+            Press(popup, "Verify");
 
-            Assert.True(Host.Until(() => !vm.Email.ShowVerifyButton && Nav.ModalStack.Count == 0));
-            Assert.True(Host.Saw("[toast] Account verified!"));
+            Assert.True(Host.Until(() => Nav.ModalStack.Count == 0 && !page.Descendants().OfType<Button>().Any(b => b.Text == "Verify" && b.IsVisible)));
+            Assert.True(Host.Saw("[toast] Account verified! (position 3, short)"));
             Assert.True(user.LinkedAccounts.Single().IsVerified);
+            var vm = (LinkedAccountsViewModel)page.BindingContext;
             Assert.Same(vm.Email.dto, vm._LinkedAccounts.EmailAccounts.Single());
+            VerificationCodeViewModel code;
             foreach (var sent in new[] { true, false })
             {
                 new SendVerificationCodePage(code = new VerificationCodeViewModel { CodeSent = sent });

@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.Passwords
 {
     /// <summary>
-    /// Change password through ChangePasswordPage (M11a) and forgot password through ForgotPasswordPage (M11b).
+    /// Change password through ChangePasswordPage and forgot password through ForgotPasswordPage.
     /// </summary>
     public class PasswordTests
     {
@@ -60,7 +60,7 @@ namespace Tests.Passwords
 
             ChangePassword(true, "oldpass-1", "newpass-1", "newpass-1");
 
-            Assert.True(Host.Until(() => Top is LoginPage));
+            Assert.True(Host.Until(() => Top is LoginPage && Top.BindingContext is Mobile.ViewModels.PageModels.LoginViewModel));
             Assert.Equal("newpass-1", user.Password);
             Assert.Empty(PopupNavigation.Instance.PopupStack);
         }
@@ -134,15 +134,15 @@ namespace Tests.Passwords
         {
             using var host = new Host();
             var user = SignedIn(host, "oldpass-1");
-            LoggedInUserFeature.LoggedUserProfile.ReferenceID = kind switch
-            {
-                "email" => user.Email, "mobile" => user.MobileNumber, "upn" => user.UserId.ToString(), "scanner" => user.Guid, _ => "LINKED:7",
-            };
             var vm = (ForgotPasswordViewModel)Open(new ForgotPasswordPage()).BindingContext;
             if (kind == "linked")
                 vm.AccountID = new AccountIdInfo { Id = "LINKED:7", REGEX_LINKED = true, Email = new ValueHolder { Value = user.Email } };
             if (useEmail)
                 vm.ChangeTypeCommand.Execute(null);
+            vm.Username = kind switch
+            {
+                "email" => user.Email, "mobile" => user.MobileNumber, "upn" => user.UserId.ToString(), "scanner" => user.Guid, _ => "LINKED:7",
+            };
 
             vm.ForgotPasswordCommand.Execute(null);
 
@@ -156,10 +156,11 @@ namespace Tests.Passwords
         public void A_failed_forgot_password_restores_the_user_name_and_shows_the_error()
         {
             using var host = new Host();
-            SignedIn(host, "oldpass-1", "nobody@example.com");
+            SignedIn(host, "oldpass-1", "ana@example.com");
             var vm = (ForgotPasswordViewModel)Open(new ForgotPasswordPage()).BindingContext;
             vm.Username = "typed";
             vm.ChangeTypeCommand.Execute(null);
+            vm.Username = "nobody@example.com";
 
             vm.ForgotPasswordCommand.Execute(null);
 

@@ -15,7 +15,7 @@ using Client = Mobile.Services.Client.Client;
 
 namespace Tests.Portal
 {
-    /// <summary>The portal's web views: routing (M5a), login and register (M5b), the web pages (M5c).</summary>
+    /// <summary>The portal's web views: routing, login and register, the web pages.</summary>
     public class PortalTests
     {
         static string Home => Constants.ExternalAppHomeURL;
@@ -93,11 +93,12 @@ namespace Tests.Portal
         public void A_task_link_loads_the_task_page_and_selects_tab_2()
         {
             using var host = Start();
+            var tabs = new Mobile.Views.ViewPages.NavigationPage();
 
             var (_, followUp) = Route(Home + "/tasks/view?id=5");
 
             Assert.Equal(Home + "/tasks/view?id=5", UrlOf((WebView)TaskDetail.Instance.Content));
-            Assert.Equal(2, TabStrip.Instance.selectionIndex);
+            Assert.Same(TaskDetail.Instance, ((Syncfusion.XForms.TabView.SfTabView)tabs.Content).Content);
             Assert.True(followUp);
         }
 
@@ -178,7 +179,7 @@ namespace Tests.Portal
             Assert.Equal("Places & more", page.FindByName<Label>("LabelTitle").Text);
             Assert.True(Host.Until(() => !page.FindByName<Button>("Button_Back").IsVisible));
             Click((Button)page.FindByName<StackLayout>("StackLayoutTitle").Children[2]);
-            Assert.True(Host.Until(() => host.Store.Requests.Count(r => r.StartsWith("GET /web/login")) == 2));
+            Assert.True(Host.Until(() => host.Store.Requests.Count(r => r == "GET /web/app/Main/PlaceSearch?a=1&b=2") == 2));
             Assert.False(new SinglePage(url).FindByName<StackLayout>("StackLayoutTitle").IsVisible);
         }
 
@@ -234,24 +235,24 @@ namespace Tests.Portal
         }
 
         [Fact]
-        public void Search_views_keep_the_last_query_of_three_or_more_characters()
+        public void Search_views_load_their_portal_page_for_the_last_query_of_three_or_more_characters()
         {
             using var host = Start();
-            foreach (var view in new ContentView[] { new _View_Explore(), new _View_Categories(), new _View_Destination() })
+            foreach (var (type, page) in new[] { (typeof(_View_Explore), "Explore"), (typeof(_View_Categories), "Categories"), (typeof(_View_Destination), "PlaceSearch") })
             {
-                string name = view.GetType().Name;
-                var search = view.FindByName<SearchBar>("txtExploreSearch");
-                search.Text = "  " + name + " ";
-                search.Text = " ab ";
-                Assert.Equal(name, Client.searchText);
-
+                host.Store.PortalListings[page] = new() { page + " falls", "Lake" };
+                var view = (ContentView)Activator.CreateInstance(type);
                 var webView = view.FindByName<CustomWebView>("_customWebView");
                 int loaded = 0;
                 webView.Navigated += (s, e) => loaded++;
-                webView.Source = Client.BaseUrl + "/web/app/" + name;
                 Assert.True(Host.Until(() => loaded == 1));
+                var search = view.FindByName<SearchBar>("txtExploreSearch");
+                search.Text = "  " + page + " ";
+                search.Text = " ab ";
                 Click((Button)((StackLayout)view.Content).Children[2]);
-                Assert.True(Host.Until(() => loaded == 2 && host.Store.Requests.Count(r => r == "GET /web/app/" + name) == 2));
+
+                Assert.True(Host.Until(() => loaded == 2));
+                Assert.Equal($"<html><body><ul><li>{page} falls</li></ul></body></html>", webView.GetPageContent().Result);
             }
         }
     }

@@ -21,7 +21,7 @@ using NavigationPage = Mobile.Views.ViewPages.NavigationPage;
 namespace Tests.Qr
 {
     /// <summary>
-    /// QR scanning and images, destinations near me, GPS, the tap grid and the tab bar (jobs M6a-M6e).
+    /// QR scanning and images, destinations near me, GPS, the tap grid and the tab bar.
     /// </summary>
     public class QrTests : IDisposable
     {
@@ -72,21 +72,24 @@ namespace Tests.Qr
             Assert.Single(host.Store.Requests, r => r.Contains("AddUserVisit"));
         }
 
+        /// <summary>The text of the QR code in an image that is a 32-bit BMP with its rows top down.</summary>
+        internal static string Read(ImageSource source)
+        {
+            var stream = new MemoryStream();
+            ((StreamImageSource)source).Stream(default).Result.CopyTo(stream);
+            byte[] bitmap = stream.ToArray();
+            Assert.Equal("BM", Encoding.ASCII.GetString(bitmap, 0, 2));
+            int width = BitConverter.ToInt32(bitmap, 18), height = -BitConverter.ToInt32(bitmap, 22);
+            return new BarcodeReaderGeneric().Decode(bitmap.Skip(54).ToArray(), width, height, RGBLuminanceSource.BitmapFormat.BGRA32).Text;
+        }
+
         [Fact]
-        public async Task QrImage_shows_the_code_as_a_QR_image_and_frees_it_when_the_page_goes()
+        public void QrImage_shows_the_code_as_a_QR_image_and_frees_it_when_the_page_goes()
         {
             Stubs.PlatformStandIn.Install();
             var page = new _QrImage("place-42", default);
             var model = Assert.IsType<_QrImageViewModel>(page.BindingContext);
-            var source = Assert.IsType<StreamImageSource>(((Image)page.Content).Source);
-
-            var stream = new MemoryStream();
-            (await source.Stream(default)).CopyTo(stream);
-            byte[] bitmap = stream.ToArray();
-            Assert.Equal("BM", Encoding.ASCII.GetString(bitmap, 0, 2));
-            int width = BitConverter.ToInt32(bitmap, 18), height = -BitConverter.ToInt32(bitmap, 22);
-            var read = new BarcodeReaderGeneric().Decode(bitmap.Skip(54).ToArray(), width, height, RGBLuminanceSource.BitmapFormat.BGRA32);
-            Assert.Equal("place-42", read.Text);
+            Assert.Equal("place-42", Read(((Image)page.Content).Source));
 
             page.SendAppearing();
             page.SendDisappearing();
@@ -94,9 +97,11 @@ namespace Tests.Qr
         }
 
         [Fact]
-        public async Task Destinations_near_me_open_on_the_device_position()
+        public async Task Destinations_near_me_open_on_the_device_position_and_list_the_nearest_first()
         {
             using var host = new Host();
+            foreach (var (name, lat) in new[] { ("Far Beach", 9.0), ("Park", 1.5), ("Near Beach", 1.6) })
+                host.Store.Destinations.Enqueue(new Backend.StoredDestination(name, lat, -2.25));
             var app = Start();
             Environment.SetEnvironmentVariable("MOBILE_POSITION", "1.5,-2.25");
 
@@ -108,6 +113,8 @@ namespace Tests.Qr
             var web = (WebView)((DestinationListPage)app.MainPage.Navigation.ModalStack.Last()).Content;
             Assert.Equal(Mobile.ApplicationSettings.APIEndpointUrl + path, ((UrlWebViewSource)web.Source).Url);
             Assert.True(Host.Until(() => host.Store.Requests.Contains("GET " + path)));
+            Assert.True(Host.Until(() => web.EvaluateJavaScriptAsync("document.body.innerText").Result?.Contains("<li>Near Beach (11.1 km)</li><li>Far Beach") == true));
+            Assert.DoesNotContain("Park", web.EvaluateJavaScriptAsync("document.body.innerText").Result);
         }
 
         [Fact]
@@ -160,6 +167,7 @@ namespace Tests.Qr
         public void A_tab_tap_sets_the_profile_flags(int index, bool top, bool left, bool right, bool down, bool swipe)
         {
             Stubs.PlatformStandIn.Install();
+            Xamarin.Forms.Application.Current = new Mobile.App();
             var page = new NavigationPage(2);
             var tabs = page.FindByName<SfTabView>("tabView");
             Assert.Equal(2, tabs.SelectedIndex);

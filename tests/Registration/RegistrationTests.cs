@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Registration
 {
     /// <summary>
-    /// Registration through RegistrationPage1 / RegistrationPage2 and the view model they bind (M10a-M10d).
+    /// Registration through RegistrationPage1 / RegistrationPage2 and the view model they bind.
     /// </summary>
     public class RegistrationTests
     {
@@ -86,12 +86,12 @@ namespace Tests.Registration
             vm.MobileNumber = "123";
             vm.Age = "30";
             vm.NextPageCommand.Execute(null);
-            Assert.True(Host.Saw("[toast] Invalid Email or Phone"));
+            Assert.True(Host.Saw("[toast] Invalid Email or Phone (position 2, long)"));
 
             vm.MobileNumber = "1012345678";
             vm.Age = "thirty";
             vm.NextPageCommand.Execute(null);
-            Assert.True(Host.Saw("[toast] Warning\nYou Must Enter Your age as Number"));
+            Assert.True(Host.Saw("[toast] Warning\nYou Must Enter Your age as Number (position 2, long)"));
             Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
         }
 
@@ -142,6 +142,9 @@ namespace Tests.Registration
             vm.RegisterCommand.Execute(null);
 
             Assert.True(Host.Until(() => (Application.Current.MainPage as NavigationPage)?.CurrentPage is TasksPage));
+            Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
+            ((IButtonController)((ContentPage)((NavigationPage)Application.Current.MainPage).CurrentPage).Content).SendClicked();
+            Assert.True(Host.Until(() => ((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext is LoginViewModel));
             Assert.Equal("4321", vm.SmsCode);
             var user = host.Store.Users.Values.Single();
             Assert.Equal(("ana@example.com", "secret-1", "Ana", "Cruz"), (user.Email, user.Password, user.FirstName, user.LastName));
@@ -158,7 +161,7 @@ namespace Tests.Registration
 
             vm.RegisterCommand.Execute(null);
 
-            Assert.True(Host.Saw("[toast] Warning\nThis email is already registered"));
+            Assert.True(Host.Saw("[toast] Warning\nThis email is already registered (position 2, long)"));
             Assert.IsNotType<TasksPage>(((NavigationPage)Application.Current.MainPage).CurrentPage);
         }
 

@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests.SettingsScreen
 {
     /// <summary>
-    /// The settings screen (jobs M8a, M8b).
+    /// The settings screen.
     /// </summary>
     public class SettingsTests
     {
@@ -28,7 +28,7 @@ namespace Tests.SettingsScreen
         {
             Mobile.App.User = null;
             Application.Current = new Mobile.App();
-            return (SettingsViewModel)new SettingsPage().BindingContext;
+            return (SettingsViewModel)new SettingsPage().Content.BindingContext;
         }
 
         private static Page Current => Mobile.App.Navigator.CurrentPage;
@@ -53,13 +53,15 @@ namespace Tests.SettingsScreen
             using var host = new Host();
             host.Store.RequiredDocuments.Add("Valid ID");
             host.Store.TravelAdvisories.Add("Road closed");
+            Environment.SetEnvironmentVariable("MOBILE_CONTACT_NUMBER", "0917");
+            Environment.SetEnvironmentVariable("MOBILE_CONTACT_EMAIL", "help@example.org");
             var vm = Open();
 
             vm.LoginCommand.Execute("Home");
             Assert.True(Host.Until(() => Current.BindingContext is LoginViewModel login && login.SyncFromPageName == "Home" && vm.AreButtonsEnabled));
             foreach (var (command, page) in new (Command, Type)[]
             {
-                (vm.GotoProfileCommand, typeof(ProfilePage)), (vm.UploadRequiredDocumentCommand, typeof(UploadRequiredDocuments)),
+                (vm.UploadRequiredDocumentCommand, typeof(UploadRequiredDocuments)),
                 (vm.FacilityPOIsCommand, typeof(FacilityPOIsPage)), (vm.GotoLakbayCommand, typeof(LakbayPage)),
                 (vm.GotoAboutUsCommand, typeof(AboutUsPage)), (vm.GotoContactUsCommand, typeof(ContactUsView)),
                 (vm.GotoTermsCommand, typeof(TermsAndConditionPage)), (vm.GotoPrivacyCommand, typeof(PrivacyPolicyPage)),
@@ -78,8 +80,6 @@ namespace Tests.SettingsScreen
             var documents = (UploadRequiredDocumentsViewModel)Mobile.App.Navigator.Navigation.NavigationStack.Single(p => p is UploadRequiredDocuments).BindingContext;
             Assert.Equal(new[] { "Valid ID" }, documents.Documents);
 
-            vm.Number = "0917";
-            vm.Email = "help@example.org";
             vm.CallPhoneCommand.Execute(null);
             vm.SendEmailCommand.Execute(null);
             Assert.Contains("[open] tel:0917", PlatformStandIn.Shown);
@@ -125,7 +125,7 @@ namespace Tests.SettingsScreen
             CrossGoogleClient.Current.Login();
             Environment.SetEnvironmentVariable("MOBILE_GOOGLE_ACCOUNT", null);
             SecureStorage.SetAsync(StorageKeys.User, "{}").Wait();
-            SecureStorage.SetAsync("deviceUUID", "uuid-1").Wait();
+            Mobile.App.DeviceId = "uuid-1";
             CrossFirebasePushNotification.Topics.Add(StorageKeys.TopicFreedomWall);
             var oldNavigator = Mobile.App.Navigator;
 

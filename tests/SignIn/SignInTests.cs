@@ -17,7 +17,7 @@ namespace Tests.SignIn
     using Settings = Mobile.DataService.Settings;
 
     /// <summary>
-    /// Sign-in from the login page the app starts on (jobs M7a, M7b, M7c).
+    /// Sign-in from the login page the app starts on: by password and by social accounts.
     /// </summary>
     public class SignInTests
     {
@@ -46,15 +46,27 @@ namespace Tests.SignIn
             && new UserDataService().GetUsers().Result.Any(u => u.UserId == userId && u.AccessToken == Settings.AccessToken);
 
         [Fact]
-        public void Password_sign_in_keeps_the_user_and_opens_the_shell()
+        public void Password_sign_in_keeps_the_user_and_opens_the_shell_and_logout_shows_the_login_page()
         {
             using var host = new Host();
-            var page = Start(host);
-            Type(page, "ANA@x.org", "pw", true);
+            Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", "tok-1");
+            try
+            {
+                var page = Start(host);
+                host.Store.AddUser(new StoredUser { Email = "eve@x.org", Password = "pw" });
+                var settings = (SettingsViewModel)new SettingsPage().Content.BindingContext;
+                Type(page, "EVE@x.org", "pw", true);
 
-            Press(page, "Sign in");
+                Press(page, "Sign in");
 
-            Assert.True(Host.Until(() => SignedIn(1, "email") && Settings.AccessToken != null));
+                Assert.True(Host.Until(() => SignedIn(2, "email") && Settings.AccessToken != null && settings.IsLoggedIn && host.Store.PushTokens.Any(t => t.Token == "tok-1")));
+                settings.LogoutCommand.Execute(null);
+                Assert.True(Host.Until(() => !settings.IsLoggedIn && host.Store.PushTokens.Any(t => t.OldToken == "tok-1") && Application.Current.MainPage == Mobile.App.Navigator));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", null);
+            }
         }
 
         [Theory]
@@ -72,7 +84,7 @@ namespace Tests.SignIn
 
             Press(page, "Sign in");
 
-            Assert.True(Host.Saw("[toast] " + toast));
+            Assert.True(Host.Saw("[toast] " + toast + " (position 2, long)"));
             Assert.Equal(username != "" && password != "", host.Store.Requests.Contains("POST /api/SignIn/Login"));
             Assert.IsNotType<AppShell>(Application.Current.MainPage);
         }
@@ -86,19 +98,21 @@ namespace Tests.SignIn
             using var host = new Host();
             Environment.SetEnvironmentVariable("MOBILE_PLATFORM", platform);
             Environment.SetEnvironmentVariable(account, "id-1;Ana Cruz;ana@x.org;http://pics/ana.jpg");
+            Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", "tok-1");
             try
             {
                 var page = Start(host);
                 Press(page, "Sign in with " + provider);
 
                 Assert.Equal(platform == "iOS", Find(page, "Sign in with Apple").IsVisible);
-                Assert.True(Host.Until(() => SignedIn(1, provider.ToLowerInvariant())));
+                Assert.True(Host.Until(() => SignedIn(1, provider.ToLowerInvariant()) && host.Store.PushTokens.Any(t => t.Token == "tok-1")));
                 Assert.Contains("POST /api/SignIn/SocialLogin", host.Store.Requests);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("MOBILE_PLATFORM", null);
                 Environment.SetEnvironmentVariable(account, null);
+                Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", null);
             }
         }
 
@@ -120,7 +134,7 @@ namespace Tests.SignIn
                 ((Command)typeof(LoginViewModel).GetProperty(command).GetValue(page.BindingContext)).Execute(null);
                 PlatformStandIn.RunPending();
 
-                Assert.Equal(toast == null ? new string[0] : new[] { "[toast] " + toast }, PlatformStandIn.Shown.Where(s => s.StartsWith("[toast]")).Distinct());
+                Assert.Equal(toast == null ? new string[0] : new[] { "[toast] " + toast + " (position 2, long)" }, PlatformStandIn.Shown.Where(s => s.StartsWith("[toast]")).Distinct());
                 Assert.DoesNotContain(host.Store.Requests, r => r.Contains("SignIn"));
             }
             finally
@@ -130,7 +144,7 @@ namespace Tests.SignIn
         }
 
         [Fact]
-        public async Task Login_page_buttons_push_register_and_forgot_password_which_closes_as_a_modal()
+        public void Login_page_buttons_push_register_and_forgot_password_which_closes_back_to_it()
         {
             using var host = new Host();
             var page = Start(host);
@@ -138,13 +152,11 @@ namespace Tests.SignIn
             Press(page, "Register");
             Assert.IsType<Mobile.Views.ViewPages.Registration.RegistrationPage1>(page.Navigation.NavigationStack.Last());
             Press(page, "Forgot password");
-            Assert.IsType<ForgotPasswordPage>(page.Navigation.NavigationStack.Last());
+            var forgot = Assert.IsType<ForgotPasswordPage>(page.Navigation.NavigationStack.Last());
             new LoginViewModel().GotoRegisterCommand.Execute(null);
 
-            var forgot = new ForgotPasswordPage();
-            await page.Navigation.PushModalAsync(forgot);
             ((IButtonController)((StackLayout)forgot.Content).Children[0]).SendClicked();
-            Assert.True(Host.Until(() => page.Navigation.ModalStack.Count == 0));
+            Assert.True(Host.Until(() => page.Navigation.NavigationStack.Last() is Mobile.Views.ViewPages.Registration.RegistrationPage1));
         }
 
         [Fact]

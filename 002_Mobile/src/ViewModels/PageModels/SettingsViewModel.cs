@@ -190,7 +190,8 @@ namespace Mobile.ViewModels.PageModels
 
             await Task.Delay(10);
 
-            await App.Navigator.PushAsync<ProfilePage, ProfileViewModel>();
+            // The account details page makes its own view model, driving it.
+            await Application.Current.MainPage.Navigation.PushAsync(new AccountDetailPage());
 
             AreButtonsEnabled = true;
             IsBusy = false;
@@ -513,11 +514,10 @@ namespace Mobile.ViewModels.PageModels
                 return;
             }
 
-            // The device id kept in secure storage identifies this device to the server logout
-            // call.
-            var deviceUUID = await SecureStorage.GetAsync("deviceUUID");
+            OnLoginLogoutEvent.BeforeLogout();
 
-            var failed = await API.UserService.Logout(deviceUUID);
+            // The device id (the push token) identifies this device to the server logout call.
+            var failed = await API.UserService.Logout(App.DeviceId);
 
 
             // Unsubscribing stops Freedom Wall pushes to this device once no user is signed in.
@@ -526,6 +526,7 @@ namespace Mobile.ViewModels.PageModels
             // App.User is cleared before the root is replaced, so the new login page starts
             // without a user.
             App.User = null;
+            OnLoginLogoutEvent.AfterLogout();
 
             await DialogService.HideLoading();
 
