@@ -3,6 +3,9 @@ using Backend;
 using Mobile;
 using Mobile.DataService;
 using Mobile.ViewModels.PageModels;
+using Mobile.ViewModels.PageModels.LinkedAccounts;
+using Mobile.ViewModels.PageModels.Login;
+using Mobile.Views.ViewPages.AccountPages;
 using Mobile.Views;
 using Mobile.Views.ViewPages;
 using Project.Models.Models;
@@ -50,30 +53,37 @@ namespace Tests.App
         }
 
         [Fact]
-        public void A_signed_in_user_reaches_every_tab_and_opens_a_settings_item_on_screen()
+        public void A_signed_in_user_reaches_every_tab_and_changes_the_password_from_the_settings_tab()
         {
             using var host = new Host();
-            host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "pw" });
+            var user = host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "oldpass-1" });
             var app = Start();
             var login = (LoginViewModel)((Xamarin.Forms.NavigationPage)app.MainPage).RootPage.BindingContext;
             login.Username = "ana@x.org";
-            login.Password = "pw";
+            login.Password = "oldpass-1";
             login.IsEmail = true;
 
             login.LoginCommand.Execute(null);
 
             Assert.True(Host.Until(() => app.MainPage is AppShell));
             var tabs = TabStrip.Instance;
-            Assert.Same(tabs, ((ContentPage)((AppShell)app.MainPage).CurrentPage).Content);
+            Page Shown() => ((AppShell)app.MainPage).CurrentPage;
+            Assert.Same(tabs, ((ContentPage)Shown()).Content);
             for (int i = 0; i < tabs.Items.Count; i++)
             {
                 tabs.RaiseTabItemTapped(i);
                 Assert.Same(tabs.Items[i].Content, tabs.Content);
             }
-            var settings = ((ScrollView)((_View_Settings)tabs.Content).Content).Content;
-            var aboutUs = ((StackLayout)settings).Children.OfType<Button>().Single(b => b.Text == "About Us");
-            ((IButtonController)aboutUs).SendClicked();
-            Assert.True(Host.Until(() => ((AppShell)app.MainPage).CurrentPage is Mobile.Pages.AboutUsPage));
+            var settings = (StackLayout)((ScrollView)((_View_Settings)tabs.Content).Content).Content;
+            ((IButtonController)settings.Children.OfType<Button>().Single(b => b.Text == "Manage Login Methods")).SendClicked();
+            Assert.True(Host.Until(() => Shown() is ManageLinkedAccountsPage));
+            ((LinkedAccountsViewModel)Shown().BindingContext).ToChangePasswordPageCommand.Execute(null);
+            Assert.True(Host.Until(() => Shown() is ChangePasswordPage));
+            var change = (ChangePasswordViewModel)Shown().BindingContext;
+            change.OldPassword = "oldpass-1";
+            change.NewPassword = change.ConfirmPassword = "newpass-1";
+            change.UpdatePasswordCommand.Execute(null);
+            Assert.True(Host.Until(() => user.Password == "newpass-1" && Shown() is LoginPage));
         }
 
         [Fact]
