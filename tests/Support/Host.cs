@@ -30,6 +30,7 @@ namespace Tests.Support
         public Host(bool online = true)
         {
             PlatformStandIn.Install();
+            Rg.Plugins.Popup.Services.PopupNavigation.Instance.Clear();
             PlatformStandIn.Shown.Clear();
             Environment.SetEnvironmentVariable("MOBILE_DATA_DIR", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "mobile-tests-" + Guid.NewGuid().ToString("N")));
             Environment.SetEnvironmentVariable("MOBILE_NETWORK", online ? "online" : "offline");
@@ -63,6 +64,13 @@ namespace Tests.Support
         {
             _server.StopAsync().GetAwaiter().GetResult();
             _server.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            // What the test left running ends now, so none of it reaches the next test's app.
+            var end = DateTime.UtcNow.AddMilliseconds(100);
+            while (DateTime.UtcNow < end)
+            {
+                try { PlatformStandIn.RunPending(); } catch (Exception) { }
+                Thread.Sleep(10);
+            }
         }
     }
 }
