@@ -54,13 +54,13 @@ public static class UserEndpoints
         app.MapPost("/api/User/AddLinkedAccount", (StoredLinkedAccount body, Store store) =>
         {
             if (!store.Users.TryGetValue(body.UserId, out var user))
-                return Results.Json(Failed<object>("User not found"));
+                return Results.Json(new { StatusCode = 404, ResultDescription = "User not found", Value = new { IsSuccess = false, Message = "User not found" } });
             lock (user.LinkedAccounts)
             {
                 user.LinkedAccounts.RemoveAll(a => a.AccountType == body.AccountType && a.account_id == body.account_id);
                 user.LinkedAccounts.Add(body);
             }
-            return Results.Json(Ok(new { linkedAccount = body }));
+            return Results.Json(Ok(new { IsSuccess = true, linkedAccount = body }));
         });
 
         app.MapPost("/api/User/UpdateLinkedAccount", (StoredLinkedAccount body, Store store) =>

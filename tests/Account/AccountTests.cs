@@ -65,8 +65,9 @@ namespace Tests.Account
             model.UploadImageCommand.Execute(null);
             var picture = (Image)((StackLayout)((ScrollView)((ContentPage)Mobile.App.Navigator.CurrentPage).Content).Content).Children[0];
             Assert.True(Host.Until(() => ((UriImageSource)picture.Source).Uri.AbsolutePath == saved.PicturePath));
+            Assert.True(Host.Until(() => Saw("[alert] Info: Profile picture uploaded!")));
             Environment.SetEnvironmentVariable("MOBILE_PHOTO_FILE", null);
-            Assert.Equal(new byte[] { 1, 2, 3 }, new System.Net.Http.HttpClient().GetByteArrayAsync(((UriImageSource)picture.Source).Uri).Result);
+            Assert.Equal(new byte[] { 1, 2, 3 }, saved.Picture);
         }
 
         static string Photo()
@@ -77,7 +78,6 @@ namespace Tests.Account
         }
 
         [Theory]
-        [InlineData(true, true, "[alert] Info: Profile picture uploaded!")]
         [InlineData(true, false, "[alert] Error: ")]
         [InlineData(false, true, "[alert] Oops: No Internet Connection.")]
         public void Upload_picture_tells_the_outcome(bool online, bool knownUser, string shown)

@@ -81,6 +81,7 @@ namespace Tests.Api
             var listed = accounts.GetUserLinkedAccounts(stored.UserId).Result.Value;
             var deleted = accounts.DeleteLinkedAccount("fb-1", UserLinkedAccountTypeEnums.FACEBOOK).Result;
 
+            Assert.True(added.Value.IsSuccess);
             Assert.Equal("fb-1", added.Value.linkedAccount.account_id);
             Assert.Equal(UserLinkedAccountTypeEnums.FACEBOOK, added.Value.linkedAccount.AccountType);
             Assert.True(updated.Status > 0);
@@ -88,6 +89,7 @@ namespace Tests.Api
             Assert.True(deleted.Status > 0);
             Assert.Contains("GET /api/User/fb-1/FACEBOOK/DeleteLinkedAccount", host.Store.Requests);
             Assert.Empty(stored.LinkedAccounts);
+            Assert.False(accounts.AddLinkedAccount(new UserLinkedAccountDto { UserId = stored.UserId + 1 }).Result.Value.IsSuccess);
         }
 
         [Fact]

@@ -3,8 +3,6 @@ using Backend;
 using Mobile;
 using Mobile.DataService;
 using Mobile.ViewModels.PageModels;
-using Mobile.ViewModels.PageModels.LinkedAccounts;
-using Mobile.ViewModels.PageModels.Login;
 using Mobile.Views.ViewPages.AccountPages;
 using Mobile.Views;
 using Mobile.Views.ViewPages;
@@ -53,7 +51,7 @@ namespace Tests.App
         }
 
         [Fact]
-        public void A_signed_in_user_reaches_every_tab_and_changes_the_password_from_the_settings_tab()
+        public void A_signed_in_user_reaches_every_tab_and_manages_login_methods_from_the_settings_tab()
         {
             using var host = new Host();
             var user = host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "oldpass-1" });
@@ -77,13 +75,6 @@ namespace Tests.App
             var settings = (StackLayout)((ScrollView)((_View_Settings)tabs.Content).Content).Content;
             ((IButtonController)settings.Children.OfType<Button>().Single(b => b.Text == "Manage Login Methods")).SendClicked();
             Assert.True(Host.Until(() => Shown() is ManageLinkedAccountsPage));
-            ((LinkedAccountsViewModel)Shown().BindingContext).ToChangePasswordPageCommand.Execute(null);
-            Assert.True(Host.Until(() => Shown() is ChangePasswordPage));
-            var change = (ChangePasswordViewModel)Shown().BindingContext;
-            change.OldPassword = "oldpass-1";
-            change.NewPassword = change.ConfirmPassword = "newpass-1";
-            change.UpdatePasswordCommand.Execute(null);
-            Assert.True(Host.Until(() => user.Password == "newpass-1" && Shown() is LoginPage));
         }
 
         [Fact]

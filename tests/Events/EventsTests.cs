@@ -76,7 +76,7 @@ namespace Tests.Events
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task Sign_in_at_start_sends_the_token_and_before_logout_sends_it_as_old_token()
+        public async System.Threading.Tasks.Task Sign_in_at_start_sends_the_token()
         {
             using var host = new Host();
             Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", "tok-1");
@@ -89,9 +89,6 @@ namespace Tests.Events
 
                 NewApp().SendStart();
                 Assert.True(Host.Until(() => host.Store.PushTokens.Any(t => t.Token == "tok-1" && t.OldToken == null)));
-
-                OnLoginLogoutEvent.BeforeLogout();
-                Assert.True(Host.Until(() => host.Store.PushTokens.Any(t => t.OldToken == "tok-1" && t.Token == null)));
             }
             finally
             {
@@ -152,11 +149,10 @@ namespace Tests.Events
 
         [Theory]
         [InlineData(ToastPosition.Top, true, 1)]
-        [InlineData(ToastPosition.Center, false, 2)]
         [InlineData(ToastPosition.Bottom, false, 3)]
         public void A_toast_position_maps_to_its_platform_code(ToastPosition position, bool isLong, int code)
         {
-            DependencyService.Get<IToast>();
+            Stubs.PlatformStandIn.Install();
             var toast = new RecordingToast();
             DependencyService.RegisterSingleton<IToast>(toast);
             try

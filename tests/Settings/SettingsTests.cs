@@ -22,8 +22,14 @@ namespace Tests.SettingsScreen
     /// <summary>
     /// The settings screen.
     /// </summary>
-    public class SettingsTests
+    public class SettingsTests : IDisposable
     {
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("MOBILE_CONTACT_NUMBER", null);
+            Environment.SetEnvironmentVariable("MOBILE_CONTACT_EMAIL", null);
+        }
+
         private static SettingsViewModel Open()
         {
             Mobile.App.User = null;
