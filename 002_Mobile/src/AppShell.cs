@@ -18,12 +18,13 @@ namespace Mobile
         }
 
         /// <summary>
-        /// Resets the shell to its first item.
+        /// Resets the shell to its first item, with the pages pushed over its tabs taken off.
         /// </summary>
         public void SetTabView()
         {
             if (Items.Count > 0)
                 CurrentItem = Items[0];
+            Navigation.PopToRootAsync(false);
         }
     }
 }

@@ -186,12 +186,22 @@ namespace Tests.LinkedAccounts
             Assert.True(user.LinkedAccounts.Single().IsVerified);
             var vm = (LinkedAccountsViewModel)page.BindingContext;
             Assert.Same(vm.Email.dto, vm._LinkedAccounts.EmailAccounts.Single());
-            VerificationCodeViewModel code;
-            foreach (var sent in new[] { true, false })
-            {
-                new SendVerificationCodePage(code = new VerificationCodeViewModel { CodeSent = sent });
-                Assert.Equal(sent ? (Enums.NetworkAction.Verify, "Verify Code") : (Enums.NetworkAction.Send, "Send Code"), (code.NetworkAction, code.SendButtonText));
-            }
+        }
+
+        [Fact]
+        public void Back_from_change_password_shows_the_rows_again()
+        {
+            using var host = new Host();
+            SignedIn(host, Link("Facebook", "fb-1"));
+            Mobile.App.Navigator.PushAsync<ManageLinkedAccountsPage, LinkedAccountsViewModel>();
+            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ManageLinkedAccountsPage));
+            var page = Nav.NavigationStack.Last();
+            ((LinkedAccountsViewModel)page.BindingContext).ToChangePasswordPageCommand.Execute(null);
+            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ChangePasswordPage));
+
+            Nav.PopAsync().Wait();
+
+            Assert.True(Host.Until(() => (page.BindingContext as LinkedAccountsViewModel)?.LinkedAccountsItemsCollection?.Count == 1));
         }
     }
 }

@@ -98,6 +98,33 @@ namespace Tests.Passwords
         }
 
         [Fact]
+        public void Signing_in_after_a_password_change_shows_the_tabs_alone()
+        {
+            using var host = new Host();
+            SignedIn(host, "oldpass-1");
+            var app = new Mobile.App();
+            Application.Current = app;
+            var shell = (Mobile.AppShell)(app.MainPage = new Mobile.AppShell().InitView());
+            var tabs = shell.CurrentPage;
+            shell.Navigation.PushAsync(new ManageLinkedAccountsPage()).Wait();
+            shell.Navigation.PushAsync(new ChangePasswordPage(true)).Wait();
+            var change = (ChangePasswordViewModel)shell.CurrentPage.BindingContext;
+            change.OldPassword = "oldpass-1";
+            change.NewPassword = change.ConfirmPassword = "newpass-1";
+            change.UpdatePasswordCommand.Execute(null);
+            Assert.True(Host.Until(() => shell.CurrentPage is LoginPage));
+            var login = (Mobile.ViewModels.PageModels.LoginViewModel)shell.CurrentPage.BindingContext;
+            login.Username = "ana@example.com";
+            login.Password = "newpass-1";
+            login.IsEmail = true;
+
+            login.LoginCommand.Execute(null);
+
+            Assert.True(Host.Until(() => shell.CurrentPage == tabs));
+            Assert.Single(shell.Navigation.NavigationStack);
+        }
+
+        [Fact]
         public void Closing_change_password_lands_on_the_settings_page()
         {
             using var host = new Host();
@@ -150,6 +177,18 @@ namespace Tests.Passwords
             Assert.Equal("A verification code was sent to your " + (useEmail ? "email" : "mobile"), ((ProcessResult)Top.BindingContext).Message);
             Assert.True(host.Store.PasswordResets.ContainsKey(user.UserId));
             PopupNavigation.Instance.PopAllAsync().Wait();
+        }
+
+        [Fact]
+        public void Forgot_password_with_a_number_nobody_uses_shows_the_error()
+        {
+            using var host = new Host();
+            var vm = (ForgotPasswordViewModel)Open(new ForgotPasswordPage()).BindingContext;
+            vm.Username = "1099999999";
+
+            vm.ForgotPasswordCommand.Execute(null);
+
+            Assert.True(Host.Saw("[alert] Error while trying to recover your password!: No account matches 1099999999"));
         }
 
         [Fact]

@@ -119,6 +119,18 @@ namespace Tests.Portal
             Assert.True(followUp);
         }
 
+        [Fact]
+        public void A_portal_link_without_parameters_loads_as_it_is()
+        {
+            using var host = Start();
+            string link = Home + "/home/about";
+
+            var (_, followUp) = Route(link);
+
+            Assert.True(Host.Until(() => UrlOf(HomeAccountDetail.HomeWebview) == link && UrlOf(HomeDashboard.Instance.webView) == link));
+            Assert.True(followUp);
+        }
+
         [Theory]
         [InlineData("APP_VERSION_UPDATE_OPTIONAL", "[alert] Update available")]
         [InlineData("APP_VERSION_UPDATE_MANDATORY", "[alert] Update required")]

@@ -111,10 +111,15 @@ namespace Mobile.Views
                         {
                             await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.BoardForwardPage(data), true);
                         }
+                        else if (data.IndexOf('?') < 0)
+                        {
+                            // A link without parameters has none to clean: both views load it as it is.
+                            string targetUrl = EscapeJsString(data);
+                            ViewPages.HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{targetUrl}'");
+                            ViewPages.HomeDashboard.Instance.webView.ExecuteScriptAsync($"window.location='{targetUrl}'");
+                        }
                         else
                         {
-                            // Requires a "?" in the URL; without one, index 1 is out of range and
-                            // the handler throws.
                             string[] splitURLToRemoveParamEmpty = data.Split('?');
                             string[] splitURLToRemoveParam = splitURLToRemoveParamEmpty[1].Split('&');
                             // Sized for every parameter, then trimmed to the ones kept (at least

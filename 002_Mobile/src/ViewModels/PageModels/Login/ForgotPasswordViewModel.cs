@@ -181,7 +181,7 @@ namespace Mobile.ViewModels.PageModels.Login
             }
             else
             {
-                Username = scanner || AccountID.REGEX_LINKED || loginUPN && UPN.Equals(refId) ? UPN : toBeRemoved;
+                Username = scanner || AccountID.REGEX_LINKED || loginUPN && refId.Equals(UPN) ? UPN : toBeRemoved;
                 await App.Current.MainPage.DisplayAlert("Error while trying to recover your password!", returnValue.Message, "OK");
             }
         }

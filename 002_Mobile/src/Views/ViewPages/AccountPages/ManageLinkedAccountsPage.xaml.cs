@@ -39,9 +39,9 @@ namespace Mobile.Views.ViewPages.AccountPages
         {
             base.OnAppearing();
             
-            // BindingContext has to be a LinkedAccountsViewModel here, because the cast fails when
-            // it is null or of another type.
-            LinkedAccountsViewModel model = (LinkedAccountsViewModel)BindingContext;
+            // OnDisappearing clears BindingContext when a page is pushed over this one, so a page
+            // coming back gets a new LinkedAccountsViewModel.
+            LinkedAccountsViewModel model = (LinkedAccountsViewModel)(BindingContext ??= new LinkedAccountsViewModel());
             await model.RefreshAccounts();
             ResponseModelStatus linkedAccountsResponse =  await Services.DataService.RefreshLinkedAccountsAsync();
 
