@@ -41,10 +41,10 @@ namespace Mobile
                 layout.Children.Add(label);
                 layout.Children.Add(entry);
             }
-            foreach (var command in new[] { model.SaveCommand, model.UploadImageCommand, model.ShowProfilePicCommand, model.CountriesPopupCommand,
-                model.CitiesPopupCommand, model.QRCodeCommand, model.LogoutCommand })
+            foreach (var (command, text) in new[] { (model.SaveCommand, "Save"), (model.UploadImageCommand, "Upload Picture"), (model.ShowProfilePicCommand, "View Picture"),
+                (model.CountriesPopupCommand, "Country"), (model.CitiesPopupCommand, "Town/City"), (model.QRCodeCommand, "QR Code"), (model.LogoutCommand, "Logout") })
             {
-                var button = new Button { Command = command };
+                var button = new Button { Command = command, Text = text };
                 button.SetBinding(IsEnabledProperty, nameof(model.AreButtonsEnabled));
                 layout.Children.Add(button);
             }

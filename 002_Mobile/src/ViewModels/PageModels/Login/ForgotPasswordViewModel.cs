@@ -84,6 +84,7 @@ namespace Mobile.ViewModels.PageModels.Login
                 ChangeThemeColor();
                 OnPropertyChanged("CurrentTheme");
                 OnPropertyChanged($"{nameof(ChangeTypeCommand)}");
+                OnPropertyChanged(nameof(TypeString));
             }
         }
 
@@ -91,7 +92,7 @@ namespace Mobile.ViewModels.PageModels.Login
 
         public string PlaceHolder { get; private set; } = "Enter primary or secondary email";
 
-        private string TypeString => $"Use {(isUseEmail ? "Mobile" : "Email")}";
+        public string TypeString => $"Use {(isUseEmail ? "Mobile" : "Email")}";
 
         private string TypeStringOpposite => $"Use {(isUseEmail ? "Email" : "Mobile")}";
 
