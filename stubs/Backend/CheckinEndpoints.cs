@@ -2,12 +2,17 @@
 namespace Backend;
 
 /// <summary>
-/// Memberships of places, made when a user checks in.
+/// The place a check-in is for, and memberships of places, made when a user checks in.
 /// </summary>
 public static class CheckinEndpoints
 {
     public static void Map(WebApplication app)
     {
+        app.MapGet("/api/Places/{guid}/GetPlace", (string guid, Store store) =>
+            store.Destinations.FirstOrDefault(d => d.Guid == guid) is { } d
+                ? Results.Json(UserEndpoints.Ok(new { d.Id, d.Name, Address = new { d.Street, d.City, d.State, d.Zip } }))
+                : Results.Json(UserEndpoints.Failed<object>("Place not found")));
+
         app.MapPost("/api/User/{userId:int}/AddMembership/{placeId:int}", (int userId, int placeId, Store store) =>
         {
             if (!store.Users.TryGetValue(userId, out var user))

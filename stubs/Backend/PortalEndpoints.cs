@@ -10,9 +10,9 @@ public static class PortalEndpoints
     {
         // The device is taken as signed in: the sign-in address goes straight on to returnUrl.
         app.MapGet("/web/login", (string returnUrl) => Results.Redirect(returnUrl));
-        // The check-in page answers with the place's guid as "result", empty for an unknown place.
+        // The check-in page answers with the destination's guid as "result", empty for an unknown one.
         app.MapGet("/web/app/checkin/{guid}", (string guid, Store store) =>
-            Results.Json(new { result = store.CheckInPlaces.ContainsKey(guid) ? guid : "" }));
+            Results.Json(new { result = store.Destinations.Any(d => d.Guid == guid) ? guid : "" }));
         // A search page (Explore, Categories, PlaceSearch) lists what it holds that contains the text q.
         app.MapGet("/web/app/Main/{page}", (string page, string q, Store store) =>
             Results.Content("<html><body><ul>" + string.Concat(store.PortalListings.GetValueOrDefault(page, new List<string>())

@@ -6,7 +6,11 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        Server.Create(args).Run();
+        var store = new Store();
+        // Places to find near the app's default position (README) and check in to.
+        store.Destinations.Enqueue(new StoredDestination("Rizal Park", 14.5831, 120.9794, 1, "Roxas Boulevard", "Manila", "NCR", "1000"));
+        store.Destinations.Enqueue(new StoredDestination("Intramuros", 14.5896, 120.9747, 2, "General Luna Street", "Manila", "NCR", "1002"));
+        Server.Create(args, store).Run();
     }
 }
 

@@ -8,11 +8,11 @@ public static class QrEndpoints
 {
     public static void Map(WebApplication app)
     {
-        // The destinations whose name holds the search key, nearest to the position first.
+        // The destinations whose name holds the search key, nearest to the position first, each a link to its check-in page.
         app.MapGet("/api/v4.0/destination/nearby", (double lat, double lng, string key, Store store) =>
         {
             var items = store.Destinations.Where(d => d.Name.Contains(key ?? "", StringComparison.OrdinalIgnoreCase)).OrderBy(d => Km(lat, lng, d.Lat, d.Lng))
-                .Select(d => $"<li>{System.Net.WebUtility.HtmlEncode(d.Name)} ({Km(lat, lng, d.Lat, d.Lng):0.0} km)</li>");
+                .Select(d => $"<li><a href=\"/web/app/checkin/{d.Guid}\">{System.Net.WebUtility.HtmlEncode(d.Name)}</a> ({Km(lat, lng, d.Lat, d.Lng):0.0} km)</li>");
             return Results.Content($"<html><body><h1>Destinations near {lat}, {lng}</h1><p>{System.Net.WebUtility.HtmlEncode(key)}</p><ul>{string.Concat(items)}</ul></body></html>", "text/html");
         });
     }

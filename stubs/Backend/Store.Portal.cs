@@ -5,9 +5,6 @@ namespace Backend;
 
 public partial class Store
 {
-    /// <summary>The guids of the places the portal's check-in page knows.</summary>
-    public ConcurrentDictionary<string, bool> CheckInPlaces { get; } = new();
-
     /// <summary>What each search page of the portal lists, by page name (Explore, Categories, PlaceSearch).</summary>
     public ConcurrentDictionary<string, List<string>> PortalListings { get; } = new();
 }

@@ -9,4 +9,8 @@ public partial class Store
     public ConcurrentQueue<StoredDestination> Destinations { get; } = new();
 }
 
-public record StoredDestination(string Name, double Lat, double Lng);
+/// <summary>A destination at its position, with the place its check-in page (found by Guid) stands for.</summary>
+public record StoredDestination(string Name, double Lat, double Lng, int Id = 0, string Street = null, string City = null, string State = null, string Zip = null)
+{
+    public string Guid { get; init; } = System.Guid.NewGuid().ToString();
+}

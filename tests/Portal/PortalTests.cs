@@ -221,31 +221,6 @@ namespace Tests.Portal
             Assert.Contains("[alert] : No internet connection!!", PlatformStandIn.Shown);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void Destination_check_in_reads_the_result_checks_in_and_closes(bool known)
-        {
-            using var host = Start();
-            string visit = "GET /api/User/place-1/AddUserVisit";
-            if (known)
-                host.Store.CheckInPlaces["place-1"] = true;
-            var popup = new DestinationDetailsPopupPage("place-1");
-            PopupNavigation.Instance.PushAsync(popup);
-            var view = popup.FindByName<CustomWebView>("_customWebView");
-            bool loaded = false;
-            view.Navigated += (s, e) => loaded = true;
-
-            Assert.Equal(Client.GetWebLoginUrl(Client.BaseUrl + "/web/app/checkin/place-1?imei=dev-1"), UrlOf(view));
-            Assert.True(Host.Until(() => loaded));
-            Click((Button)((StackLayout)popup.Content).Children[2]);
-
-            Host.Until(() => !known || host.Store.Requests.Contains(visit));
-            Pump();
-            Assert.Equal(known, host.Store.Requests.Contains(visit));
-            Assert.Equal(known ? 0 : 1, PopupNavigation.Instance.PopupStack.Count);
-        }
-
         [Fact]
         public void Search_views_load_their_portal_page_for_the_last_query_of_three_or_more_characters()
         {

@@ -96,25 +96,64 @@ namespace Tests.Qr
             Assert.Null(model.QrImage);
         }
 
+        static void Press(Element page, string text) => ((IButtonController)page.Descendants().OfType<Button>().Single(b => b.Text == text)).SendClicked();
+
+        static System.Collections.Generic.IReadOnlyList<Rg.Plugins.Popup.Pages.PopupPage> Popups => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
+
         [Fact]
-        public async Task Destinations_near_me_open_on_the_device_position_and_list_the_nearest_first()
+        public void From_the_destination_tab_a_place_near_me_is_visited_and_checked_in()
         {
             using var host = new Host();
-            foreach (var (name, lat) in new[] { ("Far Beach", 9.0), ("Park", 1.5), ("Near Beach", 1.6) })
-                host.Store.Destinations.Enqueue(new Backend.StoredDestination(name, lat, -2.25));
-            var app = Start();
+            var user = host.Store.AddUser(new Backend.StoredUser());
+            var falls = new Backend.StoredDestination("Beach&Sea Falls", 1.6, -2.25, 7, "1 Main St", "Springfield", "IL", "62701");
+            host.Store.Destinations.Enqueue(falls);
             Environment.SetEnvironmentVariable("MOBILE_POSITION", "1.5,-2.25");
+            Mobile.DataService.Settings.CurrentUser = new LocalUserDataModel { UserId = user.UserId };
+            var app = new Mobile.App();
+            Application.Current = app;
+            app.MainPage = new Mobile.AppShell().InitView();
+            Rg.Plugins.Popup.Services.PopupNavigation.Instance.Clear();
+            TabStrip.Instance.RaiseTabItemTapped(5);
+            var tab = (_View_Destination)TabStrip.Instance.Content;
+            tab.FindByName<SearchBar>("txtExploreSearch").Text = "beach&sea";
 
-            Assert.Equal(-2.25, (await new GpsLocation().GetLocation()).Longitude);
-            BaseViewPages.SearchByDestination("beach");
-
-            string path = "/api/v4.0/destination/nearby?lat=1.5&lng=-2.25&key=beach";
+            Press(tab, "Near me");
             Assert.True(Host.Until(() => app.MainPage.Navigation.ModalStack.LastOrDefault() is DestinationListPage));
-            var web = (WebView)((DestinationListPage)app.MainPage.Navigation.ModalStack.Last()).Content;
-            Assert.Equal(Mobile.ApplicationSettings.APIEndpointUrl + path, ((UrlWebViewSource)web.Source).Url);
-            Assert.True(Host.Until(() => host.Store.Requests.Contains("GET " + path)));
-            Assert.True(Host.Until(() => web.EvaluateJavaScriptAsync("document.body.innerText").Result?.Contains("<li>Near Beach (11.1 km)</li><li>Far Beach") == true));
-            Assert.DoesNotContain("Park", web.EvaluateJavaScriptAsync("document.body.innerText").Result);
+            var list = (WebView)((DestinationListPage)app.MainPage.Navigation.ModalStack.Last()).Content;
+            Assert.Equal(Mobile.ApplicationSettings.APIEndpointUrl + "/api/v4.0/destination/nearby?lat=1.5&lng=-2.25&key=beach%26sea", ((UrlWebViewSource)list.Source).Url);
+            string page = null;
+            Assert.True(Host.Until(() => (page = list.EvaluateJavaScriptAsync("document.body.innerText").Result)?.Contains("href") == true));
+            var link = new Uri(new Uri(Mobile.ApplicationSettings.APIEndpointUrl), System.Text.RegularExpressions.Regex.Match(page, "href=\"([^\"]+)\"").Groups[1].Value);
+            list.EvaluateJavaScriptAsync($"window.location='{link}'");
+            Assert.True(Host.Until(() => Popups.LastOrDefault() is DestinationDetailsPopupPage));
+            var details = Popups.Last();
+            Assert.True(Host.Until(() => details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView").GetPageContent().Result.Contains(falls.Guid)));
+            Press(details, "Check in");
+            Assert.True(Host.Until(() => Popups.LastOrDefault() is ConfirmCheckin));
+            var confirm = Popups.Single();
+            Assert.Equal(new[] { "Beach&Sea Falls", "1 Main St, Springfield, IL 62701" }, confirm.Descendants().OfType<Label>().Select(l => l.Text));
+            Press(confirm, "Check in");
+
+            Assert.True(Host.Until(() => user.Memberships.Contains(7) && Popups.Count == 0));
+            Assert.Contains($"GET /api/User/{falls.Guid}/AddUserVisit", host.Store.Requests);
+        }
+
+        [Fact]
+        public async Task A_destination_the_backend_does_not_know_opens_nothing()
+        {
+            using var host = new Host();
+            Start();
+            Rg.Plugins.Popup.Services.PopupNavigation.Instance.Clear();
+            var details = new DestinationDetailsPopupPage("unknown");
+            await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(details);
+            Assert.True(Host.Until(() => details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView").GetPageContent().Result.Contains("result")));
+
+            Press(details, "Check in");
+            await new Mobile.Services.Controllers.APIControllers.PlacesController().CheckInRoute("unknown");
+            PumpBriefly();
+
+            Assert.Same(details, Popups.Single());
+            Assert.Single(host.Store.Requests, r => r.Contains("AddUserVisit"));
         }
 
         [Fact]

@@ -249,8 +249,8 @@ namespace Mobile.Views
                 }
 
 
-                // The search text is appended unencoded, so characters like "&" split the query.
-                ViewPages.DestinationListPage destinationListPage = new ViewPages.DestinationListPage($"/api/v4.0/destination/nearby?lat={location.Latitude}&lng={location.Longitude}&key={param}");
+                // The search text is escaped, so characters like "&" stay in the key.
+                ViewPages.DestinationListPage destinationListPage = new ViewPages.DestinationListPage($"/api/v4.0/destination/nearby?lat={location.Latitude}&lng={location.Longitude}&key={Uri.EscapeDataString(param ?? "")}");
                 await Application.Current.MainPage.Navigation.PushModalAsync(destinationListPage, true);
             }
             catch (Exception ex)

@@ -1,5 +1,7 @@
 using Mobile.Helpers.Renderers;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Client = Mobile.Services.Client.Client;
 
 namespace Mobile.Views.ViewPages
 {
@@ -13,7 +15,22 @@ namespace Mobile.Views.ViewPages
         /// </summary>
         public DestinationListPage(string url)
         {
-            Content = new HybridWebView { Source = ApplicationSettings.APIEndpointUrl + url };
+            var webView = new HybridWebView { Source = ApplicationSettings.APIEndpointUrl + url };
+            webView.Navigating += OnNavigating;
+            Content = webView;
+        }
+
+        /// <summary>
+        /// A tapped destination links to its check-in page, which opens as a popup over the list.
+        /// </summary>
+        async void OnNavigating(object sender, WebNavigatingEventArgs e)
+        {
+            string checkIn = Client.WebsiteUrl + Client.AppDir + Client.CheckInApi.Replace("{Guid}", "");
+            int at = e.Url.IndexOf(checkIn);
+            if (at < 0)
+                return;
+            e.Cancel = true;
+            await PopupNavigation.Instance.PushAsync(new DestinationDetailsPopupPage(e.Url.Substring(at + checkIn.Length).Split('?')[0]));
         }
     }
 }

@@ -83,6 +83,14 @@ namespace Mobile.Views.ViewPages
             await _customWebView.RefreshViewMain();
         }
 
+        /// <summary>
+        /// Lists the destinations near the device that match the search text.
+        /// </summary>
+        private void NearMeClicked(object sender, EventArgs e)
+        {
+            BaseViewPages.SearchByDestination(searchText);
+        }
+
         private async void WebView_Navigated(object s, WebNavigatedEventArgs e)
         {
             // A delay lets the page render before its top section is hidden.

@@ -1,4 +1,9 @@
 using System.Threading.Tasks;
+using Mobile.Views.ViewPages;
+using Project.Models.API;
+using Project.Models.Models;
+using RestSharp;
+using Rg.Plugins.Popup.Services;
 
 namespace Mobile.Services.Controllers.APIControllers
 {
@@ -8,11 +13,16 @@ namespace Mobile.Services.Controllers.APIControllers
     public class PlacesController
     {
         /// <summary>
-        /// Checks the signed-in user in at the place with this guid, as a visit of that place.
+        /// Checks the signed-in user in at the place with this guid: records the visit, then asks the
+        /// user to confirm the check-in of the place the backend gives for the guid (none, nothing opens).
         /// </summary>
-        public Task CheckInRoute(string guid)
+        public async Task CheckInRoute(string guid)
         {
-            return new Mobile.API.UserPlaceVisit().AddUserPlaceVisit(guid);
+            await new Mobile.API.UserPlaceVisit().AddUserPlaceVisit(guid);
+            var response = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/Places/{guid}/GetPlace"));
+            var place = response.IsSuccessful ? response.As<ReturnValue<PlaceDto>>()?.Value : null;
+            if (place != null)
+                await PopupNavigation.Instance.PushAsync(new ConfirmCheckin(place));
         }
     }
 }
