@@ -52,8 +52,6 @@ namespace Tests.LinkedAccounts
 
         private static INavigation Nav => Application.Current.MainPage.Navigation;
 
-        private static void Press(Page page, string text) => ((IButtonController)page.Descendants().OfType<Button>().First(b => b.Text == text && b.IsVisible)).SendClicked();
-
         [Fact]
         public void List_has_a_row_per_kind_refreshes_on_appearing_and_keeps_the_old_list_on_failure()
         {
@@ -165,21 +163,21 @@ namespace Tests.LinkedAccounts
             Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ManageLinkedAccountsPage));
             var page = Nav.NavigationStack.Last();
             page.Descendants().OfType<Entry>().First().Text = "new@x.io";
-            Press(page, "Add");
+            Host.Press(page, "Add");
 
             Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ManageLinkedAccountsPage p && p != page && ((LinkedAccountsViewModel)p.BindingContext).LinkedAccountsItemsCollection != null));
             Assert.Equal("A verification code was sent to new@x.io", PopupNavigation.Instance.PopupStack.Last().Title);
-            Press(page = Nav.NavigationStack.Last(), "Verify");
+            Host.Press(page = Nav.NavigationStack.Last(), "Verify");
             Assert.True(Host.Until(() => Nav.ModalStack.LastOrDefault() is Verification));
             var popup = Nav.ModalStack.Last();
             var entry = popup.Descendants().OfType<Entry>().Single();
             Assert.Contains("Email Verfification", popup.Descendants().OfType<Label>().Select(l => l.Text));
 
             entry.Text = "000000";
-            Press(popup, "Verify");
+            Host.Press(popup, "Verify");
             Assert.True(Host.Until(() => popup.Descendants().OfType<Label>().Any(l => l.Text == "Incorrect verification code")));
             entry.Text = host.Store.LinkCodes[user.UserId + "/new@x.io"];
-            Press(popup, "Verify");
+            Host.Press(popup, "Verify");
 
             Assert.True(Host.Until(() => Nav.ModalStack.Count == 0 && !page.Descendants().OfType<Button>().Any(b => b.Text == "Verify" && b.IsVisible)));
             Assert.True(Host.Saw("[toast] Account verified! (position 3, short)"));

@@ -23,7 +23,6 @@ namespace Tests.Portal
         static Host Start(bool online = true)
         {
             var host = new Host(online);
-            PopupNavigation.Instance.Clear();
             Mobile.App.DeviceId = "dev-1";
             var app = new Mobile.App();
             Application.Current = app;

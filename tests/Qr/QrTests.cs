@@ -96,8 +96,6 @@ namespace Tests.Qr
             Assert.Null(model.QrImage);
         }
 
-        static void Press(Element page, string text) => ((IButtonController)page.Descendants().OfType<Button>().Single(b => b.Text == text)).SendClicked();
-
         static System.Collections.Generic.IReadOnlyList<Rg.Plugins.Popup.Pages.PopupPage> Popups => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack;
 
         [Fact]
@@ -112,12 +110,11 @@ namespace Tests.Qr
             var app = new Mobile.App();
             Application.Current = app;
             app.MainPage = new Mobile.AppShell().InitView();
-            Rg.Plugins.Popup.Services.PopupNavigation.Instance.Clear();
             TabStrip.Instance.RaiseTabItemTapped(5);
             var tab = (_View_Destination)TabStrip.Instance.Content;
             tab.FindByName<SearchBar>("txtExploreSearch").Text = "beach&sea";
 
-            Press(tab, "Near me");
+            Host.Press(tab, "Near me");
             Assert.True(Host.Until(() => app.MainPage.Navigation.ModalStack.LastOrDefault() is DestinationListPage));
             var list = (WebView)((DestinationListPage)app.MainPage.Navigation.ModalStack.Last()).Content;
             Assert.Equal(Mobile.ApplicationSettings.APIEndpointUrl + "/api/v4.0/destination/nearby?lat=1.5&lng=-2.25&key=beach%26sea", ((UrlWebViewSource)list.Source).Url);
@@ -128,11 +125,11 @@ namespace Tests.Qr
             Assert.True(Host.Until(() => Popups.LastOrDefault() is DestinationDetailsPopupPage));
             var details = Popups.Last();
             Assert.True(Host.Until(() => details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView").GetPageContent().Result.Contains(falls.Guid)));
-            Press(details, "Check in");
+            Host.Press(details, "Check in");
             Assert.True(Host.Until(() => Popups.LastOrDefault() is ConfirmCheckin));
             var confirm = Popups.Single();
             Assert.Equal(new[] { "Beach&Sea Falls", "1 Main St, Springfield, IL 62701" }, confirm.Descendants().OfType<Label>().Select(l => l.Text));
-            Press(confirm, "Check in");
+            Host.Press(confirm, "Check in");
 
             Assert.True(Host.Until(() => user.Memberships.Contains(7) && Popups.Count == 0));
             Assert.Contains($"GET /api/User/{falls.Guid}/AddUserVisit", host.Store.Requests);
@@ -143,12 +140,11 @@ namespace Tests.Qr
         {
             using var host = new Host();
             Start();
-            Rg.Plugins.Popup.Services.PopupNavigation.Instance.Clear();
             var details = new DestinationDetailsPopupPage("unknown");
             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(details);
             Assert.True(Host.Until(() => details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView").GetPageContent().Result.Contains("result")));
 
-            Press(details, "Check in");
+            Host.Press(details, "Check in");
             await new Mobile.Services.Controllers.APIControllers.PlacesController().CheckInRoute("unknown");
             PumpBriefly();
 

@@ -60,6 +60,12 @@ namespace Tests.Support
         /// </summary>
         public static bool Saw(string line) => Until(() => PlatformStandIn.Shown.Contains(line));
 
+        /// <summary>
+        /// Presses the shown button with this text in the view.
+        /// </summary>
+        public static void Press(Xamarin.Forms.Element view, string text) =>
+            ((Xamarin.Forms.IButtonController)view.Descendants().OfType<Xamarin.Forms.Button>().First(b => b.Text == text && b.IsVisible)).SendClicked();
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();
