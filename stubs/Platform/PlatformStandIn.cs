@@ -157,8 +157,19 @@ namespace Stubs
                 Appear(app.MainPage);
             };
             app.DescendantAdded += (sender, e) => Enable(e.Element);
-            app.ModalPushed += (sender, e) => Appear(e.Modal);
-            app.ModalPopped += (sender, e) => ((IPageController)e.Modal).SendDisappearing();
+            // A modal covers the page beneath it and, when it closes, the page now on top appears
+            // again; a shell or navigation page passes either on to the page it presents.
+            app.ModalPushed += (sender, e) =>
+            {
+                var modals = app.MainPage.Navigation.ModalStack;
+                ((IPageController)(modals.Count > 1 ? modals[modals.Count - 2] : app.MainPage)).SendDisappearing();
+                Appear(e.Modal);
+            };
+            app.ModalPopped += (sender, e) =>
+            {
+                ((IPageController)e.Modal).SendDisappearing();
+                Appear(app.MainPage.Navigation.ModalStack.LastOrDefault() ?? app.MainPage);
+            };
             Appear(app.MainPage);
         }
 

@@ -182,8 +182,11 @@ namespace Tests.LinkedAccounts
             Assert.True(Host.Until(() => Nav.ModalStack.Count == 0 && !page.Descendants().OfType<Button>().Any(b => b.Text == "Verify" && b.IsVisible)));
             Assert.True(Host.Saw("[toast] Account verified! (position 3, short)"));
             Assert.True(user.LinkedAccounts.Single().IsVerified);
+            Assert.True(Host.Until(() => (page.BindingContext as LinkedAccountsViewModel)?.LinkedAccountsItemsCollection?.Count == 1));
             var vm = (LinkedAccountsViewModel)page.BindingContext;
             Assert.Same(vm.Email.dto, vm._LinkedAccounts.EmailAccounts.Single());
+            Host.Press(page, "Change Password");
+            Assert.True(Host.Until(() => Nav.NavigationStack.Last() is ChangePasswordPage));
         }
 
         [Fact]

@@ -140,15 +140,17 @@ namespace Tests.Passwords
         public void Choosing_email_or_mobile_switches_the_field_and_clears_it()
         {
             using var host = new Host();
-            var vm = (ForgotPasswordViewModel)Open(new ForgotPasswordPage()).BindingContext;
-            Assert.Equal((Keyboard.Numeric, "Enter primary or secondary mobile, or UPN", "Registered Mobile", "Username or Mobile has to match"), (vm.UsernameKeyboard, vm.PlaceHolder, vm.Label, vm.ResetString));
+            var page = Open(new ForgotPasswordPage());
+            var vm = (ForgotPasswordViewModel)page.BindingContext;
+            string Labels() => string.Join("|", page.Descendants().OfType<Label>().Select(l => l.Text));
+            Assert.Equal((Keyboard.Numeric, "Enter primary or secondary mobile, or UPN", "Registered Mobile|Username or Mobile has to match"), (vm.UsernameKeyboard, vm.PlaceHolder, Labels()));
 
             vm.Username = "1012345678";
-            vm.ChangeTypeCommand.Execute(null);
-            Assert.Equal((Keyboard.Email, "Enter primary or secondary email", "Registered Email", "Username or Email has to match", ""), (vm.UsernameKeyboard, vm.PlaceHolder, vm.Label, vm.ResetString, vm.Username));
+            Host.Press(page, "Use Email");
+            Assert.Equal((Keyboard.Email, "Enter primary or secondary email", "Registered Email|Username or Email has to match", ""), (vm.UsernameKeyboard, vm.PlaceHolder, Labels(), vm.Username));
 
-            vm.ChangeTypeCommand.Execute(null);
-            Assert.Equal(Keyboard.Numeric, vm.UsernameKeyboard);
+            Host.Press(page, "Use Mobile");
+            Assert.Equal((Keyboard.Numeric, "Registered Mobile|Username or Mobile has to match"), (vm.UsernameKeyboard, Labels()));
         }
 
         [Theory]

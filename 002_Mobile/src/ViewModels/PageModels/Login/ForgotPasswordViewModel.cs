@@ -85,6 +85,8 @@ namespace Mobile.ViewModels.PageModels.Login
                 OnPropertyChanged("CurrentTheme");
                 OnPropertyChanged($"{nameof(ChangeTypeCommand)}");
                 OnPropertyChanged(nameof(TypeString));
+                OnPropertyChanged(nameof(Label));
+                OnPropertyChanged(nameof(ResetString));
             }
         }
 

@@ -41,7 +41,8 @@ namespace Mobile.Views.ViewPages.AccountPages
             
             // OnDisappearing clears BindingContext when a page is pushed over this one, so a page
             // coming back gets a new LinkedAccountsViewModel.
-            LinkedAccountsViewModel model = (LinkedAccountsViewModel)(BindingContext ??= new LinkedAccountsViewModel());
+            BindingContext ??= new LinkedAccountsViewModel();
+            LinkedAccountsViewModel model = (LinkedAccountsViewModel)BindingContext;
             await model.RefreshAccounts();
             ResponseModelStatus linkedAccountsResponse =  await Services.DataService.RefreshLinkedAccountsAsync();
 
