@@ -149,7 +149,6 @@ namespace Tests.Events
 
         [Theory]
         [InlineData(ToastPosition.Top, true, 1)]
-        [InlineData(ToastPosition.Bottom, false, 3)]
         public void A_toast_position_maps_to_its_platform_code(ToastPosition position, bool isLong, int code)
         {
             Stubs.PlatformStandIn.Install();

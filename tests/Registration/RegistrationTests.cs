@@ -23,7 +23,8 @@ namespace Tests.Registration
             var app = new Application();
             Application.Current = app;
             var page = new RegistrationPage1();
-            app.MainPage = new NavigationPage(page);
+            app.MainPage = new NavigationPage(new ContentPage { Title = "Login" });
+            app.MainPage.Navigation.PushAsync(page).Wait();
             return (page, (RegistrationPage1ViewModel)page.BindingContext);
         }
 
@@ -64,10 +65,11 @@ namespace Tests.Registration
         [Theory]
         [InlineData("Male", "1")]
         [InlineData("Female", "2")]
-        public void NextPage_sets_the_gender_and_pushes_the_second_page_for_a_numeric_age(string gender, string genderEnum)
+        public void NextPage_sets_the_gender_and_pushes_the_second_page_for_a_numeric_age_which_goes_back_or_closes(string gender, string genderEnum)
         {
             using var host = new Host();
-            var (_, vm) = Open();
+            var (page, vm) = Open();
+            var nav = Application.Current.MainPage.Navigation;
             vm.MobileNumber = "1012345678";
             vm.Gender = gender;
             vm.Age = "30";
@@ -75,7 +77,15 @@ namespace Tests.Registration
             vm.NextPageCommand.Execute(null);
 
             Assert.Equal(genderEnum, vm.GenderEnum);
-            Assert.True(Host.Until(() => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() is RegistrationPage2));
+            Assert.True(Host.Until(() => nav.ModalStack.LastOrDefault() is RegistrationPage2));
+            Host.Press(vm.RootPage2, "Back");
+            Assert.True(Host.Until(() => nav.ModalStack.Count == 0));
+            Assert.Equal((page, "1012345678", "30"), (nav.NavigationStack.Last(), ((Entry)page.FindByName<StackLayout>("buttomAndFormTabsLayout").Children[0]).Text, vm.Age));
+
+            vm.NextPageCommand.Execute(null);
+            Assert.True(Host.Until(() => nav.ModalStack.Count == 1));
+            Host.Press(vm.RootPage2, "Close");
+            Assert.True(Host.Until(() => nav.ModalStack.Count == 0 && nav.NavigationStack.Last().Title == "Login"));
         }
 
         [Fact]
@@ -102,21 +112,19 @@ namespace Tests.Registration
         }
 
         [Fact]
-        public void Country_and_city_come_from_the_stored_lists_through_the_search_popup()
+        public void Country_and_city_come_from_the_backends_lists_through_the_search_popup()
         {
             using var host = new Host();
-            var (_, vm) = Open();
+            var (page, _) = Open();
+            string[] Shown() => page.Descendants().OfType<Button>().Take(2).Select(b => b.Text).ToArray();
+            Assert.Equal(new[] { "Country", "Town/City" }, Shown());
 
-            vm.CountriesPopupCommand.Execute(null);
-            Assert.Empty(PopupNavigation.Instance.PopupStack);
-
-            SecureStorage.SetAsync("countries", "Egypt,United States").Wait();
-            SecureStorage.SetAsync("United_States_cities", "New York,Boston").Wait();
-            vm.CountriesPopupCommand.Execute(null);
-            Choose("United States");
-            vm.CitiesPopupCommand.Execute(null);
-            Choose("New York");
-            Assert.Equal(("United_States", "New_York"), (vm.Country, vm.City));
+            Host.Press(page, "Country");
+            Choose("South Korea");
+            Host.Press(page, "Town/City");
+            Choose("Quezon City");
+            Assert.Equal(new[] { "South_Korea", "Quezon_City" }, Shown());
+            Assert.Equal("Baguio,Cebu City,Davao City,Makati,Manila,Quezon City", SecureStorage.GetAsync("South_Korea_cities").Result);
             Assert.Empty(PopupNavigation.Instance.PopupStack);
         }
 

@@ -19,6 +19,7 @@ namespace ServicesLayer
 
         Task AutoCompleteCountryAPI(string input, Action<string> callback, Page rootPage);
         Task AutoCompleteCitiesAPI(string input, Action<string> callback, Page rootPage);
+        Task<List<string>> NamesAsync(string list, string input);
     }
 
     internal class ApiPublicServices : IApiPublicServices
@@ -27,10 +28,16 @@ namespace ServicesLayer
 
         public Task AutoCompleteCitiesAPI(string input, Action<string> callback, Page rootPage) => LookUp("Cities", input, callback);
 
-        static async Task LookUp(string list, string input, Action<string> callback)
+        async Task LookUp(string list, string input, Action<string> callback) =>
+            callback((await NamesAsync(list, input))?.FirstOrDefault() ?? "Nothing Inputted");
+
+        /// <summary>
+        /// The names in the public list ("Countries", "Cities") that start with the input; null when the look-up fails.
+        /// </summary>
+        public async Task<List<string>> NamesAsync(string list, string input)
         {
             var result = await ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/Public/{list}").AddQueryParameter("input", input ?? string.Empty));
-            callback((result.IsSuccessful ? result.As<List<string>>() : null)?.FirstOrDefault() ?? "Nothing Inputted");
+            return result.IsSuccessful ? result.As<List<string>>() : null;
         }
     }
 }

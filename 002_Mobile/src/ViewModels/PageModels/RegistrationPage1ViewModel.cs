@@ -150,6 +150,7 @@ namespace Mobile.ViewModels.PageModels
 
         async void OpenCountriesPopup()
         {
+            await StoreList("Countries", "countries");
             var countriesResult = (await Xamarin.Essentials.SecureStorage.GetAsync("countries"))?.Split(',');
 
             if (!CommonHelper.AreValidNavParameters(countriesResult)) return;
@@ -184,6 +185,7 @@ namespace Mobile.ViewModels.PageModels
 
         async void OpenCitiesPopup()
         {
+            await StoreList("Cities", Country + "_cities");
             var citiesResult = (await Xamarin.Essentials.SecureStorage.GetAsync(Country + "_cities"))?.Split(',');
 
             if (!CommonHelper.AreValidNavParameters(citiesResult)) return;
@@ -201,6 +203,17 @@ namespace Mobile.ViewModels.PageModels
                 if (items != null && items.Any())
                     this.City = items.FirstOrDefault().Replace(" ", "_");
             }, parameters: parameters);
+        }
+
+        /// <summary>
+        /// Stores the backend's public list, comma-joined, under the key a picker reads; a failed
+        /// look-up keeps what was stored.
+        /// </summary>
+        static async System.Threading.Tasks.Task StoreList(string list, string key)
+        {
+            var names = await ServicesLayer.IApiPublicServices.Instance.NamesAsync(list, string.Empty);
+            if (names != null)
+                await Xamarin.Essentials.SecureStorage.SetAsync(key, string.Join(",", names));
         }
 
         public bool IsUseEmail

@@ -45,10 +45,12 @@ namespace Mobile.Views.ViewPages.Registration
 
         private async void Goto_Terms(object sender, System.EventArgs e)
         {
+            await App.Navigator.PushAsync<Pages.TermsAndConditionPage, Pages.TermsAndConditionViewModel>();
         }
 
         private async void Goto_Privacy(object sender, System.EventArgs e)
         {
+            await App.Navigator.PushAsync<Pages.PrivacyPolicyPage, Pages.PrivacyPolicyViewModel>();
         }
 
         #endregion

@@ -39,24 +39,26 @@ namespace Mobile.Views.ViewPages.Registration
         }
 
         #region events
-        private void GoBack(object sender, System.EventArgs e)
+        private async void GoBack(object sender, System.EventArgs e)
         {
-
+            await Navigation.PopModalAsync();
         }
-        private void Button_Close(object sender, System.EventArgs e)
+        private async void Button_Close(object sender, System.EventArgs e)
         {
-
-        }
-
-
-        private  void Goto_Terms(object sender, System.EventArgs e)
-        {
-
+            await Navigation.PopModalAsync();
+            await Application.Current.MainPage.Navigation.PopAsync();
         }
 
-        private  void Goto_Privacy(object sender, System.EventArgs e)
-        {
 
+        // This page is shown as a modal, so the pages open over it as modals too.
+        private async void Goto_Terms(object sender, System.EventArgs e)
+        {
+            await Navigation.PushModalAsync(new Pages.TermsAndConditionPage());
+        }
+
+        private async void Goto_Privacy(object sender, System.EventArgs e)
+        {
+            await Navigation.PushModalAsync(new Pages.PrivacyPolicyPage());
         }
 
         #endregion
