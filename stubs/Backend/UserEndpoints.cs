@@ -54,7 +54,7 @@ public static class UserEndpoints
         app.MapPost("/api/User/AddLinkedAccount", (StoredLinkedAccount body, Store store) =>
         {
             if (!store.Users.TryGetValue(body.UserId, out var user))
-                return Results.Json(new { StatusCode = 404, ResultDescription = "User not found", Value = new { IsSuccess = false, Message = "User not found" } });
+                return Results.Json(Failed("User not found", new { IsSuccess = false, Message = "User not found" }));
             lock (user.LinkedAccounts)
             {
                 user.LinkedAccounts.RemoveAll(a => a.AccountType == body.AccountType && a.account_id == body.account_id);
@@ -122,7 +122,7 @@ public static class UserEndpoints
 
     public static object Ok<T>(T value) => new { StatusCode = 200, ResultDescription = "OK", Value = value };
 
-    public static object Failed<T>(string description) => new { StatusCode = 404, ResultDescription = description, Value = default(T) };
+    public static object Failed<T>(string description, T value = default) => new { StatusCode = 404, ResultDescription = description, Value = value };
 
     /// <summary>A ReturnValue without a value: a Status above zero is success.</summary>
     public static object Done(int status, string message) => new { Status = status, Message = message };
