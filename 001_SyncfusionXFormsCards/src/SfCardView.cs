@@ -835,12 +835,10 @@ namespace Syncfusion.XForms.Cards
                     InvokeDismissedEvent(dismissedEventArgs);
                     if (CardLayout != null)
                     {
-                        // Acts on the last child of the layout, which need not be this card; an
-                        // empty layout gives index -1 and throws.
-                        var lastChildIndex = CardLayout.baseLayout.Children.Count - 1;
-                        var cardView = CardLayout.baseLayout.Children[lastChildIndex] as SfCardView;
-                        // A cancelled dismissal resets the last card to its position with 0 passed
-                        // as the argument instead of removing it.
+                        // Acts on this card, wherever it stands in the layout.
+                        var cardView = this;
+                        // A cancelled dismissal resets the card to its position with 0 passed as
+                        // the argument instead of removing it.
                         if (dismissedEventArgs.Cancel && cardView != null)
                         {
                             cardView.ResetCardToActualPosition(0);

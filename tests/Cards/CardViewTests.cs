@@ -114,21 +114,23 @@ namespace Tests.Cards
         }
 
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void DismissInALayoutRemovesTheTopCardUnlessCancelled(bool cancel)
+        [InlineData(false, true)]
+        [InlineData(true, true)]
+        [InlineData(false, false)]
+        public void DismissInALayoutRemovesThatCardUnlessCancelled(bool cancel, bool onTop)
         {
             var layout = new SfCardLayout();
             var under = NewCard();
             var top = NewCard();
             layout.Children.Add(under);
             layout.Children.Add(top);
-            top.TranslationX = 40;
-            top.Dismissed += (sender, e) => e.Cancel = cancel;
-            top.IsDismissed = true;
-            Assert.Equal(cancel ? new View[] { under, top } : new View[] { under }, layout.Children);
-            Assert.True(top.IsVisible);
-            Assert.Equal(cancel ? 0 : 40, top.TranslationX);
+            var card = onTop ? top : under;
+            card.TranslationX = 40;
+            card.Dismissed += (sender, e) => e.Cancel = cancel;
+            card.IsDismissed = true;
+            Assert.Equal(cancel ? new View[] { under, top } : new View[] { onTop ? under : top }, layout.Children);
+            Assert.True(card.IsVisible);
+            Assert.Equal(cancel ? 0 : 40, card.TranslationX);
         }
 
         [Theory]
