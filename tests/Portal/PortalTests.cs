@@ -102,17 +102,17 @@ namespace Tests.Portal
         }
 
         [Theory]
-        [InlineData("{0}/page&a=1&b=2", "{0}/page?a=1&b=2")]
-        [InlineData("{0}/page&a=1&b=2&c=3&d=4", "{0}/page?a=1&b=2&c=3")]
-        [InlineData("{0}/page&success_msg=Saved&a=1&b=2", "{0}/page?a=1&b=2")]
-        [InlineData("{0}/page&failure_msg=x&a=1", "{0}/page?a=1&")]
-        [InlineData("{0}/page&success_msg=Saved&a=1&success_msgtype=ok&b=2&failure_msg=x", "{0}/page?a=1&b=2")]
-        public void Other_portal_links_drop_status_messages_and_send_home_and_dashboard_to_the_rest(string query, string expected)
+        [InlineData("a=1&b=2", "a=1&b=2")]
+        [InlineData("a=1&b=2&c=3&d=4", "a=1&b=2&c=3")]
+        [InlineData("success_msg=Saved&a=1&b=2", "a=1&b=2")]
+        [InlineData("failure_msg=x&a=1", "a=1")]
+        [InlineData("success_msg=Saved&a=1&success_msgtype=ok&b=2&failure_msg=x", "a=1&b=2")]
+        public void Other_portal_links_drop_status_messages_and_send_home_and_dashboard_to_the_rest(string query, string kept)
         {
             using var host = Start();
-            expected = string.Format(expected, Home);
+            string expected = Home + "/page?" + kept;
 
-            var (_, followUp) = Route(Home + "/go?" + string.Format(query, Home));
+            var (_, followUp) = Route(Home + "/page?" + query);
 
             Assert.True(Host.Until(() => UrlOf(HomeAccountDetail.HomeWebview) == expected && UrlOf(HomeDashboard.Instance.webView) == expected));
             Assert.True(followUp);
@@ -172,6 +172,8 @@ namespace Tests.Portal
             Assert.Single(modals);
             Assert.Equal(login + "&deviceId=dev-1&isFcmApp=True", UrlOf((WebView)((ContentPage)modals[0]).Content));
 
+            HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{Home}/account/login'");
+            Assert.True(Host.Until(() => UrlOf((WebView)((ContentPage)TopModal()).Content) == Home + "/account/login?deviceId=dev-1&isFcmApp=True"));
             HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{Home}/account/register'");
             Assert.True(Host.Until(() => TopModal() is RegistrationViewPage));
             Assert.Equal(2, Application.Current.MainPage.Navigation.ModalStack.Count);

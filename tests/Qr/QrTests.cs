@@ -136,16 +136,20 @@ namespace Tests.Qr
         }
 
         [Fact]
-        public async Task A_destination_the_backend_does_not_know_opens_nothing()
+        public async Task A_destination_the_backend_does_not_know_or_a_page_that_is_not_JSON_opens_nothing()
         {
             using var host = new Host();
             Start();
             var details = new DestinationDetailsPopupPage("unknown");
             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(details);
-            Assert.True(Host.Until(() => details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView").GetPageContent().Result.Contains("result")));
+            var web = details.FindByName<Mobile.CustomRenderers.CustomWebView>("_customWebView");
+            Assert.True(Host.Until(() => web.GetPageContent().Result.Contains("result")));
 
             Host.Press(details, "Check in");
             await new Mobile.Services.Controllers.APIControllers.PlacesController().CheckInRoute("unknown");
+            web.Source = Mobile.ApplicationSettings.APIEndpointUrl + "/web/app/Main/Explore?q=";
+            Assert.True(Host.Until(() => web.GetPageContent().Result.StartsWith("<html>")));
+            Host.Press(details, "Check in");
             PumpBriefly();
 
             Assert.Same(details, Popups.Single());

@@ -52,9 +52,8 @@ namespace Mobile.Views
                 {
                     await Application.Current.MainPage.Navigation.PopModalAsync(false);
                 }
-                // Assumes the URL already has a query string, since parameters are joined with
-                // "&".
-                await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.LoginViewPage(e.Url + $"&deviceId={ Mobile.App.DeviceId}&isFcmApp={Constants.IsAppCenter}"), true);
+                // The parameters start the query string, or join the one the URL already has.
+                await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.LoginViewPage(e.Url + (e.Url.Contains("?") ? "&" : "?") + $"deviceId={ Mobile.App.DeviceId}&isFcmApp={Constants.IsAppCenter}"), true);
             }
             else if (e.Url.IndexOf("home/account/register", StringComparison.CurrentCultureIgnoreCase) >= 0)
             {
@@ -88,7 +87,7 @@ namespace Mobile.Views
                     {
                         if (data.IndexOf("profile/view", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
-                            string profileURL = data + $"&deviceId={ Mobile.App.DeviceId}&isFcmApp={Constants.IsAppCenter}";
+                            string profileURL = data + (data.Contains("?") ? "&" : "?") + $"deviceId={ Mobile.App.DeviceId}&isFcmApp={Constants.IsAppCenter}";
                             await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.ProfileViewer($"{profileURL}") { Title = "ProfileViewer" }, true);
 
                         }
@@ -122,10 +121,10 @@ namespace Mobile.Views
                         {
                             string[] splitURLToRemoveParamEmpty = data.Split('?');
                             string[] splitURLToRemoveParam = splitURLToRemoveParamEmpty[1].Split('&');
-                            // Sized for every parameter, then trimmed to the ones kept (at least
-                            // the three slots the rebuild below reads).
-                            string[] validUrlToLoad = new string[splitURLToRemoveParam.Length];
-                            int j = 0;
+                            // The path first, then every parameter; trimmed below to the ones kept.
+                            string[] validUrlToLoad = new string[splitURLToRemoveParam.Length + 1];
+                            validUrlToLoad[0] = splitURLToRemoveParamEmpty[0];
+                            int j = 1;
                             for (int i = 0; i < splitURLToRemoveParam.Length; i++)
                             {
                                 // Drops the one-shot status message parameters so reloading
@@ -136,7 +135,7 @@ namespace Mobile.Views
                                     j = j + 1;
                                 }
                             }
-                            Array.Resize(ref validUrlToLoad, Math.Max(j, 3));
+                            Array.Resize(ref validUrlToLoad, j);
                             // Rebuilds at most three parameters after the path, e.g.
                             // "a?x=1&y=2&z=3"; any further ones are dropped.
                             if (validUrlToLoad.Length > 3)
@@ -150,7 +149,7 @@ namespace Mobile.Views
                             }
                             else
                             {
-                                string targetUrl = EscapeJsString($"{validUrlToLoad[0]}?{validUrlToLoad[1]}&{validUrlToLoad[2]}");
+                                string targetUrl = EscapeJsString($"{validUrlToLoad[0]}?{string.Join("&", validUrlToLoad, 1, j - 1)}");
                                 ViewPages.HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{targetUrl}'");
                                 ViewPages.HomeDashboard.Instance.webView.ExecuteScriptAsync($"window.location='{targetUrl}'");
                             }

@@ -54,8 +54,7 @@ namespace Mobile.Views.ViewPages
 
         /// <summary>
         /// Reads the page body as JSON. Check-in only runs when a non-blank "result" value is
-        /// present; otherwise the popup stays open. Text that is not JSON makes JObject.Parse
-        /// throw.
+        /// present; otherwise, and for text that is not JSON, the popup stays open.
         /// </summary>
         async void CheckinClicked(object sender, EventArgs e)
         {
@@ -65,7 +64,15 @@ namespace Mobile.Views.ViewPages
             String json = await _customWebView.GetPageContent();
             if (!string.IsNullOrEmpty(json))
             {
-                var o = JObject.Parse(json);
+                JObject o;
+                try
+                {
+                    o = JObject.Parse(json);
+                }
+                catch (Newtonsoft.Json.JsonReaderException)
+                {
+                    return;
+                }
 
                 if (o["result"] != null)
                 {
@@ -99,6 +106,7 @@ namespace Mobile.Views.ViewPages
             var networkAccess = Xamarin.Essentials.Connectivity.NetworkAccess;
             if (networkAccess != Xamarin.Essentials.NetworkAccess.Internet)
             {
+                e.Cancel = true;
                 await DialogService.ShowAlertAsync("No internet connection!!");
                 await Navigation.PopAllPopupAsync();
                 return;
