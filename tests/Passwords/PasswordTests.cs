@@ -86,6 +86,7 @@ namespace Tests.Passwords
         [InlineData("oldpass-1", "short", "short", "New Password needs to be entered")]
         [InlineData("short", "newpass-1", "newpass-1", "New Password needs to be entered")]
         [InlineData("oldpass-1", null, "newpass-1", "New Password and Confirmation Password Don't Match")]
+        [InlineData("oldpass-1", "newpass-1", null, "New Password and Confirmation Password Don't Match")]
         public void Password_rules_refuse_before_anything_is_sent(string oldPassword, string newPassword, string confirm, string message)
         {
             using var host = new Host();

@@ -99,9 +99,13 @@ namespace Tests.Registration
             Assert.True(Host.Saw("[toast] Invalid Email or Phone (position 2, long)"));
 
             vm.MobileNumber = "1012345678";
-            vm.Age = "thirty";
-            vm.NextPageCommand.Execute(null);
-            Assert.True(Host.Saw("[toast] Warning\nYou Must Enter Your age as Number (position 2, long)"));
+            foreach (var age in new[] { "thirty", "\u0663\u0660" })
+            {
+                PlatformStandIn.Shown.Clear();
+                vm.Age = age;
+                vm.NextPageCommand.Execute(null);
+                Assert.True(Host.Saw("[toast] Warning\nYou Must Enter Your age as Number (position 2, long)"));
+            }
             Assert.Empty(Application.Current.MainPage.Navigation.ModalStack);
         }
 

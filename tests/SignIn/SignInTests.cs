@@ -97,16 +97,18 @@ namespace Tests.SignIn
         {
             using var host = new Host();
             Environment.SetEnvironmentVariable("MOBILE_PLATFORM", platform);
-            Environment.SetEnvironmentVariable(account, "id-1;Ana Cruz;ana@x.org;http://pics/ana.jpg");
+            Environment.SetEnvironmentVariable(account, "cancel");
             Environment.SetEnvironmentVariable("MOBILE_PUSH_TOKEN", "tok-1");
             try
             {
                 var page = Start(host);
                 Press(page, "Sign in with " + provider);
+                Environment.SetEnvironmentVariable(account, "id-1;Ana Cruz;ana@x.org;http://pics/ana.jpg");
+                Press(page, "Sign in with " + provider);
 
                 Assert.Equal(platform == "iOS", Find(page, "Sign in with Apple").IsVisible);
                 Assert.True(Host.Until(() => SignedIn(1, provider.ToLowerInvariant()) && host.Store.PushTokens.Any(t => t.Token == "tok-1")));
-                Assert.Contains("POST /api/SignIn/SocialLogin", host.Store.Requests);
+                Assert.Single(host.Store.Requests, r => r == "POST /api/SignIn/SocialLogin");
             }
             finally
             {
@@ -136,6 +138,7 @@ namespace Tests.SignIn
 
                 Assert.Equal(toast == null ? new string[0] : new[] { "[toast] " + toast + " (position 2, long)" }, PlatformStandIn.Shown.Where(s => s.StartsWith("[toast]")).Distinct());
                 Assert.DoesNotContain(host.Store.Requests, r => r.Contains("SignIn"));
+                Assert.False(((LoginViewModel)page.BindingContext).progressBarRunning);
             }
             finally
             {
@@ -172,7 +175,7 @@ namespace Tests.SignIn
 
             var background = login.FindByName<BoxView>("HomePageBackGround");
             ((TapGestureRecognizer)background.GestureRecognizers[0]).SendTapped(background);
-            Assert.False(group.IsVisible);
+            Assert.True(Host.Until(() => !group.IsVisible && group.Opacity == 0));
 
             ((IButtonController)Button(1)).SendClicked();
             Assert.True(Host.Until(() => login.Navigation.NavigationStack.Last().Title == "Terms and Conditions"));

@@ -39,9 +39,10 @@ namespace Mobile.Controls
                 // Taps that arrive while the grid is disabled are dropped.
                 if (!(this as Grid).IsEnabled)
                     return;
+                // Disabled from the start of the animation, so a second quick tap is dropped too.
+                Tapped = true;
                 await this.ScaleTo(1.05, 60, Easing.Linear);
                 await this.ScaleTo(1, 60, Easing.Linear);
-                Tapped = true;
                 if (Command != null)
                     Command.Execute(CommandParameter);
                 // Re-enables the grid once Execute returns.

@@ -6,9 +6,14 @@ namespace Mobile.Resource
     public static class Commons
     {
         /// <summary>
-        /// Title of the country and city choice popups.
+        /// Title of the country choice popup.
         /// </summary>
         public static string Customized_Country_Lang => "Country";
+
+        /// <summary>
+        /// Title of the city choice popup.
+        /// </summary>
+        public static string Customized_City_Lang => "Town/City";
 
         /// <summary>
         /// The gender text that stands for male.

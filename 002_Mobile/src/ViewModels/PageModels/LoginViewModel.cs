@@ -306,7 +306,7 @@ namespace Mobile.ViewModels.PageModels
         /// attaches a UserDataResponse handler and sends the profile-with-photos request. That
         /// handler parses the data, takes the first photo if there is one, passes email, name and
         /// id to LinkUserdata, and logs out. Cancel and error both log out and clear the progress
-        /// flag.
+        /// flag. Each handler serves one login: it comes off the client once that login is done.
         /// </summary>
         public async void LoginWithFacebook(object obj)
         {
@@ -315,7 +315,7 @@ namespace Mobile.ViewModels.PageModels
 
 
             LogHelpers.Log(_facebookServices);
-            _facebookServices.LoginSucceeded += async (sender, e) =>
+            EventHandler loginSucceeded = async (sender, e) =>
             {
                 try
                 {
@@ -336,8 +336,12 @@ namespace Mobile.ViewModels.PageModels
                         progressBarRunning = false;
 
 
-                        EventHandler<FBEventArgs<string>> userDataDelegate = async (object dataSender, FBEventArgs<string> dataArgs) =>
+                        // Declared as null first so the lambda can refer to itself when unsubscribing.
+                        EventHandler<FBEventArgs<string>> userDataDelegate = null;
+                        userDataDelegate = async (object dataSender, FBEventArgs<string> dataArgs) =>
                         {
+                            // Removed at entry, so the profile of a later login is not handled again here.
+                            _facebookServices.UserDataResponse -= userDataDelegate;
                             LogHelpers.Log($"Facebook Login Success  {dataArgs.Data}");
                             FacebookProfileModel profileData = await Common.HandleResponse(dataArgs);
 
@@ -381,7 +385,7 @@ namespace Mobile.ViewModels.PageModels
                 }
             };
 
-            _facebookServices.LoginCanceled += (sender, e) =>
+            EventHandler loginCanceled = (sender, e) =>
             {
 
                 LogHelpers.Log("Facebook Login Cancelled");
@@ -389,12 +393,15 @@ namespace Mobile.ViewModels.PageModels
                 progressBarRunning = false;
             };
 
-            _facebookServices.LoginError += (sender, e) =>
+            EventHandler<FBEventArgs<string>> loginError = (sender, e) =>
             {
                 LogHelpers.Log($"Facebook Login Error:  {e.Message}");
                 _facebookServices.Logout();
                 progressBarRunning = false;
             };
+            _facebookServices.LoginSucceeded += loginSucceeded;
+            _facebookServices.LoginCanceled += loginCanceled;
+            _facebookServices.LoginError += loginError;
 
             // Login;
 
@@ -408,6 +415,13 @@ namespace Mobile.ViewModels.PageModels
             catch (Exception loginException)
             {
                 LogHelpers.Log(loginException);
+            }
+            finally
+            {
+                // The outcome of this login has been raised, so its handlers come off the shared client.
+                _facebookServices.LoginSucceeded -= loginSucceeded;
+                _facebookServices.LoginCanceled -= loginCanceled;
+                _facebookServices.LoginError -= loginError;
             }
         }
 
@@ -432,12 +446,21 @@ namespace Mobile.ViewModels.PageModels
             try
             {
 
-                EventHandler<GoogleClientResultEventArgs<GoogleUser>> userLoginDelegate = async (object sender, GoogleClientResultEventArgs<GoogleUser> e) =>
+                EventHandler<GoogleClientResultEventArgs<GoogleUser>> userLoginDelegate = null;
+                userLoginDelegate = async (object sender, GoogleClientResultEventArgs<GoogleUser> e) =>
                                 {
-
+                                    // Removed at entry, so a later login does not run this one's handler again.
+                                    _googleService.OnLogin -= userLoginDelegate;
 
                                     var returnValue = await HandleResponse(e);
-
+                                    // An error result ends the login: the progress flag is cleared and,
+                                    // as for Apple, a failure other than a cancel is shown.
+                                    if (returnValue != null)
+                                    {
+                                        progressBarRunning = false;
+                                        if (returnValue.ResultDescription != "Canceled")
+                                            MessagingCenter.Send(new ToastMessage { icon = "close", message = returnValue.ResultDescription }, "showToastMessage");
+                                    }
 
                                     _googleService.Logout();
                                 };
@@ -525,6 +548,7 @@ namespace Mobile.ViewModels.PageModels
                 // only explicit error results can reach the toast.
                 if (returnValue != null && returnValue.StatusCode != (int)ApiStatusCodes.Ok)
                 {
+                    progressBarRunning = false;
                     if (returnValue.ResultDescription != "Canceled")
                     {
                         ToastMessage localToastMessageMust = new ToastMessage();

@@ -192,7 +192,7 @@ namespace Mobile.ViewModels.PageModels
 
             var parameters = new Dictionary<string, object>() {
                 { "isMultiSelect", false },
-                { "popupTitle", Commons.Customized_Country_Lang },
+                { "popupTitle", Commons.Customized_City_Lang },
                 { "search", true },
                 { "data", citiesResult }
               };
@@ -313,7 +313,7 @@ namespace Mobile.ViewModels.PageModels
             }
             else
             { 
-                if (Age != null && Age.All(char.IsNumber))
+                if (Age != null && Age.All(char.IsNumber) && int.TryParse(Age, out _))
                     await NavigationMethods.PushPopupAsync(this.RootPage2);
                 else
                 {

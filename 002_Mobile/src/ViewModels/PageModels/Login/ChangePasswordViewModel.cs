@@ -102,7 +102,7 @@ namespace Mobile.ViewModels.PageModels.Login
             {
                 var matchCurrentPassword = LoggedInUserFeature.LoggedUserAccount.Password.Equals(OldPassword);
 
-                if (String.IsNullOrEmpty(ConfirmPassword) || (!String.IsNullOrEmpty(NewPassword) && Regex.IsMatch(ConfirmPassword.Trim(), Project.Models.Misc.UserAccountFeature.REGEX_PASSWORD) && NewPassword.Equals(ConfirmPassword)))
+                if (String.IsNullOrEmpty(ConfirmPassword) ? String.IsNullOrEmpty(NewPassword) : (!String.IsNullOrEmpty(NewPassword) && Regex.IsMatch(ConfirmPassword.Trim(), Project.Models.Misc.UserAccountFeature.REGEX_PASSWORD) && NewPassword.Equals(ConfirmPassword)))
                 {
                     var returnValue = await new UserLoginProcess().UpdatePassword(new RequestDetails
                     {

@@ -150,7 +150,7 @@ namespace Mobile.ViewModels.PageModels.Login
                 var mainPage = new MaintenancePage { Title = returnValue.Message, BindingContext = returnValue };
                 var forgotPasswordPage = new ForgotPasswordPage();
                 var forgotPasswordVerificationpage = new ForgotPasswordVerificationPage(returnValue);
-                var navigatedPage = !refId.Equals(loginUPN) && Application.Current.MainPage.Navigation.NavigationStack.Count > 3 ? Application.Current.MainPage.Navigation.NavigationStack[3] : null;
+                var navigatedPage = !loginUPN && Application.Current.MainPage.Navigation.NavigationStack.Count > 3 ? Application.Current.MainPage.Navigation.NavigationStack[3] : null;
 
                 if (Application.Current.MainPage.Navigation.NavigationStack.Count >= 2 && PopupNavigation.Instance.PopupStack.Count > 0)
                 {

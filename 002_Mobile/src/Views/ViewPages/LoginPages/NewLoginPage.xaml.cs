@@ -50,7 +50,7 @@ namespace Mobile.Views.ViewPages.LoginPages
 
             TapGestureRecognizer hideKeyboardTap = new TapGestureRecognizer();
 
-            backgroundTap.Tapped += async (s, o) => { GroupView.FadeTo(0); GroupView.IsVisible = false; };
+            backgroundTap.Tapped += async (s, o) => { await GroupView.FadeTo(0); GroupView.IsVisible = false; };
             hideKeyboardTap.Tapped += (s, o) => { HideKeyboard(); };
             HomePageBackGround.GestureRecognizers.Add(backgroundTap);
             BaseLayout.GestureRecognizers.Add(hideKeyboardTap);
