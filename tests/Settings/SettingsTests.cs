@@ -159,16 +159,21 @@ namespace Tests.SettingsScreen
             Assert.Empty(host.Store.Requests);
         }
 
-        [Fact]
-        public void Logout_with_no_recognised_login_shows_error_775_and_keeps_the_user()
+        [Theory]
+        [InlineData("apple", false)]
+        [InlineData("email", true)]
+        public void Logout_with_no_recognised_login_or_a_refused_delete_shows_error_775_and_keeps_the_user(string login, bool refuseDelete)
         {
             using var host = new Host();
             var vm = Open();
-            SignIn(host, "apple");
+            SignIn(host, login);
+            if (refuseDelete)
+                new SQLite.SQLiteAsyncConnection(Mobile.App.SqlitePath).ExecuteAsync("CREATE TRIGGER refuse BEFORE DELETE ON LocalUserDataModel BEGIN SELECT RAISE(ABORT, 'refused'); END").Wait();
 
             vm.LogoutCommand.Execute(null);
 
             Assert.True(Host.Saw("[alert] Error #775: Cannot logout user"));
+            Assert.Equal("[progress] hidden", PlatformStandIn.Shown[^2]);
             Assert.NotNull(Mobile.App.User);
             Assert.Empty(host.Store.LoggedOutDevices);
         }
@@ -183,6 +188,7 @@ namespace Tests.SettingsScreen
             vm.LogoutCommand.Execute(null);
 
             Assert.True(Host.Saw("[alert] Error #774: Cannot perform action, no internet connection."));
+            Assert.Equal("[progress] hidden", PlatformStandIn.Shown[^2]);
             Assert.Empty(new UserDataService(Mobile.App.SqlitePath).GetUsers().Result);
             Assert.Empty(host.Store.LoggedOutDevices);
             Assert.NotNull(Mobile.App.User);

@@ -46,12 +46,20 @@ namespace Mobile.DataService
         }
 
         /// <summary>
-        /// Deletes the stored users of that login type; true when any row was deleted.
+        /// Deletes the stored users of that login type, if any; false when the store refuses the delete.
         /// </summary>
         public async Task<bool> DeleteLocalUserByLoginAsync(string loginType)
         {
             await Init();
-            return await _database.ExecuteAsync("DELETE FROM LocalUserDataModel WHERE LoginType = ?", loginType) > 0;
+            try
+            {
+                await _database.ExecuteAsync("DELETE FROM LocalUserDataModel WHERE LoginType = ?", loginType);
+                return true;
+            }
+            catch (SQLiteException)
+            {
+                return false;
+            }
         }
     }
 }

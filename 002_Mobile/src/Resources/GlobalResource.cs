@@ -11,6 +11,8 @@ namespace Mobile.Resources
 
         public static string OpeningContactUsPage => "Opening Contact Us...";
 
+        public static string OpeningFacilityPOIsPage => "Opening Facility POIs...";
+
         public static string OpeningAboutUsPage => "Opening About Us...";
 
         public static string OpeningTermsAndConditionsPage => "Opening Terms and Conditions...";

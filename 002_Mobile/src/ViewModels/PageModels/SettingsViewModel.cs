@@ -231,7 +231,7 @@ namespace Mobile.ViewModels.PageModels
         async void FacilityPOIs(object obj)
         {
             AreButtonsEnabled = false;
-            openPageText = GlobalResource.OpeningContactUsPage;
+            openPageText = GlobalResource.OpeningFacilityPOIsPage;
             IsBusy = true;
 
             await Task.Delay(10);
@@ -480,7 +480,7 @@ namespace Mobile.ViewModels.PageModels
             {
                 if(!await userDataService.DeleteLocalUserByLoginAsync(login.LoginType))
                 {
-                    results.Add(1);
+                    results.Add(0);
                 }
             }
 
@@ -502,6 +502,7 @@ namespace Mobile.ViewModels.PageModels
 
             if (!result)
             {
+                await DialogService.HideLoading();
                 await DialogService.ShowErrorAsync("Cannot logout user", "Error #775");
                 return;
             }
@@ -510,6 +511,7 @@ namespace Mobile.ViewModels.PageModels
             // logins are already cleared, but the server logout and topic unsubscribe are skipped.
             if (!NetworkHelpers.CheckConnectivity())
             {
+                await DialogService.HideLoading();
                 await DialogService.ShowErrorAsync("Cannot perform action, no internet connection.", "Error #774");
                 return;
             }
