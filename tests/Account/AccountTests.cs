@@ -134,6 +134,7 @@ namespace Tests.Account
         [Theory]
         [InlineData("FACEBOOK", "facebook.com/ana", "https://facebook.com/ana")]
         [InlineData("GOOGLE", "https://google.com/ana", "https://google.com/ana")]
+        [InlineData("FACEBOOK", "http://facebook.com/ana", "http://facebook.com/ana")]
         [InlineData("EMAIL", null, "mailto:ana@mail.test")]
         [InlineData("Phone", null, "tel:0917")]
         public void Linked_account_Edit_opens_its_address(string type, string site, string opened)
@@ -186,7 +187,7 @@ namespace Tests.Account
 
         [Theory]
         [InlineData("https://vimeo.com/123", "GET /vimeo/video/123/config", "/videos/vimeo/123/720p.mp4")]
-        [InlineData("https://www.youtube.com/watch?v=abc&t=5", "GET /youtube/get_video_info?video_id=abc&t=5", "/videos/youtube/abc/720p.mp4")]
+        [InlineData("https://www.youtube.com/watch?v=abc&t=5", "GET /youtube/get_video_info?video_id=abc", "/videos/youtube/abc/720p.mp4")]
         public void Upload_page_asks_video_qualities_instead_of_loading_the_link(string link, string asked, string played)
         {
             using var host = new Host();

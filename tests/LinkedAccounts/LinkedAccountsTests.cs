@@ -114,7 +114,7 @@ namespace Tests.LinkedAccounts
         }
 
         [Fact]
-        public void Unlink_clears_user_and_row_and_drops_the_email_only_when_the_server_removed_it()
+        public void Unlink_clears_user_row_and_email_only_when_the_server_removed_it()
         {
             using var host = new Host();
             var user = SignedIn(host, Link("EMAIL", "b@x.io"));
@@ -123,14 +123,16 @@ namespace Tests.LinkedAccounts
             user.LinkedAccounts.Clear();
 
             kept.Email.LinkCommand.Execute(null);
-            Assert.True(Host.Until(() => !kept.Email.IsLinked));
+            Assert.True(Host.Until(() => PlatformStandIn.Shown.Any(l => l.StartsWith("[toast] EMAIL account unlinked"))));
+            Assert.True(kept.Email.IsLinked);
             Assert.Single(kept._LinkedAccounts.EmailAccounts);
-            Assert.Null(SessionGlobal._User.EMAIL);
+            Assert.NotNull(SessionGlobal._User.EMAIL);
 
             user.LinkedAccounts.Add(Link("EMAIL", "b@x.io"));
             vm.Email.LinkCommand.Execute(null);
             Assert.True(Host.Until(() => !vm.Email.IsLinked && user.LinkedAccounts.Count == 0));
             Assert.True(Host.Until(() => vm._LinkedAccounts.EmailAccounts.Count == 0));
+            Assert.Null(SessionGlobal._User.EMAIL);
         }
 
         [Theory]

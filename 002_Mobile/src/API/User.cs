@@ -133,8 +133,8 @@ namespace Mobile.API
                 if (_mediaFile != null)
                 {
                     // The stream is read later, when RestSharp writes the multipart body, so it
-                    // must stay open until ExecuteAsync finishes.
-                    Stream stream = _mediaFile.GetStream();
+                    // stays open until ExecuteAsync finishes and is closed with this block.
+                    using Stream stream = _mediaFile.GetStream();
 
                     var request = new RestRequest("api/User/{userId}/UpdateUserPicture", Method.POST);
                     // Forces a multipart body even if the request carries only the file.

@@ -330,7 +330,8 @@ namespace Mobile.ViewModels.PageModels
                     if (file != null)
                     {
 
-                        ReturnValue returnValue = await ApiServices.UpdateUserDetailsAPI(new Project.Models.Models.ImageFile { ImageSource = file.GetStream() });
+                        using var picture = file.GetStream();
+                        ReturnValue returnValue = await ApiServices.UpdateUserDetailsAPI(new Project.Models.Models.ImageFile { ImageSource = picture });
 
                         // A status above zero counts as success; zero or below shows the server
                         // message.

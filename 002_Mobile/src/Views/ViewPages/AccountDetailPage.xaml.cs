@@ -59,8 +59,9 @@ namespace Mobile.Views.ViewPages
             if (BindingContext is AccountViewModel model && model != null)
             {
                 //Validate valid url
+                // A link without a scheme is taken as https; an account without one has no link.
                 string url = model.URL;
-                if (model.URL.Contains($"https://") == false)
+                if (model.URL?.Contains("://") == false)
                     url = $"https://{model.URL}";
 
                 //EMail account input

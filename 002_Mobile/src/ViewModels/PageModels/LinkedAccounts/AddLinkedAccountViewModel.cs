@@ -38,6 +38,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
         public bool AreButtonsEnabled
         {
+            get => areButtonsEnabled;
             set
             {
                 areButtonsEnabled = value;

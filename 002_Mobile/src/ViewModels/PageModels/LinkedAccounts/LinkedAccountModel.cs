@@ -138,11 +138,9 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         {
             if(IsLinked)
             {
-                // Reflection clears the session user's property named by `GetProp` for this type,
-                // before the server call, so the local user loses the link whatever the call
-                // returns.
+                // Reflection finds the session user's property named by `GetProp` for this type;
+                // it is cleared, with the row, only once the server has removed the link.
                 var prop = typeof(User).GetProperty(_type.GetProp());
-                prop.SetValue(SessionGlobal._User, null);
 
                 var res = await _parent._User.RemoveLinkedAccountAsync(accountDto);
 
@@ -155,9 +153,11 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                         await _parent._LinkedAccounts.EmailAccounts.Remove(accountDto);
                     }
                 }
-                // The row is cleared whatever the server answered, so it shows as unlinked even if
-                // removal failed.
-                _dto = null;
+                if (res != null && res.IsSuccess)
+                {
+                    prop.SetValue(SessionGlobal._User, null);
+                    _dto = null;
+                }
 
                 Device.RuntimePlatform.ShowSnackBar($"{_type.ToString()} account unlinked: {res}");
                 OnPropertyChanged(nameof(LinkButtonText));
@@ -207,8 +207,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
 
                         var data = JObject.Parse(e.Data);
                         // `Convert.ToString` of a missing key gives an empty string. For name "Ann
-                        // Lee Smith", `FirstName` becomes "Ann" and `LastName` "Lee", because only
-                        // the second word is kept.
+                        // Lee Smith", `FirstName` becomes "Ann" and `LastName` "Lee Smith".
                         var source = new
                         {
                             fb_id = System.Convert.ToString(data[fb_id]),
@@ -240,13 +239,12 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                                 email = source.email,
                                 username = source.name,
                                 FirstName = source.name.Split(' ')[0],
-                                LastName = source.name.Contains(" ") ? source.name.Split(' ')[1] : string.Empty
+                                LastName = source.name.Contains(" ") ? source.name.Substring(source.name.IndexOf(' ') + 1) : string.Empty
                             }
                         };
-                        // The call's result is not checked; the row is set from the request's own
-                        // record.
-                        await SessionGlobal.db.Linked_Accounts.AddLinkedAccount(linkedAccount);
-                        dto = dto2Dto(linkedAccount.linkedAccount);
+                        // Once saved, the row is set from the request's own record.
+                        if ((await SessionGlobal.db.Linked_Accounts.AddLinkedAccount(linkedAccount)).IsSuccess)
+                            dto = dto2Dto(linkedAccount.linkedAccount);
                         break;
                 }
             };
@@ -295,10 +293,9 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
                                 LastName = e.Data.FamilyName
                             }
                         };
-                        // As with Facebook, the row takes the request's record regardless of the
-                        // save result.
-                        await SessionGlobal.db.Linked_Accounts.AddLinkedAccount(linkedAccount);
-                        dto = dto2Dto(linkedAccount.linkedAccount);
+                        // As with Facebook, the row takes the request's record once it is saved.
+                        if ((await SessionGlobal.db.Linked_Accounts.AddLinkedAccount(linkedAccount)).IsSuccess)
+                            dto = dto2Dto(linkedAccount.linkedAccount);
 
                         break;
                     // Error and cancel only log, so the row stays unlinked.

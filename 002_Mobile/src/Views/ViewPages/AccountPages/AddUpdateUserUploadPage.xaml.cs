@@ -66,9 +66,9 @@ namespace Mobile.Views.ViewPages.AccountPages
                 }
                 if (source.Contains("youtube.com"))
                 {
-                    // The id is taken as everything after the first '=', so "watch?v=abc&t=5"
-                    // gives "abc&t=5".
-                    String videoId = source.Substring(source.IndexOf("=") + 1);
+                    // The id is taken from after the first '=' up to the next parameter, so
+                    // "watch?v=abc&t=5" gives "abc".
+                    String videoId = source.Substring(source.IndexOf("=") + 1).Split('&')[0];
 
                     ExtractYoutubeQuality(videoId);
 

@@ -53,6 +53,8 @@ namespace Mobile.Views.ViewPages.AccountPages
             Country.Completed -= NextFocus;
             Town.Completed -= NextFocus;
             Club.Completed -= NextFocus;
+            if (GendersCollection != null)
+                GendersCollection.SelectionChanged -= GenderChosen;
 
             base.OnDisappearing();
             DisposeBindingContext();
@@ -70,10 +72,11 @@ namespace Mobile.Views.ViewPages.AccountPages
             Town.Completed += NextFocus;
             Club.Completed += NextFocus;
 
-            // Each appearance adds one more anonymous handler, and it is never removed.
             if (GendersCollection != null)
-                GendersCollection.SelectionChanged += (s, o) => Gender.Unfocus();
+                GendersCollection.SelectionChanged += GenderChosen;
         }
+
+        private void GenderChosen(object sender, SelectionChangedEventArgs e) => Gender.Unfocus();
 
         protected void DisposeBindingContext()
         {
