@@ -835,17 +835,16 @@ namespace Syncfusion.XForms.Cards
                     InvokeDismissedEvent(dismissedEventArgs);
                     if (CardLayout != null)
                     {
-                        // Acts on this card, wherever it stands in the layout.
-                        var cardView = this;
-                        // A cancelled dismissal resets the card to its position with 0 passed as
-                        // the argument instead of removing it.
-                        if (dismissedEventArgs.Cancel && cardView != null)
+                        // Acts on this card, wherever it stands in the layout. A cancelled
+                        // dismissal resets it to its position with 0 passed as the argument
+                        // instead of removing it.
+                        if (dismissedEventArgs.Cancel)
                         {
-                            cardView.ResetCardToActualPosition(0);
+                            ResetCardToActualPosition(0);
                         }
                         else
                         {
-                            CardLayout.baseLayout.Children.Remove(cardView);
+                            CardLayout.baseLayout.Children.Remove(this);
                         }
                     }
                     else
