@@ -163,18 +163,18 @@ namespace Tests.Portal
             using var host = Start();
             string login = Home + "/account/login?returnUrl=x";
 
-            HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{login}'");
+            HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{login}'");
             Assert.True(Host.Until(() => TopModal() is LoginViewPage));
-            HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{login}'");
+            HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{login}'");
             Pump();
 
             var modals = Application.Current.MainPage.Navigation.ModalStack;
             Assert.Single(modals);
             Assert.Equal(login + "&deviceId=dev-1&isFcmApp=True", UrlOf((WebView)((ContentPage)modals[0]).Content));
 
-            HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{Home}/account/login'");
+            HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{Home}/account/login'");
             Assert.True(Host.Until(() => UrlOf((WebView)((ContentPage)TopModal()).Content) == Home + "/account/login?deviceId=dev-1&isFcmApp=True"));
-            HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{Home}/account/register'");
+            HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{Home}/account/register'");
             Assert.True(Host.Until(() => TopModal() is RegistrationViewPage));
             Assert.Equal(2, Application.Current.MainPage.Navigation.ModalStack.Count);
         }

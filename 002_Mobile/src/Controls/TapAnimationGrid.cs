@@ -26,7 +26,7 @@ namespace Mobile.Controls
         public bool Tapped
         {
             // Inverted mapping: true disables the grid, false enables it.
-            set { (this as Grid).IsEnabled = !value; }
+            set { IsEnabled = !value; }
         }
 
 
@@ -37,7 +37,7 @@ namespace Mobile.Controls
             tapGestureRecognizer.Tapped += async (sender, e) =>
             {
                 // Taps that arrive while the grid is disabled are dropped.
-                if (!(this as Grid).IsEnabled)
+                if (!IsEnabled)
                     return;
                 // Disabled from the start of the animation, so a second quick tap is dropped too.
                 Tapped = true;

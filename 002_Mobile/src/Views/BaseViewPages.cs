@@ -70,7 +70,7 @@ namespace Mobile.Views
         {
             // Navigation goes through script so the URL is escaped to stay inside the quoted
             // JavaScript string.
-            webView.ExecuteScriptAsync($"window.location='{EscapeJsString(url)}'");
+            webView.EvaluateJavaScriptAsync($"window.location='{EscapeJsString(url)}'");
             if (registerAction)
             {
                 if (onBackDoParentAction == null)
@@ -88,18 +88,18 @@ namespace Mobile.Views
                         if (data.IndexOf("profile/view", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
                             string profileURL = data + (data.Contains("?") ? "&" : "?") + $"deviceId={ Mobile.App.DeviceId}&isFcmApp={Constants.IsAppCenter}";
-                            await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.ProfileViewer($"{profileURL}") { Title = "ProfileViewer" }, true);
+                            await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.ProfileViewer(profileURL) { Title = "ProfileViewer" }, true);
 
                         }
                         else if (data.IndexOf("notifications", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
-                            await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.Notification($"{data}") { Title = "Notification" }, true);
+                            await Application.Current.MainPage.Navigation.PushModalAsync(new ViewPages.Notification(data) { Title = "Notification" }, true);
                         }
                         else if (data.IndexOf("tasks/view", StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
                             TaskDetail.Instance.LoadURL(data, string.Empty);
                             // Switches to the tab at index 2 after loading the task there.
-                            TabStrip.Instance.selectionIndex = 2;
+                            TabStrip.Instance.SelectedIndex = 2;
 
                         }
                         else if (data.IndexOf("messages", StringComparison.CurrentCultureIgnoreCase) >= 0)
@@ -114,8 +114,8 @@ namespace Mobile.Views
                         {
                             // A link without parameters has none to clean: both views load it as it is.
                             string targetUrl = EscapeJsString(data);
-                            ViewPages.HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{targetUrl}'");
-                            ViewPages.HomeDashboard.Instance.webView.ExecuteScriptAsync($"window.location='{targetUrl}'");
+                            ViewPages.HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
+                            ViewPages.HomeDashboard.Instance.webView.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
                         }
                         else
                         {
@@ -143,15 +143,15 @@ namespace Mobile.Views
                                 string targetUrl = EscapeJsString($"{validUrlToLoad[0]}?{validUrlToLoad[1]}&{validUrlToLoad[2]}&{validUrlToLoad[3]}");
                                 // Both the account view and the dashboard are pointed at the same
                                 // cleaned URL.
-                                ViewPages.HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{targetUrl}'");
-                                ViewPages.HomeDashboard.Instance.webView.ExecuteScriptAsync($"window.location='{targetUrl}'");
+                                ViewPages.HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
+                                ViewPages.HomeDashboard.Instance.webView.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
 
                             }
                             else
                             {
                                 string targetUrl = EscapeJsString($"{validUrlToLoad[0]}?{string.Join("&", validUrlToLoad, 1, j - 1)}");
-                                ViewPages.HomeAccountDetail.HomeWebview.ExecuteScriptAsync($"window.location='{targetUrl}'");
-                                ViewPages.HomeDashboard.Instance.webView.ExecuteScriptAsync($"window.location='{targetUrl}'");
+                                ViewPages.HomeAccountDetail.HomeWebview.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
+                                ViewPages.HomeDashboard.Instance.webView.EvaluateJavaScriptAsync($"window.location='{targetUrl}'");
                             }
                         }
                     }

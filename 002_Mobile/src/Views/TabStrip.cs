@@ -18,14 +18,5 @@ namespace Mobile.Views
         /// The tab bar last shown by the shell, or a new one before the shell exists.
         /// </summary>
         public static TabStrip Instance => instance ?? new TabStrip();
-
-        /// <summary>
-        /// The index of the selected tab; setting it shows that tab.
-        /// </summary>
-        public int selectionIndex
-        {
-            get => SelectedIndex;
-            set => SelectedIndex = value;
-        }
     }
 }

@@ -4,7 +4,6 @@
  * on the main thread, and Cleanup drops it.
  */
 using System;
-using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -64,11 +63,6 @@ namespace Mobile.Helpers.Renderers
         private static void ZoomableChanged(BindableObject bindable, object oldValue, object newValue)
         {
         }
-
-        /// <summary>
-        /// Runs the script in the page; the Forms name for this is EvaluateJavaScriptAsync.
-        /// </summary>
-        public Task ExecuteScriptAsync(string script) => EvaluateJavaScriptAsync(script);
 
         /// <summary>
         /// Clean up the callback to avoid memory leaks

@@ -393,13 +393,13 @@ namespace Mobile.ViewModels.PageModels
 
         void InitializeCommands()
         {
-            LogoutCommand = new Command(new Action<object>(Logout));
+            LogoutCommand = new Command(Logout);
 
-            SaveCommand = new Command(new Action<object>(SaveDetails));
+            SaveCommand = new Command(SaveDetails);
 
-            UploadImageCommand = new Command(new Action<object>(UploadImage));
+            UploadImageCommand = new Command(UploadImage);
 
-            showProfilePicCommand = new Xamarin.Forms.Command(new Action<object>(ShowProfilePic));
+            showProfilePicCommand = new Xamarin.Forms.Command(ShowProfilePic);
 
             ShowHideLabel = (BorderlessEntry entry, Label label) =>
             {

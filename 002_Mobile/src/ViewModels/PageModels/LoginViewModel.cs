@@ -165,7 +165,7 @@ namespace Mobile.ViewModels.PageModels
                 var resultLogin = await UserNetWorkService.LoginAsync(usernameValue, passwordValue,isEmail,"EmailPassword");
 
 
-                if (resultLogin.StatusCode == 200)
+                if (resultLogin.StatusCode == (int)ApiStatusCodes.Ok)
                 {
                             
                     UserDataService localDataService = new UserDataService();
@@ -654,7 +654,7 @@ namespace Mobile.ViewModels.PageModels
 
 
 
-                if (resultLogin.StatusCode == 200)
+                if (resultLogin.StatusCode == (int)ApiStatusCodes.Ok)
                 {
                     if (resultLogin.Data.LocalUserDataModel != null)
                     {

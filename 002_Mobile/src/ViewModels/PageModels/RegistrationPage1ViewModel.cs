@@ -257,16 +257,16 @@ namespace Mobile.ViewModels.PageModels
 
         public async void UseEmail(object obj)
         {
-            RegistrationPage1 page1_1_ref = (RegistrationPage1)RootPage1;
-            page1_1_ref.Padding_1();
-            page1_1_ref.Email_Padding();
+            RegistrationPage1 registrationPage = (RegistrationPage1)RootPage1;
+            registrationPage.ResetPadding();
+            registrationPage.Email_Padding();
             _useEmail = (bool)obj;
             OnPropertyChanged(nameof(EmailButtonBorderWidth));
             OnPropertyChanged(nameof(MobileButtonBorderWidth));
             OnPropertyChanged(nameof(UsernamePlaceholder));
             OnPropertyChanged(nameof(UsernameKeyboard));
-            page1_1_ref.bottomBarTabItemLayout.IsVisible = true;
-            page1_1_ref.buttomAndFormTabsLayout.IsVisible = false;
+            registrationPage.bottomBarTabItemLayout.IsVisible = true;
+            registrationPage.buttomAndFormTabsLayout.IsVisible = false;
             if ((!String.IsNullOrEmpty(MobileNumber)) && ((bool)obj == true))
             {
                 Email = String.Empty;
@@ -280,15 +280,15 @@ namespace Mobile.ViewModels.PageModels
 
         public async void UseMobile(object obj)
         {
-            RegistrationPage1 page1_1_ref = (RegistrationPage1)RootPage1;
-            page1_1_ref.Padding_1();
+            RegistrationPage1 registrationPage = (RegistrationPage1)RootPage1;
+            registrationPage.ResetPadding();
             _useEmail = (bool)obj;
             OnPropertyChanged(nameof(EmailButtonBorderWidth));
             OnPropertyChanged(nameof(MobileButtonBorderWidth));
             OnPropertyChanged(nameof(UsernamePlaceholder));
             OnPropertyChanged(nameof(UsernameKeyboard));
-            page1_1_ref.bottomBarTabItemLayout.IsVisible = false;
-            page1_1_ref.buttomAndFormTabsLayout.IsVisible = true;
+            registrationPage.bottomBarTabItemLayout.IsVisible = false;
+            registrationPage.buttomAndFormTabsLayout.IsVisible = true;
             if ((!String.IsNullOrEmpty(Email)) && ((bool)obj == false))
             {
                 Email = String.Empty;
@@ -302,8 +302,7 @@ namespace Mobile.ViewModels.PageModels
         public async void NextPage(object obj)
         {
             string ValidEmailOrPhone="";
-            var num = (Gender == Commons.Customized_Male_Lang) ? "1" : "2";
-            _GenderEnum = num;
+            _GenderEnum = (Gender == Commons.Customized_Male_Lang) ? "1" : "2";
             if ((bool)obj == false)
                 ValidEmailOrPhone = CommonHelper.VerifyMobileNumber(MobileNumber, CommonHelper.CountryMobileRegex.EG);
             else ValidEmailOrPhone = CommonHelper.VerifyEmail(Email);
@@ -392,7 +391,7 @@ namespace Mobile.ViewModels.PageModels
 
         private void VerifyCode(string s)
         {
-            if ((bool)_verifyCode.CanExecute(null))
+            if (_verifyCode.CanExecute(null))
             {
                 _verifyCode.Execute(null);
                 return;

@@ -226,7 +226,7 @@ namespace Mobile.ViewModels.PageModels
         }
 
         /// <summary>
-        /// The opening text shown here is the Contact Us text.
+        /// Shows the Facility POIs opening text while the page opens.
         /// </summary>
         async void FacilityPOIs(object obj)
         {

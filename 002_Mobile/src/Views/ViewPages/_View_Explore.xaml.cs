@@ -22,7 +22,7 @@ namespace Mobile.Views.ViewPages
             // Both the flag and the callback are set here so a QR tap inside the page reaches the
             // shared scan handler.
             _customWebView.IsScanQr = true;
-            _customWebView.onQrCodeTapScanped = new Action<object>(async (b) => { await OnScanQRCodeTapped(); });
+            _customWebView.onQrCodeTapScanped = async (b) => { await OnScanQRCodeTapped(); };
         }
 
         private void OnLoginHandler(object sender, EventArgs s)

@@ -88,7 +88,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         /// <summary>
         /// Null when unlinked or when the record has no name or email.
         /// </summary>
-        public string Text => accountDto!=null && (accountDto as UserLinkedAccountDto).LinkNameOrEmail != null ? (accountDto as UserLinkedAccountDto).LinkNameOrEmail : null;
+        public string Text => accountDto!=null && accountDto.LinkNameOrEmail != null ? accountDto.LinkNameOrEmail : null;
         public bool IsLinked => accountDto != null;
         public string LinkButtonText => IsLinked ? Extrapolate("Unlink Account") : Extrapolate("Link Account");
         public string LinkedButtonColor => IsLinked ? "#E91E63" : "#37B34A";
@@ -96,7 +96,7 @@ namespace Mobile.ViewModels.PageModels.LinkedAccounts
         /// True only for a linked EMAIL record that is not verified; an unlinked or verified row
         /// hides the button.
         /// </summary>
-        public bool ShowVerifyButton => accountDto!=null && _type==UserLinkedAccountTypeEnums.EMAIL && (accountDto as UserLinkedAccountDto).IsVerified != true;
+        public bool ShowVerifyButton => accountDto!=null && _type==UserLinkedAccountTypeEnums.EMAIL && accountDto.IsVerified != true;
         /// <summary>
         /// An unverified record gives a 1-star row and anything else gives 2 stars; when unlinked,
         /// `accountDto?.IsVerified` is null, null == false is false, so the row gets 2 stars.

@@ -131,7 +131,7 @@ namespace Mobile.Views.ViewPages.AccountPages
             else
             {
                 // ClubIndex has to be a valid index into Clubs or this throws.
-                myQR.MembershipNumber = (string)MembershipNumber.Clubs[MembershipNumber.ClubIndex].MembershipNumber;
+                myQR.MembershipNumber = MembershipNumber.Clubs[MembershipNumber.ClubIndex].MembershipNumber;
                 myQR.API = false;
             }
             await Navigation.PushAsync(myQR);

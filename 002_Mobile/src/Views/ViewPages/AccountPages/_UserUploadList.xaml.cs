@@ -16,7 +16,7 @@ namespace Mobile.Views.ViewPages.AccountPages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class _UserUploadList : ContentView
     {
-        private OBJA_USER_UPLOAD_REPORT r;
+        private OBJA_USER_UPLOAD_REPORT report;
         /// <summary>
         /// KONSTRUKTOR
         /// </summary>
@@ -26,7 +26,7 @@ namespace Mobile.Views.ViewPages.AccountPages
         public _UserUploadList(UserUploadPage rootPage, string url, OBJA_USER_UPLOAD_REPORT report = null)
         {
             this.InitializeComponent();
-            r = report;
+            this.report = report;
             onNavigate = (s, e) => rootPage.Navigation.PopAsync();
             brwUser.Source = url;
         }
@@ -63,18 +63,18 @@ namespace Mobile.Views.ViewPages.AccountPages
             HandleNavigating(sender, e);
         }
 
-        void HandleNavigating(object x, WebNavigatingEventArgs y)
+        void HandleNavigating(object sender, WebNavigatingEventArgs e)
         {
-            var source = y.Url;
+            var source = e.Url;
             if (String.IsNullOrEmpty(source))
                 return;
 
             if (source == "http://xamarin.com/")
-                y.Cancel = true;
+                e.Cancel = true;
 
             if (source.StartsWith("xamarin:"))
             {
-                y.Cancel = true;
+                e.Cancel = true;
                 var result = source.Remove(0, "xamarin:".Length);
                 HandleWebCommand(result);
             }
@@ -87,7 +87,7 @@ namespace Mobile.Views.ViewPages.AccountPages
                 case "redirect":
                     try
                     {
-                        OnNavigate(2, r.idDeclaration, 0);
+                        OnNavigate(2, report.idDeclaration, 0);
                     }
                     catch (Exception ex)
                     {

@@ -8,7 +8,7 @@ namespace Mobile.Views.ViewPages.Registration
         /// Resets the padding of both layouts; the view model calls it before switching between the
         /// mobile and e-mail forms.
         /// </summary>
-        public void Padding_1()
+        public void ResetPadding()
         {
             buttomAndFormTabsLayout.Padding = new Thickness(0);
             bottomBarTabItemLayout.Padding = new Thickness(0);
