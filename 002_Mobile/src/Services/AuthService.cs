@@ -24,10 +24,10 @@ namespace Mobile.Services
                 OnLoginLogoutEvent.LoginComplete();
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    if (MainPage.Current is AppShell)
-                        ((AppShell)MainPage.Current).SetTabView();
+                    if (Application.Current.MainPage is AppShell)
+                        ((AppShell)Application.Current.MainPage).SetTabView();
                     else
-                        MainPage.Current = new AppShell().InitView();
+                        Application.Current.MainPage = new AppShell().InitView();
                 });
             }
         }

@@ -237,7 +237,7 @@ namespace Mobile.Views
                 {
                     // Medium accuracy with a 7 second cap keeps the lookup from stalling the
                     // search.
-                    LocationRequest request = new LocationRequest
+                    GeolocationRequest request = new GeolocationRequest
                     {
                         DesiredAccuracy = GeolocationAccuracy.Medium,
                         Timeout = TimeSpan.FromSeconds(7)

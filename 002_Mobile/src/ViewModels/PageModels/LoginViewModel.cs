@@ -189,13 +189,13 @@ namespace Mobile.ViewModels.PageModels
 
                         // If the shell is already the main page, only its tabs are reset;
                         // otherwise a new shell replaces the current main page.
-                        if (MainPage.Current is AppShell)
+                        if (Application.Current.MainPage is AppShell)
                         {
-                            ((AppShell)MainPage.Current).SetTabView();
+                            ((AppShell)Application.Current.MainPage).SetTabView();
                         }
                         else
                         {
-                            MainPage.Current = new AppShell().InitView();
+                            Application.Current.MainPage = new AppShell().InitView();
 
                         }
                     }
@@ -669,13 +669,13 @@ namespace Mobile.ViewModels.PageModels
                         Settings.CurrentUser = localUsers.Find(c => c.UserId == resultLogin.Data.LocalUserDataModel.UserId);
                         OnLoginLogoutEvent.LoginComplete();
 
-                        if (MainPage.Current is AppShell)
+                        if (Application.Current.MainPage is AppShell)
                         {
-                            ((AppShell)MainPage.Current).SetTabView();
+                            ((AppShell)Application.Current.MainPage).SetTabView();
                         }
                         else
                         {
-                            MainPage.Current = new AppShell().InitView();
+                            Application.Current.MainPage = new AppShell().InitView();
 
                         }
 
