@@ -37,8 +37,7 @@ namespace Mobile.API
                 {
                     // Only a successful status is deserialized; the server's own result flags are
                     // inside the returned value.
-                    var usermodel = result.As<ReturnValue<MobileAuthUserModel>>();
-                    return usermodel;
+                    return result.As<ReturnValue<MobileAuthUserModel>>();
                 }
                 return null;
             }
@@ -61,8 +60,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var usermodel = result.As<ReturnValue<UserModel>>();
-                    return usermodel;
+                    return result.As<ReturnValue<UserModel>>();
                 }
                 return null;
             }
@@ -86,8 +84,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var usermodel = result.As<ReturnValue<UserModel>>();
-                    return usermodel;
+                    return result.As<ReturnValue<UserModel>>();
                 }
                 return null;
             }
@@ -110,8 +107,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue>();
-                    return returnResult;
+                    return result.As<ReturnValue>();
                 }
                 return null;
             }
@@ -148,8 +144,7 @@ namespace Mobile.API
 
                     if (result.IsSuccessful)
                     {
-                        var returnResult = result.As<ReturnValue>();
-                        return returnResult;
+                        return result.As<ReturnValue>();
                     }
                 }
                 return null;
@@ -182,8 +177,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue<AddLinkedAccountResponse>>();
-                    return returnResult;
+                    return result.As<ReturnValue<AddLinkedAccountResponse>>();
                 }
                 return null;
             }
@@ -206,8 +200,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue>();
-                    return returnResult;
+                    return result.As<ReturnValue>();
                 }
                 return null;
             }
@@ -231,8 +224,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue<List<UserLinkedAccountDto>>>();
-                    return returnResult;
+                    return result.As<ReturnValue<List<UserLinkedAccountDto>>>();
                 }
                 return null;
             }
@@ -256,8 +248,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue>();
-                    return returnResult;
+                    return result.As<ReturnValue>();
                 }
                 return null;
             }
@@ -289,8 +280,7 @@ namespace Mobile.API
 
                 if (result.IsSuccessful)
                 {
-                    var returnResult = result.As<ReturnValue>();
-                    return returnResult;
+                    return result.As<ReturnValue>();
                 }
                 return null;
             }

@@ -22,9 +22,7 @@ namespace Mobile.Helpers
 
                 using (var cts = new CancellationTokenSource())
                 {
-                    var location = await Geolocation.GetLocationAsync(request, cts.Token);
-
-                    return location;
+                    return await Geolocation.GetLocationAsync(request, cts.Token);
                 }
             }
             catch (FeatureNotSupportedException fnsEx)

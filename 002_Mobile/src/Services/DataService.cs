@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using AutoMapper;
 using Mobile.API;
+using Project.Models.Enums;
 using Project.Models.Models.UserModels;
 using Project.Models.ResponseModels.LinkedAccount;
 using Project.Models.Utility;
@@ -25,7 +26,7 @@ namespace Mobile.Services
         public static async Task<ResponseModelStatus> RefreshLinkedAccountsAsync()
         {
             var result = await new UserLinkedAccounts().GetUserLinkedAccounts(SessionGlobal.userId);
-            if (result?.StatusCode != 200)
+            if (result?.StatusCode != (int)ApiStatusCodes.Ok)
                 return new ResponseModelStatus { Status = RequestStatus.Failed, Message = result?.ResultDescription };
             var mapper = new MapperConfiguration(c => c.CreateMap<UserLinkedAccountDto, ResponseModelLinkedAccount>()).CreateMapper();
             return new ResponseModelStatus { Status = RequestStatus.OK, Message = mapper.Map<List<ResponseModelLinkedAccount>>(result.Value) };

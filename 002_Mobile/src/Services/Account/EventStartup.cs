@@ -1,7 +1,7 @@
 namespace Mobile.Services.Account
 {
     /// <summary>
-    /// What the app resumes with at start: the persisted login (EventsInitializer.Init).
+    /// What EventsInitializer.Init hands to the app's ResumeApp at start.
     /// </summary>
     public class EventStartup
     {

@@ -53,7 +53,7 @@ namespace Mobile.Services.Client
         /// </summary>
         public static string GetWebLoginUrl(string url)
         {
-            return $"{BaseUrl}/web/login?returnUrl={Uri.EscapeDataString(url)}";
+            return $"{BaseUrl}{WebsiteUrl}/login?returnUrl={Uri.EscapeDataString(url)}";
         }
 
         /// <summary>

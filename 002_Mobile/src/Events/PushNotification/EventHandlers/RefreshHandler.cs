@@ -16,11 +16,9 @@ namespace Mobile.Events.PushNotification.EventHandlers
 
             try
             {
-                string AppToken = p.Token;
-
                 // The request is awaited, so a failed request is caught below; because the handler
                 // is async void, the plugin has nothing to wait on.
-                var result = await new FirebaseApiClient().SendToken(new FirebasePostModal { Token = AppToken });
+                await new FirebaseApiClient().SendToken(new FirebasePostModal { Token = p.Token });
 
             }
             catch (Exception e)

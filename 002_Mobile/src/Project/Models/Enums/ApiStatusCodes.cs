@@ -1,7 +1,7 @@
 namespace Project.Models.Enums
 {
     /// <summary>
-    /// Status codes of an API result (ReturnValue.StatusCode).
+    /// Status codes of an API result (ReturnValue&lt;T&gt;.StatusCode).
     /// </summary>
     public enum ApiStatusCodes
     {

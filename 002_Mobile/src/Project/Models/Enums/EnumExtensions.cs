@@ -17,7 +17,7 @@ namespace Project.Models.Enums
         /// </summary>
         public static UserLinkedAccountTypeEnums ToAccountType(this string accountType)
         {
-            return (UserLinkedAccountTypeEnums)Enum.Parse(typeof(UserLinkedAccountTypeEnums), accountType);
+            return Enum.Parse<UserLinkedAccountTypeEnums>(accountType);
         }
     }
 }

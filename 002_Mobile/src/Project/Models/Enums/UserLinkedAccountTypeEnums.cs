@@ -1,8 +1,8 @@
 namespace Project.Models.Enums
 {
     /// <summary>
-    /// The kinds of linked account. The code spells some kinds in three ways (EMail/EMAIL,
-    /// FACEBOOK/Facebook, ...); every spelling it uses is a member.
+    /// The kinds of linked account. Some kinds have two spellings (EMail/EMAIL, FACEBOOK/Facebook,
+    /// ...), each a member.
     /// </summary>
     public enum UserLinkedAccountTypeEnums
     {

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Project.Models.API;
 using Project.Models.API.User;
+using Project.Models.Enums;
 using Project.Models.Models.UserModels;
 using RestSharp;
 using Xamarin.Forms;
@@ -28,7 +29,7 @@ namespace Project.Models.Models
         {
             var response = await Mobile.ApplicationSettings.Client().ExecuteAsync(new RestRequest($"api/LinkedAccounts/{model._HLoginUserCode}/ValidateUser"));
             var value = response.As<ReturnValue<ValidatedUser>>();
-            return new UserValidateResult { IsSuccess = value?.StatusCode == 200, Message = value?.ResultDescription ?? response.ErrorMessage, Result = value?.Value };
+            return new UserValidateResult { IsSuccess = value?.StatusCode == (int)ApiStatusCodes.Ok, Message = value?.ResultDescription ?? response.ErrorMessage, Result = value?.Value };
         }
     }
 
@@ -56,7 +57,7 @@ namespace Project.Models.Models
             var response = await Mobile.ApplicationSettings.Client().ExecuteAsync(restRequest);
             var value = response.As<ReturnValue<AddLinkedAccountResponse>>();
             var result = value?.Value ?? new AddLinkedAccountResponse();
-            result.IsSuccess = value?.StatusCode == 200;
+            result.IsSuccess = value?.StatusCode == (int)ApiStatusCodes.Ok;
             result.Message = value?.ResultDescription ?? response.ErrorMessage;
             return result;
         }

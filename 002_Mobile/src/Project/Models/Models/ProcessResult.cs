@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Project.Models.API;
+using Project.Models.Enums;
 using RestSharp;
 
 namespace Project.Models.Models
@@ -36,7 +37,7 @@ namespace Project.Models.Models
                 var value = string.IsNullOrEmpty(response.Content) ? null : response.As<ReturnValue<string>>();
                 return value == null
                     ? new ProcessResult { Title = "Error", Message = response.ErrorMessage ?? response.StatusDescription }
-                    : new ProcessResult { IsSuccess = value.StatusCode == 200, Title = value.ResultDescription, Message = value.Value };
+                    : new ProcessResult { IsSuccess = value.StatusCode == (int)ApiStatusCodes.Ok, Title = value.ResultDescription, Message = value.Value };
             }
             catch (Exception e)
             {
