@@ -12,7 +12,7 @@ namespace Syncfusion.XForms.Cards
         private void AddSwipeGesture()
         {
             PrevOpacity = Opacity;
-            CurrentScale = Scale;
+            PrevScale = Scale;
             var panGesture = new PanGestureRecognizer();
             panGesture.PanUpdated += OnPanUpdated;
             GestureRecognizers.Add(panGesture);
@@ -36,7 +36,7 @@ namespace Syncfusion.XForms.Cards
 
                     PrevTranslationX = CurrentTranslationX = TranslationX;
                     PrevOpacity = Opacity;
-                    CurrentScale = Scale;
+                    PrevScale = Scale;
                     parentWidth = IsAddedInLayout ? CardLayout.Width : Width;
                     break;
                 case GestureStatus.Running:
@@ -87,7 +87,7 @@ namespace Syncfusion.XForms.Cards
                 duration,
                 new AnimationArgs { Property = TranslationXProperty, EndValue = PrevTranslationX },
                 new AnimationArgs { Property = OpacityProperty, EndValue = PrevOpacity },
-                new AnimationArgs { Property = ScaleProperty, EndValue = CurrentScale });
+                new AnimationArgs { Property = ScaleProperty, EndValue = PrevScale });
         }
 
         /// <summary>

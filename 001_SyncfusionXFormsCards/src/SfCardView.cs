@@ -154,9 +154,6 @@ namespace Syncfusion.XForms.Cards
 
         private double parentWidth;
 
-        /// <summary>
-        /// Not read or written anywhere in this class.
-        /// </summary>
         private bool canUpdateIsDismissedInternally;
 
         #endregion
@@ -831,7 +828,7 @@ namespace Syncfusion.XForms.Cards
                     // set Cancel. The direction is the swipe's for a swiped card, otherwise the
                     // default, Left.
                     dismissedEventArgs = new DismissedEventArgs();
-                    dismissedEventArgs.Direction = IsSwiped ? dismissingEventArgs.Direction : default(DismissDirection);
+                    dismissedEventArgs.Direction = IsSwiped ? dismissingEventArgs.Direction : DismissDirection.Left;
                     InvokeDismissedEvent(dismissedEventArgs);
                     if (CardLayout != null)
                     {
@@ -866,8 +863,7 @@ namespace Syncfusion.XForms.Cards
             // strip first for Left and Top, last for Right and Bottom. This runs on a position
             // change, not when content arrives, so content can be set before or after it.
             baseLayout.Children.Clear();
-            var indicatorPosition = this.IndicatorPosition;
-            switch (indicatorPosition)
+            switch (this.IndicatorPosition)
             {
                 case IndicatorPosition.Left:
                     baseLayout.Children.Add(indicatorView);
