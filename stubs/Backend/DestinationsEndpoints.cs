@@ -1,10 +1,10 @@
-// Part of the backend stand-in (the app's server): the Qr endpoints.
+// Part of the backend stand-in (the app's server): the Destinations endpoints.
 namespace Backend;
 
 /// <summary>
 /// The destinations-near-me web page the app's DestinationListPage shows.
 /// </summary>
-public static class QrEndpoints
+public static class DestinationsEndpoints
 {
     public static void Map(WebApplication app)
     {

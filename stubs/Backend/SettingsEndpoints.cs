@@ -10,16 +10,14 @@ public static class SettingsEndpoints
     {
         app.MapGet("/api/FreedomWall/{userId:int}/GetMyLogins", (int userId, Store store) =>
             store.Users.TryGetValue(userId, out var user)
-                ? Results.Json(Ok(user.LoginTypes.Select(type => new { LoginType = type })))
+                ? Results.Json(UserEndpoints.Ok(user.LoginTypes.Select(type => new { LoginType = type })))
                 : Results.Json(new { StatusCode = 404, ResultDescription = "User not found" }));
         app.MapPost("/api/User/Logout", (string deviceUUID, Store store) =>
         {
             store.LoggedOutDevices.Enqueue(deviceUUID);
             return Results.Json(new { Status = 1, Message = "Logged out" });
         });
-        app.MapGet("/api/Documents/GetRequiredDocuments", (Store store) => Results.Json(Ok(store.RequiredDocuments)));
-        app.MapGet("/api/TravelAdvisory/GetTravelAdvisories", (Store store) => Results.Json(Ok(store.TravelAdvisories)));
+        app.MapGet("/api/Documents/GetRequiredDocuments", (Store store) => Results.Json(UserEndpoints.Ok(store.RequiredDocuments)));
+        app.MapGet("/api/TravelAdvisory/GetTravelAdvisories", (Store store) => Results.Json(UserEndpoints.Ok(store.TravelAdvisories)));
     }
-
-    static object Ok<T>(T value) => new { StatusCode = 200, ResultDescription = "OK", Value = value };
 }

@@ -1,4 +1,4 @@
-// Part of the backend stand-in (the app's server): the in-memory data of the Qr endpoints.
+// Part of the backend stand-in (the app's server): the destinations, with their places.
 using System.Collections.Concurrent;
 
 namespace Backend;

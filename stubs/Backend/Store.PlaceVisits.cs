@@ -1,4 +1,4 @@
-// Part of the backend stand-in (the app's server): the in-memory data of the Api endpoints.
+// Part of the backend stand-in (the app's server): the place visits the User endpoints record.
 using System.Collections.Concurrent;
 
 namespace Backend;

@@ -54,7 +54,7 @@ namespace Tests.App
         public void A_signed_in_user_reaches_every_tab_and_manages_login_methods_from_the_settings_tab()
         {
             using var host = new Host();
-            var user = host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "oldpass-1" });
+            host.Store.AddUser(new StoredUser { Email = "ana@x.org", Password = "oldpass-1" });
             var app = Start();
             var login = (LoginViewModel)((Xamarin.Forms.NavigationPage)app.MainPage).RootPage.BindingContext;
             login.Username = "ana@x.org";

@@ -16,16 +16,15 @@ namespace Tests.Checkin
     public class CheckinTests
     {
         /// <summary>Signs the stored user in for the session and opens the check-in of a place as a popup.</summary>
-        static (ConfirmCheckin, Mobile.App) OpenCheckin(StoredUser user)
+        static ConfirmCheckin OpenCheckin(StoredUser user)
         {
-            var app = new Mobile.App();
-            Application.Current = app;
+            Application.Current = new Mobile.App();
             Mobile.DataService.Settings.CurrentUser = new LocalUserDataModel { UserId = user.UserId };
             var place = new PlaceDto { Id = 7, Name = "Falls", Address = new PlaceAddress { Street = "1 Main St", City = "Springfield", State = "IL", Zip = "62701" } };
             var page = new ConfirmCheckin(place);
             PopupNavigation.Instance.Clear();
             PopupNavigation.Instance.PushAsync(page).Wait();
-            return (page, app);
+            return page;
         }
 
         [Fact]
@@ -33,7 +32,7 @@ namespace Tests.Checkin
         {
             using var host = new Host();
             var user = host.Store.AddUser(new StoredUser());
-            var (page, app) = OpenCheckin(user);
+            var page = OpenCheckin(user);
             var shown = ((StackLayout)page.Content).Children;
 
             Assert.Equal("Falls", ((Label)shown[0]).Text);
@@ -57,7 +56,7 @@ namespace Tests.Checkin
             using var host = new Host();
             var user = host.Store.AddUser(new StoredUser());
             user.Memberships.Add(7);
-            var (page, app) = OpenCheckin(user);
+            var page = OpenCheckin(user);
 
             ((ConfirmModel)page.BindingContext).CheckinCommand.Execute(null);
 
