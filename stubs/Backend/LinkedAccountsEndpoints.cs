@@ -29,18 +29,18 @@ public static class LinkedAccountsEndpoints
         {
             var user = store.Users.Values.FirstOrDefault(u => u.UserId.ToString() == r._HUserCode);
             if (user == null)
-                return Answer(404, "Account Not Found", "No account matches this user");
+                return UserEndpoints.Answer(404, "Account Not Found", "No account matches this user");
             var a = r.Value;
             lock (user.LinkedAccounts)
             {
                 if (user.LinkedAccounts.Any(l => string.Equals(l.LinkValue, a.LinkValue, StringComparison.OrdinalIgnoreCase)))
-                    return Answer(409, "Account Exists", "You've already have this account linked");
+                    return UserEndpoints.Answer(409, "Account Exists", "You've already have this account linked");
                 user.LinkedAccounts.Add(new StoredLinkedAccount { UserId = user.UserId, site = a.AccountType, AccountType = a.AccountType, account_id = a.LinkValue, LinkNameOrEmail = a.LinkValue, LinkValue = a.LinkValue, IsVerified = false, Status = a.Status, ApprovalStatus = a.ApprovalStatus });
             }
             // Sent as a mail or SMS service would deliver it: written with its recipient to standard output.
             var code = store.LinkCodes[user.UserId + "/" + a.LinkValue] = Random.Shared.Next(100000, 1000000).ToString();
             Console.WriteLine("Verification code " + code + " sent to " + a.LinkValue);
-            return Answer(200, "Account Added", "A verification code was sent to " + a.LinkValue);
+            return UserEndpoints.Answer(200, "Account Added", "A verification code was sent to " + a.LinkValue);
         });
 
         // Saves a link; one carrying a code (SomeText) is verified by it.
@@ -67,6 +67,4 @@ public static class LinkedAccountsEndpoints
             return Results.Json(UserEndpoints.Ok(new { linkedAccount = saved }));
         });
     }
-
-    static IResult Answer(int status, string title, string message) => Results.Json(new { StatusCode = status, ResultDescription = title, Value = message });
 }

@@ -19,13 +19,13 @@ public static class PasswordEndpoints
         {
             var user = store.Users.Values.FirstOrDefault(u => u.UserId.ToString() == r._HUserCode);
             if (user == null)
-                return Answer(404, "Account Not Found", "No account matches this user");
+                return UserEndpoints.Answer(404, "Account Not Found", "No account matches this user");
             if (string.IsNullOrEmpty(r.NewPassword))
-                return Answer(400, "Can't Update Password", "New Password needs to be entered");
+                return UserEndpoints.Answer(400, "Can't Update Password", "New Password needs to be entered");
             if (r.Action == "CHANGE_PASSWORD" ? user.Password != r.Password : !(r.Action == "UPDATE_PASSWORD" && store.PasswordResets.TryRemove(user.UserId, out _)))
-                return Answer(401, "Wrong Password", "The old password does not match your account");
+                return UserEndpoints.Answer(401, "Wrong Password", "The old password does not match your account");
             user.Password = r.NewPassword;
-            return Answer(200, "Password Updated", "Your password has been changed");
+            return UserEndpoints.Answer(200, "Password Updated", "Your password has been changed");
         });
         // The reference is the user's e-mail, mobile number, user code (UPN) or guid (scanner code).
         app.MapPost("/api/Account/ForgotPassword", (ForgotPasswordRequest r, Store store) =>
@@ -33,11 +33,9 @@ public static class PasswordEndpoints
             var user = store.Users.Values.FirstOrDefault(u => string.Equals(u.Email, r.ReferenceID, StringComparison.OrdinalIgnoreCase)
                 || u.MobileNumber == r.ReferenceID || u.UserId.ToString() == r.ReferenceID || u.Guid == r.ReferenceID);
             if (user == null || !string.IsNullOrEmpty(r._HUserCode) && r._HUserCode != user.UserId.ToString())
-                return Answer(404, "Account Not Found", "No account matches " + r.ReferenceID);
+                return UserEndpoints.Answer(404, "Account Not Found", "No account matches " + r.ReferenceID);
             store.PasswordResets[user.UserId] = Random.Shared.Next(100000, 1000000).ToString();
-            return Answer(200, "Verification Sent", "A verification code was sent to your " + (r.IsUseEmail ? "email" : "mobile"));
+            return UserEndpoints.Answer(200, "Verification Sent", "A verification code was sent to your " + (r.IsUseEmail ? "email" : "mobile"));
         });
     }
-
-    static IResult Answer(int status, string title, string message) => Results.Json(new { StatusCode = status, ResultDescription = title, Value = message });
 }

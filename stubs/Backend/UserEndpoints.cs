@@ -124,6 +124,9 @@ public static class UserEndpoints
 
     public static object Failed<T>(string description, T value = default) => new { StatusCode = 404, ResultDescription = description, Value = value };
 
+    /// <summary>A ReturnValue&lt;string&gt; with its status, title and message.</summary>
+    public static IResult Answer(int status, string title, string message) => Results.Json(new { StatusCode = status, ResultDescription = title, Value = message });
+
     /// <summary>A ReturnValue without a value: a Status above zero is success.</summary>
     public static object Done(int status, string message) => new { Status = status, Message = message };
 }
